@@ -1,0 +1,67 @@
+namespace BrariVan.Application.Framework.WinForms{using System;using System.Collections.Generic;using System.ComponentModel;using System.Drawing;using System.Windows.Forms;using DevExpress.XtraEditors.Repository;using System.Diagnostics.CodeAnalysis;using BrariVan.Application.Framework.AOM;using BrariVan.Core.Localization;using BrariVan.Core.Security;using BrariVan.Utility.Common;public partial class BrariVanLabeledLookUpEdit:BrariVanLabeledControl,IReadOnlyCapable,IListControl{private const int AddOnTheFlyToolTipMessageId=766;private const string AddOnTheFlyCommandName="AddOnTheFly";protected const int ErrorProviderWidth=19;private bool _isAddOnTheFlyEnabled;private CreateEntityCommand _createEntityCommand;private SecurableOperation _addOnTheFlySecurableOperation;private EventHandler _beforeAddOnTheFly;private EventHandler _afterAddOnTheFly;private bool _readOnly;private bool _updateCollection=true;private bool _isAddOnTheFlyButtonEnabled=true;private bool _inheritReadOnly=true;public BrariVanLabeledLookUpEdit(){InitializeComponent();lookUpEdit.Properties.AddDefaultButton();Control=lookUpEdit;}[RefreshProperties(RefreshProperties.Repaint)]
+[AttributeProvider(typeof(IListSource))]
+[Browsable(true)]
+[Category("Data")]
+[DefaultValue("")]
+public object DataSource{get{return lookUpEdit.Properties.DataSource;}set{lookUpEdit.Properties.DataSource=value;}}[TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+[Browsable(true)]
+[Category("Data")]
+[DefaultValue("")]
+[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof(System.Drawing.Design.UITypeEditor))]
+public string ValueMember{get{return lookUpEdit.Properties.ValueMember;}set{lookUpEdit.Properties.ValueMember=value;}}[Category("Data")]
+[DefaultValue("")]
+[TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof(System.Drawing.Design.UITypeEditor))]
+[Browsable(true)]
+public string DisplayMember{get{return lookUpEdit.Properties.DisplayMember;}set{lookUpEdit.Properties.DisplayMember=value;}}[DefaultValue("")]
+[Bindable(true)]
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+[Browsable(false)]
+public object SelectedValue{get{return lookUpEdit.EditValue;}set{lookUpEdit.EditValue=value;}}[Browsable(false)]
+public BrariVanLookUpEdit LookUpEdit{get{return lookUpEdit;}}[Category("Behavior")]
+[Description("Gets or sets whether the AddOnTheFlyButton is enabled.")]
+[Browsable(true)]
+[DefaultValue(true)]
+public bool IsAddOnTheFlyButtonEnabled{get{return _isAddOnTheFlyButtonEnabled;}set{_isAddOnTheFlyButtonEnabled=value;addOnTheFlyButton.Enabled=_isAddOnTheFlyButtonEnabled;}}[Description("Gets or sets whether the control will add the new item to the collection of existing items after succesful add-on-the-fly operation.")]
+[Category("Behavior")]
+[DefaultValue(true)]
+[Browsable(true)]
+public virtual bool UpdateCollection{get{return _updateCollection;}set{_updateCollection=value;}}[Category("Appearance")]
+[Browsable(true)]
+[DefaultValue(null)]
+[Description("Gets or sets image associated for the picture box to show.")]
+public virtual Image Image{get{return pictureBox.Image;}set{pictureBox.Image=value;pictureBox.Visible=(value!=null);if(pictureBox.Visible){LayoutControls();}}}[Browsable(false)]
+public virtual PictureBox PictureBox{get{return pictureBox;}}[DefaultValue(null)]
+[Browsable(false)]
+public CreateEntityCommand CreateEntityCommand{get{return _createEntityCommand;}set{_createEntityCommand=value;EnableAddOnTheFly();}}[Browsable(false)]
+[DefaultValue(null)]
+public SecurableOperation AddOnTheFlySecurableOperation{get{return _addOnTheFlySecurableOperation;}set{_addOnTheFlySecurableOperation=value;EnableAddOnTheFly();}}[DefaultValue(null)]
+[Browsable(false)]
+public OpenLookupTableEntityCommand EditEntityCommand{get{return lookUpEdit.EditEntityCommand;}set{lookUpEdit.EditEntityCommand=value;}}[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+[Browsable(false)]
+public override int ErrorIconPadding{get{var padding=2;if(_isAddOnTheFlyEnabled){padding=AddOnTheFlyTotalWidth()+2;}return padding;}}[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+[Browsable(false)]
+[Bindable(true)]
+public object SelectedItem{get{return lookUpEdit.SelectedItem;}set{lookUpEdit.SelectedItem=value;}}[Browsable(false)]
+public bool IsEmpty{get{return lookUpEdit.IsEmpty;}}public void Clear(){LookUpEdit.Clear();}protected override void OnLoad(EventArgs e){base.OnLoad(e);if(TDE.IsRunning){if(String.IsNullOrEmpty(ValueMember)){throw new ArgumentException("ValueMember is not defined!");}if(String.IsNullOrEmpty(DisplayMember)){throw new ArgumentException("DisplayMember is not defined!");}var tooltip=Localization.GetDefaultLocalizer()[AddOnTheFlyToolTipMessageId];toolTip.SetToolTip(addOnTheFlyButton,tooltip);}}protected override void LayoutControls(){if(HasControlAssigned){if(addOnTheFlyButton!=null){if(HasPaddingForErrorIcon){lookUpEdit.Width=Width-ErrorIconPadding-ErrorProviderWidth;}else{lookUpEdit.Width=Width;}if(pictureBox.Visible){lookUpEdit.Left=pictureBox.Width;lookUpEdit.Width-=pictureBox.Width;}else{lookUpEdit.Left=0;}if(_isAddOnTheFlyEnabled){int x=(lookUpEdit.Left+lookUpEdit.Width)+addOnTheFlyButton.Margin.Left;int y=addOnTheFlyButton.Location.Y;var point=new System.Drawing.Point(x,y);addOnTheFlyButton.Location=point;}}}}protected override bool ProcessCmdKey(ref Message msg,Keys keyData){bool wasHandled=false;if(msg.Msg==NativeMethods.WmKeydown){switch(keyData){case Keys.Insert:if(_isAddOnTheFlyButtonEnabled){AddEntityOnTheFly();wasHandled=true;}break;}}return(wasHandled||base.ProcessCmdKey(ref msg,keyData));}public override void SetDefault(){if(lookUpEdit.IsEmpty&&!ValueUtility.IsEmptyOrNullString(DefaultValue)){object dataValue=LookUpEdit.Properties.GetKeyValueByDisplayText(DefaultValue);if(dataValue!=null){SelectedValue=dataValue;foreach(Binding binding in DataBindings){binding.WriteValue();}}}}[Category("Action")]
+public event EventHandler BeforeAddOnTheFly{add{_beforeAddOnTheFly+=value;}remove{_beforeAddOnTheFly-=value;}}[Category("Action")]
+public event EventHandler AfterAddOnTheFly{add{_afterAddOnTheFly+=value;}remove{_afterAddOnTheFly-=value;}}public event EventHandler EditValueChanged{add{LookUpEdit.EditValueChanged+=value;}remove{LookUpEdit.EditValueChanged-=value;}}public event EventHandler ImageClicked{add{pictureBox.Click+=value;}remove{pictureBox.Click-=value;}}
+#region private overrides
+private void addOnTheFlyButton_Click(object sender,EventArgs e){AddEntityOnTheFly();}private void lookUpEdit_EditValueChanged(object sender,EventArgs e){OnControlDirtied();}protected int AddOnTheFlyTotalWidth(){var totalWidth=0;if(this._isAddOnTheFlyEnabled){totalWidth=addOnTheFlyButton.Margin.Left+addOnTheFlyButton.Width;}return totalWidth;}
+#endregion
+#region private methods
+private void AddEntityOnTheFly(){if(!(Enabled&&!this.ReadOnly&&_isAddOnTheFlyButtonEnabled&&_isAddOnTheFlyEnabled)){return;}using(WaitCursor waitCursor=new WaitCursor()){RaiseBeforeAddOnTheFly();string entityName=this.Text;if(Text==LookUpEdit.Properties.NullText){entityName=String.Empty;}var newEntity=CreateEntity(entityName);if(newEntity!=null&&_updateCollection){IBindingList bindingList=DataSource as IBindingList;if(bindingList!=null){bindingList.Add(newEntity);LookUpEdit.EditValue=BrariVanLookUpEdit.GetValueFromEntity(newEntity,this.ValueMember);}}RaiseAfterAddOnTheFly();}}[SuppressMessage("Microsoft.Reliability","CA2000:DisposeObjectsBeforeLosingScope",Justification="Obtained from events. Should not be disposed.")]
+private object CreateEntity(String entityName){object newEntity=null;CommandExecutionEventArgs eventArgs=new CommandExecutionEventArgs(AddOnTheFlyCommandName);this.CreateEntityCommand.EntityName=entityName;this.CreateEntityCommand.Execute(this,eventArgs);if(!eventArgs.Cancel){newEntity=this.CreateEntityCommand.NewEntityInfo??this.CreateEntityCommand.NewEntity;}return newEntity;}private void RaiseBeforeAddOnTheFly(){if(_beforeAddOnTheFly!=null){_beforeAddOnTheFly(this,EventArgs.Empty);}}private void RaiseAfterAddOnTheFly(){if(_afterAddOnTheFly!=null){_afterAddOnTheFly(this,EventArgs.Empty);}}private void EnableAddOnTheFly(){if(this.CreateEntityCommand!=null&&_addOnTheFlySecurableOperation!=null){bool isAuthorized=AOM.TDE.Security.IsAuthorized(AOM.TDE.Credentials,this.AddOnTheFlySecurableOperation,SecurableOperationPermission.AllowAccess);_isAddOnTheFlyEnabled=this.CreateEntityCommand.Enabled&&isAuthorized;addOnTheFlyButton.Visible=_isAddOnTheFlyEnabled;LayoutControls();}}
+#endregion
+[DefaultValue(true)]
+[Description("If true, when the parent form is a BrariVanForm, the control's ReadOnly property will be set to true when the parent form's ReadOnly property is true.")]
+[Browsable(true)]
+[Category("Behavior")]
+public bool InheritReadOnly{get{return _inheritReadOnly;}set{_inheritReadOnly=value;}}[Browsable(true)]
+[Category("Behavior")]
+[DefaultValue(false)]
+public virtual bool ReadOnly{get{return _readOnly;}set{_readOnly=value;lookUpEdit.ReadOnly=_readOnly;addOnTheFlyButton.Enabled=!_readOnly;}}
+#region LookUp edit exposed public
+public int ItemCount{get{return((BrariVanLookUpEdit)Control).ItemCount;}}
+#endregion
+}}

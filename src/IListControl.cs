@@ -1,0 +1,7 @@
+namespace BrariVan.Application.Framework.WinForms
+{
+    internal interface IListControl
+    {
+        int ItemCount { get; }
+    }
+}

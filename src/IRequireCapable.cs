@@ -1,0 +1,11 @@
+namespace BrariVan.Application.Framework.WinForms
+{
+    internal interface IRequireCapable
+    {
+        bool IsRequired
+        {
+            get;
+            set;
+        }
+    }
+}

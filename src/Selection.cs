@@ -1,0 +1,8 @@
+namespace BrariVan.Application.Framework.WinForms
+{
+    internal enum Selection
+    {
+        None,
+        All
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrariVan.Application.Framework.WinForms
+{
+    public enum ViewDisplayType
+    {
+        Grid,
+        Tree,
+        Pivot,
+        Chart
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrariVan.Application.Framework.WinForms
+{
+     public enum ViewType
+    {
+        System,
+        Shared,
+        Local
+    }
+}
