@@ -20,7 +20,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using BrariVan.Core.DataAccess;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.BOM;
-using BrariVan.Application.Framework.AOM.TDE;
 
 namespace BrariVan.Application.Framework.WinForms
 {

@@ -204,6 +204,10 @@ namespace BrariVan.Application.Framework.WinForms
 
 				return this.Properties.GetDataSourceRowByKeyValue(this.EditValue);
 			}
+			set
+			{
+				this.EditValue = GetValueFromEntity(value, this.Properties.ValueMember);
+			}
 		}
 
 		[Browsable(false)]

@@ -24,7 +24,7 @@ namespace BrariVan.Application.Framework.WinForms {
         /// Negative number if first string is less than second string, zero if they
         /// are equal, otherwise a positive number.
         /// </returns>
-        int IComparer.Compare(Object a, Object b) {
+        public int Compare(Object a, Object b) {
             return String.Compare((a as BrariVanGridColumn).FieldName,
                 (b as BrariVanGridColumn).FieldName, true);
         }

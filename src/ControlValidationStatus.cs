@@ -25,7 +25,9 @@ namespace BrariVan.Application.Framework.WinForms
         /// <summary>
         /// Error
         /// </summary>
-        Error
+        Error,
+
+        Valid = OK
     }
 
 

@@ -41,7 +41,8 @@ namespace BrariVan.Application.Framework.WinForms
         Add,
         Update,
         Delete,
-        Send
+        Send,
+        Unknown = NoAction
     }
 
     [Flags]

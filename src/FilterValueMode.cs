@@ -16,7 +16,8 @@ namespace BrariVan.Application.Framework.WinForms
         /// <summary>
         /// Displays no filter values, other than Custom, Blank, NonBlank.
         /// </summary>
-        None
+        None,
+        Default = All
     }
 
 }

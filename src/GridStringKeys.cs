@@ -261,6 +261,9 @@ namespace BrariVan.Application.Framework.WinForms
         /// OverwriteViewDialogPrompt
         /// </summary>
         OverwriteViewDialogPrompt = 694,
+        ViewFailureCaption = 695,
+        StaleDataOnActiveView = 696,
+        RevertToPreviousView = 697,
 
         /// <summary>
         /// MenuPrint

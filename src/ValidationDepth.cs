@@ -13,7 +13,9 @@ namespace BrariVan.Application.Framework.WinForms
         /// <summary>
         /// All children (including sub containers) will be validated
         /// </summary>
-        All
+        All,
+
+        Child
     }
 
 }

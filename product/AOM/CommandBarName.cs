@@ -1,0 +1,8 @@
+namespace BrariVan.Application.Framework.AOM
+{
+    public enum CommandBarName
+    {
+        MainMenuBar,
+        MainToolBar
+    }
+}
