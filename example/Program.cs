@@ -1,11 +1,16 @@
 using System;
 using System.Windows.Forms;
+using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Localization;
 
 namespace BrariVan.Example
 {
     /// <summary>
-    /// The start: opens the library's main window.
+    /// The start: signs in to the database as the user its setting names, loads the example module and runs
+    /// the main window. The database file is the setting BRARIVAN_DB (environment or App.config); the user
+    /// is BRARIVAN_USER (default "admin").
     /// </summary>
     public static class Program
     {
@@ -13,18 +18,38 @@ namespace BrariVan.Example
         public static void Main()
         {
             System.Windows.Forms.Application.EnableVisualStyles();
-            System.Windows.Forms.Application.Run(CreateMainWindow());
+            MainWindow window = Start();
+            window.FormClosing += (s, e) => e.Cancel = e.CloseReason == CloseReason.UserClosing && !TDE.Exit();
+            System.Windows.Forms.Application.Run(window);
+            BrariVanSettingsProvider.PersistSettings();
         }
 
-        public static Form CreateMainWindow()
+        /// <summary>
+        /// Starts the host runtime signed in, installs the library's localizers, loads the module and
+        /// returns the main window with the module's explorer active.
+        /// </summary>
+        public static MainWindow Start()
         {
-            Form window = new Form();
-            window.Text = "BrariVan";
-            window.Size = new System.Drawing.Size(800, 600);
-            BrariVanListView list = new BrariVanListView();
-            list.Dock = DockStyle.Fill;
-            window.Controls.Add(list);
+            string userName = Setting("BRARIVAN_USER") ?? "admin";
+            TDE.Start(userName);
+            BrariVanSettingsProvider.ClientIdentifier = TDE.Session.ClientIdentifier.ToString();
+            GridLocalizer.Active = new BrariVanGridLocalizer();
+            Localizer.Active = new BrariVanXtraEditorsLocalizer();
+
+            ApplicationModule module = new ApplicationModule("Example");
+            TDE.LoadModule(module);
+            MainWindow window = new MainWindow();
+            CommandBarCollection bars = new CommandBarCollection("Console", window, window.MenuStrip,
+                window.ToolStripContainer, () => new BrariVanToolStripMenuItem());
+            ExampleExplorer explorer = new ExampleExplorer(module, bars, window.NavBarGroup);
+            TDE.ActiveExplorer = explorer;
+            window.Explorer = explorer;
             return window;
+        }
+
+        private static string Setting(string name)
+        {
+            return Environment.GetEnvironmentVariable(name) ?? System.Configuration.ConfigurationManager.AppSettings[name];
         }
     }
 }

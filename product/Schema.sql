@@ -180,3 +180,33 @@ CREATE TABLE userlookup1 (
 );
 
 -- ==== end of Core.BOM entities ====
+
+-- ==== Work orders: the entities the start's screens show ====
+
+CREATE TABLE workorder (
+    workorderid INTEGER PRIMARY KEY AUTOINCREMENT,
+    title NVARCHAR(200) NOT NULL,
+    status NVARCHAR(50) NOT NULL DEFAULT 'Open',
+    priority INT NOT NULL DEFAULT 1,
+    duedate DATETIME NULL,
+    assignedto NVARCHAR(200) NULL,
+    categoryid INT NULL,
+    estimate DECIMAL(10,2) NULL,
+    color INT NULL,
+    description NTEXT NULL
+);
+
+INSERT INTO workordernotecategory (name) VALUES ('Hardware'), ('Software'), ('Network'), ('Printing');
+
+-- 300 sample work orders: statuses, priorities 1-5 and due dates spread over the days around the database's creation.
+WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 300)
+INSERT INTO workorder (title, status, priority, duedate, assignedto, categoryid, estimate, description)
+SELECT 'Work order ' || i,
+       CASE i % 4 WHEN 0 THEN 'Open' WHEN 1 THEN 'In progress' WHEN 2 THEN 'Closed' ELSE 'On hold' END,
+       1 + i % 5,
+       strftime('%Y-%m-%d 09:00:00', 'now', ((i % 21) - 10) || ' days'),
+       CASE i % 3 WHEN 0 THEN 'Administrator' WHEN 1 THEN 'Plain User' ELSE NULL END,
+       1 + i % 4,
+       (i % 17) * 0.5,
+       'Sample work order number ' || i || '.'
+FROM n;

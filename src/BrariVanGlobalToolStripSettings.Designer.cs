@@ -12,11 +12,11 @@ namespace BrariVan.Application.Framework.WinForms {
         }
         
         public BrariVanGlobalToolStripSettings(global::System.ComponentModel.IComponent owner) 
-                : base(owner) {
+                : base() {
         }
 
         public BrariVanGlobalToolStripSettings(global::System.ComponentModel.IComponent owner, string settingsKey)
-                : base(owner, settingsKey)
+                : base(settingsKey)
         {
         }
 

@@ -12,11 +12,11 @@ namespace BrariVan.Application.Framework.WinForms {
         }
         
         public BrariVanGridLookUpEditSettings(global::System.ComponentModel.IComponent owner) : 
-                base(owner) {
+                base() {
         }
         
         public BrariVanGridLookUpEditSettings(global::System.ComponentModel.IComponent owner, string settingsKey) : 
-                base(owner, settingsKey) {
+                base(settingsKey) {
         }
         
         public static BrariVanGridLookUpEditSettings Default {

@@ -21,12 +21,12 @@ namespace BrariVan.Application.Framework.WinForms
         }
 
         public BrariVanSplitPanelSettings(IComponent owner)
-            : base(owner)
+            : base()
         {
         }
 
         public BrariVanSplitPanelSettings(IComponent owner, string settingsKey)
-            : base(owner, settingsKey)
+            : base(settingsKey)
         {
         }
 

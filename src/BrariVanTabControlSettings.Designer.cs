@@ -11,10 +11,10 @@ namespace BrariVan.Application.Framework.WinForms {
         }
 
         public BrariVanTabControlSettings(global::System.ComponentModel.IComponent owner)
-            : base(owner) {
+            : base() {
         }
         public BrariVanTabControlSettings(global::System.ComponentModel.IComponent owner, string settingsKey)
-            : base(owner, settingsKey) {
+            : base(settingsKey) {
         }
 
         System.IComparable BrariVan.Utility.Common.IVersionable.Version

@@ -10,11 +10,11 @@ namespace BrariVan.Application.Framework.WinForms {
         }
 
         public BrariVanToolStripSettings(global::System.ComponentModel.IComponent owner) : 
-                base(owner) {
+                base() {
         }
 
         public BrariVanToolStripSettings(global::System.ComponentModel.IComponent owner, string settingsKey) : 
-                base(owner, settingsKey) {
+                base(settingsKey) {
         }
         
         #region IVersionable Members

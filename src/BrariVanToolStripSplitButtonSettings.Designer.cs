@@ -15,12 +15,12 @@ namespace BrariVan.Application.Framework.WinForms
       }
 
       public BrariVanToolStripSplitButtonSettings(global::System.ComponentModel.IComponent owner)
-         : base(owner)
+         : base()
       {
       }
 
       public BrariVanToolStripSplitButtonSettings(global::System.ComponentModel.IComponent owner, global::System.String settingsKey)
-         : base(owner, settingsKey)
+         : base(settingsKey)
       {
       }
 

@@ -14,11 +14,11 @@ namespace BrariVan.Application.Framework.WinForms
         {
         }
 
-        public BrariVanWindowSettings(System.ComponentModel.IComponent owner) : base(owner)
+        public BrariVanWindowSettings(System.ComponentModel.IComponent owner) : base()
         {
         }
 
-        public BrariVanWindowSettings(System.ComponentModel.IComponent owner, string settingsKey) : base(owner, settingsKey)
+        public BrariVanWindowSettings(System.ComponentModel.IComponent owner, string settingsKey) : base(settingsKey)
         {
             
         }
