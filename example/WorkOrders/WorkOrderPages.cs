@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BrariVan.Application.Framework.WinForms;
+
+namespace BrariVan.Example.WorkOrders
+{
+    /// <summary>
+    /// The pages a work order's detail window shows beside its fields: a caption and what makes the page's
+    /// content for the window and the work order's id.
+    /// </summary>
+    public static class WorkOrderPages
+    {
+        public static readonly List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>> All =
+            new List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>>
+            {
+                // One line per page: new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
+            };
+    }
+}
