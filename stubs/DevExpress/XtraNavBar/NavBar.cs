@@ -395,9 +395,9 @@ namespace DevExpress.XtraNavBar
                     label.Text = link.Caption;
                     label.Image = link.Item.SmallImage;
                     label.ImageAlign = ContentAlignment.MiddleLeft;
-                    label.Padding = new Padding(link.Item.SmallImage != null ? 20 : 8, 0, 0, 0);
+                    int indent = link.Item.SmallImage != null ? 20 : 8;
                     label.Enabled = link.Item.Enabled;
-                    label.Bounds = new Rectangle(0, y, ClientSize.Width, 20);
+                    label.Bounds = new Rectangle(indent, y, ClientSize.Width - indent, 20);
                     label.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
                     label.Tag = link;
                     NavBarItemLink clicked = link;
