@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
+using BrariVan.Example.WorkOrders;
 
 namespace BrariVan.Example
 {
@@ -24,6 +25,8 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob("Work order notes", Keys.None, () => NotesTextPage.OpenInForm(1));
+            AddJob("Recount work orders", Keys.None, () => RecountWorkOrders.Run((BrariVanWindow)Form));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -210,3 +210,9 @@ SELECT 'Work order ' || i,
        (i % 17) * 0.5,
        'Sample work order number ' || i || '.'
 FROM n;
+
+-- The texts of the wait dialog of the work order recount (example/WorkOrders/RecountWorkOrders.cs).
+INSERT INTO fieldmetadata (metadataid, labelkey) VALUES (33001, 'WorkOrder.Recount'), (33002, 'WorkOrder.RecountWait');
+INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('WorkOrder.Recount', 'Recount work orders'),
+    ('WorkOrder.RecountWait', 'Counting the work orders...');

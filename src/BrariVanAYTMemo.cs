@@ -119,6 +119,7 @@ namespace BrariVan.Application.Framework.WinForms {
 		/// box shows no scroll bars. WordWrap then keeps long lines from needing a horizontal bar.
 		/// </summary>
 		public BrariVanAYTMemo() {
+			InitializeComponent();
 			this.BorderStyle = BorderStyle.FixedSingle;
 
 			this.Multiline = true;

@@ -114,6 +114,7 @@ namespace BrariVan.Application.Framework.WinForms {
 
 		#region Contructors -----------------------------------------------------
 		public BrariVanAYTRichTextBox() {
+			InitializeComponent();
 			// With RichTextBoxScrollBars.Vertical, the bar appears only once the text is taller
 			// than the box. For example, three short lines in a tall box show no bar, and the bar
 			// appears when lines overflow. Word wrap keeps the horizontal bar from being needed.

@@ -243,7 +243,7 @@ namespace BrariVan.Application.Framework.WinForms
                     // deference DS_SELECTION_LIST structure
                     // cItems (offset by uint size) cItems ahead in memory
                     
-                    pNewPtr = new IntPtr((int)pNewPtr +
+                    pNewPtr = new IntPtr(pNewPtr.ToInt64() +
                         (Marshal.SizeOf(typeof(UInt32)) * 2));
                     
                     // Entries are laid out back to back as DS_SELECTION structures; each pass
@@ -254,7 +254,7 @@ namespace BrariVan.Application.Framework.WinForms
                         DS_SELECTION dsSelect = (DS_SELECTION)
                             Marshal.PtrToStructure(pNewPtr, typeof(DS_SELECTION));
                         // Increment pointer by 1 structure '(this sequence is keyed to DS_SELECTION_LIST)
-                        pNewPtr = new IntPtr((int)pNewPtr + Marshal.SizeOf(typeof(DS_SELECTION)));
+                        pNewPtr = new IntPtr(pNewPtr.ToInt64() + Marshal.SizeOf(typeof(DS_SELECTION)));
                         
                         // Create IDsOPObject
                         results[i] = new IDsObjectPickerObject();
@@ -285,17 +285,17 @@ namespace BrariVan.Application.Framework.WinForms
                         String temp1 = Marshal.PtrToStringUni(tempVar.bstrVal);
 
                         // cn
-                        curAttr = new IntPtr((int)curAttr + Marshal.SizeOf(typeof(VARIANT)));
+                        curAttr = new IntPtr(curAttr.ToInt64() + Marshal.SizeOf(typeof(VARIANT)));
                         tempVar = (VARIANT)Marshal.PtrToStructure(curAttr, typeof(VARIANT));
                         temp1 = Marshal.PtrToStringUni(tempVar.bstrVal);
 
                         // adsPath
-                        curAttr = new IntPtr((int)curAttr + Marshal.SizeOf(typeof(VARIANT)));
+                        curAttr = new IntPtr(curAttr.ToInt64() + Marshal.SizeOf(typeof(VARIANT)));
                         tempVar = (VARIANT)Marshal.PtrToStructure(curAttr, typeof(VARIANT));
                         temp1 = Marshal.PtrToStringUni(tempVar.bstrVal);
 
                         // objectSid
-                        curAttr = new IntPtr((int)curAttr + Marshal.SizeOf(typeof(VARIANT)));
+                        curAttr = new IntPtr(curAttr.ToInt64() + Marshal.SizeOf(typeof(VARIANT)));
                         // The fourth VARIANT, objectsid, holds a SAFEARRAY of bytes rather than a
                         // string, so it is read through pArray.
                         tempVar = (VARIANT)Marshal.PtrToStructure(curAttr, typeof(VARIANT));

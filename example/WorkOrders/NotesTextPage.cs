@@ -1,0 +1,111 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using BrariVan.Application.Framework.AOM;
+using BrariVan.Application.Framework.WinForms;
+using Keyoti.RapidSpell;
+
+namespace BrariVan.Example.WorkOrders
+{
+    /// <summary>
+    /// The "Notes text" page of a work order: its title and description in the as-you-type boxes (the
+    /// form checks them on F7) and the Windows user it is assigned to, picked with the object picker. In a
+    /// detail window they are written back when the window saves.
+    /// </summary>
+    public class NotesTextPage : BrariVanPanel
+    {
+        private readonly DataTable _workOrder = new DataTable();
+        private readonly BrariVanAYTTextBox _textBox = new BrariVanAYTTextBox();
+        private readonly BrariVanAYTMemo _memo = new BrariVanAYTMemo();
+        private readonly BrariVanAYTRichTextBox _richTextBox = new BrariVanAYTRichTextBox();
+        private readonly TextBox _assignedTo = new TextBox();
+
+        public NotesTextPage(BrariVanForm form, int workOrderId)
+            : base(form)
+        {
+            using (IDbCommand command = Command("SELECT title, description, assignedto FROM workorder WHERE workorderid = @id", workOrderId))
+            {
+                _workOrder.Load(command.ExecuteReader());
+            }
+            BrariVanButton pick = new BrariVanButton();
+            pick.Text = "Pick user...";
+            pick.Click += (s, e) =>
+            {
+                string userName;
+                if (IDsObjectPickerDialog.SelectUser(out userName))
+                    _assignedTo.Text = userName;
+            };
+            _textBox.SetBounds(110, 10, 400, 20);
+            _memo.SetBounds(110, 40, 400, 80);
+            _richTextBox.SetBounds(110, 130, 400, 80);
+            _assignedTo.SetBounds(110, 220, 290, 20);
+            pick.SetBounds(410, 218, 100, 24);
+            Add("Title", _textBox, "title");
+            Add("Description", _memo, "description");
+            Add("As rich text", _richTextBox, "description");
+            // Two views of the description: each shows what is typed in the other.
+            _memo.TextChanged += (s, e) => { if (_richTextBox.Text != _memo.Text) _richTextBox.Text = _memo.Text; };
+            _richTextBox.TextChanged += (s, e) => { if (_memo.Text != _richTextBox.Text) _memo.Text = _richTextBox.Text; };
+            Add("Assigned to", _assignedTo, "assignedto");
+            Controls.Add(pick);
+
+            BrariVanDetailWindow window = form as BrariVanDetailWindow;
+            if (window != null)
+                window.Saved += (s, e) => Save(workOrderId);
+        }
+
+        /// <summary>Shows the page of the work order in a plain form.</summary>
+        public static void OpenInForm(int workOrderId)
+        {
+            BrariVanForm form = new BrariVanForm();
+            form.Text = "Work order " + workOrderId;
+            form.ClientSize = new Size(530, 260);
+            form.Controls.Add(new NotesTextPage(form, workOrderId) { Dock = DockStyle.Fill });
+            form.Show();
+        }
+
+        public override TextBoxBase[] ControlsToSpellCheck
+        {
+            get { return new TextBoxBase[] { _textBox, _memo, _richTextBox }; }
+        }
+
+        public override IAYTTextBox[] AsYouTypeControlsToSpellCheck
+        {
+            get { return new IAYTTextBox[] { _textBox, _memo, _richTextBox }; }
+        }
+
+        private void Add(string label, Control box, string column)
+        {
+            Controls.Add(new BrariVanLabel { Text = label, Location = new Point(10, box.Top + 3), AutoSize = true });
+            box.DataBindings.Add("Text", _workOrder, column, false, DataSourceUpdateMode.OnPropertyChanged);
+            Controls.Add(box);
+        }
+
+        private void Save(int workOrderId)
+        {
+            DataRow row = _workOrder.Rows[0];
+            using (IDbCommand command = Command("UPDATE workorder SET title = @title, description = @description, assignedto = @assignedto WHERE workorderid = @id",
+                workOrderId, row["title"], row["description"], row["assignedto"]))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A command on the shared connection with the values as @id, @title, @description, @assignedto.</summary>
+        private static IDbCommand Command(string sql, params object[] values)
+        {
+            IDbCommand command = TDE.GetSharedDbConnection().CreateCommand();
+            command.CommandText = sql;
+            string[] names = { "@id", "@title", "@description", "@assignedto" };
+            for (int i = 0; i < values.Length; i++)
+            {
+                IDbDataParameter parameter = command.CreateParameter();
+                parameter.ParameterName = names[i];
+                parameter.Value = values[i];
+                command.Parameters.Add(parameter);
+            }
+            return command;
+        }
+    }
+}
