@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
+using BrariVan.Example.Grid;
 
 namespace BrariVan.Example
 {
@@ -24,6 +25,8 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob(CloseWorkOrdersAction.Description, Keys.None, () => TryGridForm.Show(CloseWorkOrdersAction.Description, CloseWorkOrdersAction.Run));
+            AddJob("Filter work orders", Keys.None, () => TryGridForm.Show("Filter...", grid => new ConditionFilterForm(grid).Show()));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -210,3 +210,10 @@ SELECT 'Work order ' || i,
        (i % 17) * 0.5,
        'Sample work order number ' || i || '.'
 FROM n;
+
+-- Labels (by metadata id; a label key with no resource text shows as itself): the grid's filter operators
+-- (src/GridStringKeys.cs) and the action outcome dialog's title and buttons.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (405, 'Blanks'), (406, 'Non blanks'), (408, 'Equals'), (409, 'Does not equal'), (410, 'Is greater than'),
+    (411, 'Is greater than or equal to'), (412, 'Is less than'), (413, 'Is less than or equal to'), (414, 'Like'),
+    (415, 'Not like'), (416, 'And'), (417, 'Or'), (4708, 'Action Outcome'), (4710, 'Help'), (4711, 'OK');

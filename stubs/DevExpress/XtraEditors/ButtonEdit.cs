@@ -92,7 +92,7 @@ namespace DevExpress.XtraEditors
                 control.Image = button.Image;
                 control.Font = new Font(FontFamily.GenericSansSerif, 6.5f);
                 control.Padding = Padding.Empty;
-                control.Enabled = button.Enabled && Enabled;
+                control.Enabled = button.Enabled;
                 control.Cursor = Cursors.Default;
                 if (button.Appearance.Options.UseBackColor)
                 {

@@ -247,20 +247,20 @@ namespace DevExpress.XtraGrid.Views.Base
             return _visibleRows.IndexOf(rowHandle);
         }
 
+        /// <summary>The row handle of a data source row (of a DataTable: its index in the table, whatever the sort).</summary>
         public int GetRowHandle(int listSourceRowIndex)
         {
-            for (int i = 0; i < DataRowCount; i++)
-            {
-                if (_dataController.GetListSourceRowIndex(i) == listSourceRowIndex)
-                {
-                    return i;
-                }
-            }
-            return GridControl.InvalidRowHandle;
+            int row = _dataController.GetControllerRow(listSourceRowIndex);
+            return row >= 0 ? row : GridControl.InvalidRowHandle;
         }
 
         public int GetDataSourceRowIndex(int rowHandle)
         {
+            DataRow row = GetDataRow(rowHandle);
+            if (row != null)
+            {
+                return row.Table.Rows.IndexOf(row);
+            }
             return IsDataRow(rowHandle) ? _dataController.GetListSourceRowIndex(rowHandle) : -1;
         }
 
