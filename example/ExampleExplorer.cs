@@ -4,6 +4,7 @@ using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Example.WorkOrders;
+using BrariVan.Example.Grid;
 
 namespace BrariVan.Example
 {
@@ -27,6 +28,8 @@ namespace BrariVan.Example
             // One line per job: its menu text, shortcut and what opens its screen.
             AddJob("Work order notes", Keys.None, () => NotesTextPage.OpenInForm(1));
             AddJob("Recount work orders", Keys.None, () => RecountWorkOrders.Run((BrariVanWindow)Form));
+            AddJob(CloseWorkOrdersAction.Description, Keys.None, () => TryGridForm.Show(CloseWorkOrdersAction.Description, CloseWorkOrdersAction.Run));
+            AddJob("Filter work orders", Keys.None, () => TryGridForm.Show("Filter...", grid => new ConditionFilterForm(grid).Show()));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
