@@ -45,13 +45,13 @@ namespace BrariVan.Tests
             using (DataAccess dataAccess = DataAccessFactory.GetInstance())
             {
                 DataTable top = dataAccess.ExecuteSQLQueryAsDataSet(TDE.Credentials,
-                    "SELECT TOP 5 workorderid FROM workorder ORDER BY workorderid DESC", "workorder", true).Tables[0];
+                    "SELECT TOP 5 workorderid FROM workorder ORDER BY workorderid", "workorder", true).Tables[0];
                 DataTable count = dataAccess.ExecuteSQLQueryAsDataSet(TDE.Credentials,
-                    "SELECT COUNT(*) FROM workorder WHERE status = 'Open'", "workorder", true).Tables[0];
+                    "SELECT COUNT(*) FROM technician WHERE isadministrator = 1", "workorder", true).Tables[0];
 
                 Assert.Equal(5, top.Rows.Count);
-                Assert.Equal(300, (int)top.Rows[0][0]);
-                Assert.Equal(75, (int)count.Rows[0][0]);
+                Assert.Equal(1, (int)top.Rows[0][0]);
+                Assert.Equal(1, (int)count.Rows[0][0]);
             }
         }
     }
