@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
+using BrariVan.Core.BOM.Administration;
+using BrariVan.Core.BOM.HelpDesk;
+using BrariVan.Example.Lookups;
 
 namespace BrariVan.Example
 {
@@ -24,11 +27,37 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob("Categories", Keys.None, () => OpenCategories(Form));
+            AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+        }
+
+        /// <summary>Opens the categories list; its New and Edit open SingleFieldEditDialog.</summary>
+        public static CategoriesForm<WorkOrderNoteCategory> OpenCategories(Form owner)
+        {
+            CategoriesForm<WorkOrderNoteCategory> form = null;
+            form = new CategoriesForm<WorkOrderNoteCategory>("Categories", (entry, change) =>
+                new SingleFieldEditDialog<WorkOrderNoteCategory>(entry, change,
+                    new SingleItemEditHelper(-1, -1, -1, -1, -1, -1, 1757, "Name"),
+                    CategoriesForm<WorkOrderNoteCategory>.Find, CategoriesForm<WorkOrderNoteCategory>.Persist, form.Notify, 1));
+            form.Show(owner);
+            return form;
+        }
+
+        /// <summary>Opens the list of user lookup 1; its New and Edit open UserLookupCommonDialog.</summary>
+        public static CategoriesForm<UserLookup1> OpenUserLookups(Form owner)
+        {
+            CategoriesForm<UserLookup1> form = null;
+            form = new CategoriesForm<UserLookup1>("User lookup 1", (entry, change) =>
+                new UserLookupCommonDialog<UserLookup1>(entry, change,
+                    new UserLookupMetadataHelper(-1, -1, -1, -1, -1, -1, 1757),
+                    CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
+            form.Show(owner);
+            return form;
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>

@@ -178,6 +178,9 @@ CREATE TABLE userlookup1 (
     userlookup1id INTEGER PRIMARY KEY AUTOINCREMENT,
     name NVARCHAR(200) NOT NULL COLLATE NOCASE
 );
+-- The message the single field edit dialogs show for a name already in the list.
+INSERT INTO fieldmetadata (metadataid, labelkey) VALUES (1757, 'Lookup.NameNotUnique');
+INSERT INTO resourcestring (resourcekey, defaulttext) VALUES ('Lookup.NameNotUnique', 'This name is already in the list.');
 
 -- ==== end of Core.BOM entities ====
 
