@@ -6,6 +6,7 @@ using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Example.Lookups;
+using BrariVan.Example.Search;
 
 namespace BrariVan.Example
 {
@@ -26,9 +27,16 @@ namespace BrariVan.Example
             _jobsMenu = menuBar.Add("Jobs", 0, null);
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
+            EntitySearchItem workOrderSearch = WorkOrderSearch.Register(Module);
+            BrariVanSearchToolStripPanel searchPanel = new BrariVanSearchToolStripPanel("Example.Search");
+            searchPanel.Dock = DockStyle.Top;
+            searchPanel.Height = 27;
+            ((MainWindow)CommandBars.ParentForm).ToolStripContainer.ContentPanel.Controls.Add(searchPanel);
+
             // One line per job: its menu text, shortcut and what opens its screen.
             AddJob("Categories", Keys.None, () => OpenCategories(Form));
             AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
+            AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

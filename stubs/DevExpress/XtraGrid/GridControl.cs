@@ -440,6 +440,11 @@ namespace DevExpress.XtraGrid
 
         internal void RaiseViewRegistered(BaseView view)
         {
+            // The default view being made is the grid's view already for the handlers of its registration.
+            if (_creatingDefaultView && _defaultView == null)
+            {
+                _defaultView = view;
+            }
             if (ViewRegistered != null)
             {
                 ViewRegistered(this, new ViewOperationEventArgs(view));
