@@ -22,8 +22,10 @@ namespace BrariVan.Example.Search
                 ValueMember = "Id", DisplayMember = "Title", Dock = DockStyle.Top };
             GridPicker = new EntitySearchGridLookUpEdit { Caption = "Work order (grid lookup):", DataSource = new WorkOrderSource(),
                 ValueMember = "WorkOrderId", DisplayMember = "Title", Dock = DockStyle.Top };
-            foreach (Control picker in new Control[] { GridPicker, LookUpPicker, ComboPicker })
+            GridPicker.LookUpEdit.Properties.View.Columns.AddField("Title").Visible = true;
+            foreach (BrariVanLabeledControl picker in new BrariVanLabeledControl[] { GridPicker, LookUpPicker, ComboPicker })
             {
+                picker.HasPaddingForErrorIcon = true;
                 Controls.Add(picker);
             }
             ComboPicker.EntitySearchItem = item;
