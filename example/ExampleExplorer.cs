@@ -7,6 +7,7 @@ using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Example.Lookups;
 using BrariVan.Example.Search;
+using BrariVan.Example.WorkOrders;
 
 namespace BrariVan.Example
 {
@@ -37,6 +38,7 @@ namespace BrariVan.Example
             AddJob("Categories", Keys.None, () => OpenCategories(Form));
             AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
             AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
+            AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -14,6 +14,7 @@ namespace BrariVan.Example.WorkOrders
         public static readonly List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>> All =
             new List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>>
             {
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Lookups", WorkOrderLookupsPage.Create),
                 // One line per page: new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
             };
     }

@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Windows.Forms;
+using BrariVan.Application.Framework.WinForms;
+using BrariVan.Core.BOM.HelpDesk;
+using BrariVan.Example.WorkOrders;
+using Xunit;
+
+namespace BrariVan.Tests
+{
+    public class LookupEditorTests
+    {
+        [Fact]
+        public void AValueAddedOnTheFlyIsInTheComboBoxsListAndPicked()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new BrariVanWindow())
+            {
+                var page = new WorkOrderLookupsPage(1);
+                form.Controls.Add(page);
+                form.Show();
+                page.CategoryCombo.ComboBox.Text = "Monitors";
+
+                ((Button)page.CategoryCombo.Controls.Find("addOnTheFlyButton", true).Single()).PerformClick();
+
+                var added = Assert.IsType<WorkOrderNoteCategory>(page.CategoryCombo.SelectedItem);
+                Assert.Equal("Monitors", added.Name);
+                Assert.True(added.Id > 0);
+                Assert.Contains(added, page.CategoryCombo.Items.Cast<object>());
+            }
+        }
+    }
+}
