@@ -17,6 +17,10 @@ namespace BrariVan.Application.Framework.WinForms
         private readonly BrariVanButton _cancelButton = new BrariVanButton();
         private readonly BrariVanButton _helpButton = new BrariVanButton();
         private bool _formDefaultButtons;
+        private DialogResult _acceptResult;
+        private DialogResult _cancelResult;
+        private Form _closingForm;
+        private bool _applyingResult;
 
         public event EventHandler AcceptButtonClick;
         public event EventHandler CancelButtonClick;
@@ -27,9 +31,9 @@ namespace BrariVan.Application.Framework.WinForms
             InitializeButton(_helpButton, "helpButton", "Help", 2);
             InitializeButton(_cancelButton, "cancelButton", "Cancel", 1);
             InitializeButton(_acceptButton, "acceptButton", "OK", 0);
-            _acceptButton.Click += delegate(object sender, EventArgs e) { Raise(AcceptButtonClick, e); };
-            _cancelButton.Click += delegate(object sender, EventArgs e) { Raise(CancelButtonClick, e); };
-            _helpButton.Click += delegate(object sender, EventArgs e) { Raise(HelpButtonClick, e); };
+            _acceptButton.Click += delegate(object sender, EventArgs e) { Raise(AcceptButtonClick, e, _acceptResult); };
+            _cancelButton.Click += delegate(object sender, EventArgs e) { Raise(CancelButtonClick, e, _cancelResult); };
+            _helpButton.Click += delegate(object sender, EventArgs e) { Raise(HelpButtonClick, e, DialogResult.None); };
 
             _buttonPanel.Name = "buttonPanel";
             _buttonPanel.Dock = DockStyle.Fill;
@@ -67,16 +71,16 @@ namespace BrariVan.Application.Framework.WinForms
         [Description("The dialog result the accept button gives its form.")]
         public DialogResult AcceptResult
         {
-            get { return _acceptButton.DialogResult; }
-            set { _acceptButton.DialogResult = value; }
+            get { return _acceptResult; }
+            set { _acceptResult = value; }
         }
 
         [DefaultValue(DialogResult.None)]
         [Description("The dialog result the cancel button gives its form.")]
         public DialogResult CancelResult
         {
-            get { return _cancelButton.DialogResult; }
-            set { _cancelButton.DialogResult = value; }
+            get { return _cancelResult; }
+            set { _cancelResult = value; }
         }
 
         [DefaultValue(false)]
@@ -122,8 +126,31 @@ namespace BrariVan.Application.Framework.WinForms
             button.UseVisualStyleBackColor = true;
         }
 
-        private void Raise(EventHandler handler, EventArgs e)
+        /// <summary>
+        /// Gives the form the button's result, then raises the button's event (whose handler may set another
+        /// result, None keeping the form open). Mono closes a modal form as soon as its DialogResult is set;
+        /// that close, before the handler could save, is refused, so the form closes after the handler.
+        /// </summary>
+        private void Raise(EventHandler handler, EventArgs e, DialogResult result)
         {
+            Form form = FindForm();
+            if (result != DialogResult.None && form != null)
+            {
+                if (_closingForm != form)
+                {
+                    _closingForm = form;
+                    form.FormClosing += delegate(object sender, FormClosingEventArgs args) { args.Cancel |= _applyingResult; };
+                }
+                _applyingResult = true;
+                try
+                {
+                    form.DialogResult = result;
+                }
+                finally
+                {
+                    _applyingResult = false;
+                }
+            }
             if (handler != null)
             {
                 handler(this, e);
