@@ -5,6 +5,11 @@ using BrariVan.Application.Framework.WinForms;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Example.WorkOrders;
 using BrariVan.Example.Grid;
+using BrariVan.Core.BOM.Administration;
+using BrariVan.Core.BOM.HelpDesk;
+using BrariVan.Example.Lookups;
+using BrariVan.Example.Search;
+using BrariVan.Example.WorkOrders;
 
 namespace BrariVan.Example
 {
@@ -25,16 +30,50 @@ namespace BrariVan.Example
             _jobsMenu = menuBar.Add("Jobs", 0, null);
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
+            EntitySearchItem workOrderSearch = WorkOrderSearch.Register(Module);
+            BrariVanSearchToolStripPanel searchPanel = new BrariVanSearchToolStripPanel("Example.Search");
+            searchPanel.Dock = DockStyle.Top;
+            searchPanel.Height = 27;
+            ((MainWindow)CommandBars.ParentForm).ToolStripContainer.ContentPanel.Controls.Add(searchPanel);
+
             // One line per job: its menu text, shortcut and what opens its screen.
             AddJob("Work order notes", Keys.None, () => NotesTextPage.OpenInForm(1));
             AddJob("Recount work orders", Keys.None, () => RecountWorkOrders.Run((BrariVanWindow)Form));
             AddJob(CloseWorkOrdersAction.Description, Keys.None, () => TryGridForm.Show(CloseWorkOrdersAction.Description, CloseWorkOrdersAction.Run));
             AddJob("Filter work orders", Keys.None, () => TryGridForm.Show("Filter...", grid => new ConditionFilterForm(grid).Show()));
+            AddJob("Categories", Keys.None, () => OpenCategories(Form));
+            AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
+            AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
+            AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+        }
+
+        /// <summary>Opens the categories list; its New and Edit open SingleFieldEditDialog.</summary>
+        public static CategoriesForm<WorkOrderNoteCategory> OpenCategories(Form owner)
+        {
+            CategoriesForm<WorkOrderNoteCategory> form = null;
+            form = new CategoriesForm<WorkOrderNoteCategory>("Categories", (entry, change) =>
+                new SingleFieldEditDialog<WorkOrderNoteCategory>(entry, change,
+                    new SingleItemEditHelper(-1, -1, -1, -1, -1, -1, 1757, "Name"),
+                    CategoriesForm<WorkOrderNoteCategory>.Find, CategoriesForm<WorkOrderNoteCategory>.Persist, form.Notify, 1));
+            form.Show(owner);
+            return form;
+        }
+
+        /// <summary>Opens the list of user lookup 1; its New and Edit open UserLookupCommonDialog.</summary>
+        public static CategoriesForm<UserLookup1> OpenUserLookups(Form owner)
+        {
+            CategoriesForm<UserLookup1> form = null;
+            form = new CategoriesForm<UserLookup1>("User lookup 1", (entry, change) =>
+                new UserLookupCommonDialog<UserLookup1>(entry, change,
+                    new UserLookupMetadataHelper(-1, -1, -1, -1, -1, -1, 1757),
+                    CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
+            form.Show(owner);
+            return form;
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>

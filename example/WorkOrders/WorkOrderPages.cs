@@ -15,6 +15,7 @@ namespace BrariVan.Example.WorkOrders
             new List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>>
             {
                 new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes text", (window, id) => new NotesTextPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Lookups", WorkOrderLookupsPage.Create),
                 // One line per page: new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
             };
     }
