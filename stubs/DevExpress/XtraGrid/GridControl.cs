@@ -248,15 +248,6 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>A view made for the grid while it makes its default view is that view (so it is known before it is registered).</summary>
-        internal void TakeDefaultView(BaseView view)
-        {
-            if (_creatingDefaultView && _defaultView == null)
-            {
-                _defaultView = view;
-            }
-        }
-
         public BaseView MainView
         {
             get

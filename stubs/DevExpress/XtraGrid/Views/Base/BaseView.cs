@@ -82,7 +82,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 if (value != null && !value.ViewCollection.Contains(this))
                 {
-                    value.TakeDefaultView(this);
                     value.ViewCollection.Add(this);
                 }
                 OnGridControlChanged(old);
