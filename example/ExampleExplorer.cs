@@ -24,11 +24,34 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob("Work order pages", Keys.None, OpenWorkOrderPages);
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+        }
+
+        /// <summary>Until the work order window is there: a bare detail window with the work order pages of work order 1 and a Save button.</summary>
+        private void OpenWorkOrderPages()
+        {
+            BrariVanDetailWindow window = new BrariVanDetailWindow(null, EditableObjectChangeType.Update);
+            window.Text = "Work order 1";
+            window.Size = new System.Drawing.Size(900, 600);
+            TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+            foreach (var page in WorkOrders.WorkOrderPages.All)
+            {
+                TabPage tab = new TabPage(page.Key);
+                Control content = page.Value(window, 1);
+                content.Dock = DockStyle.Fill;
+                tab.Controls.Add(content);
+                tabs.TabPages.Add(tab);
+            }
+            Button save = new Button { Text = "Save", Dock = DockStyle.Bottom };
+            save.Click += (s, e) => window.Save();
+            window.Controls.Add(tabs);
+            window.Controls.Add(save);
+            window.Show();
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>

@@ -210,3 +210,61 @@ SELECT 'Work order ' || i,
        (i % 17) * 0.5,
        'Sample work order number ' || i || '.'
 FROM n;
+
+-- ==== Work order pages: notes, assigned users, texts of the change log and the notes list ====
+
+CREATE TABLE workordernote (
+    workordernoteid INTEGER PRIMARY KEY AUTOINCREMENT,
+    workorderid INT NOT NULL REFERENCES workorder (workorderid),
+    createddate DATETIME NOT NULL,
+    author NVARCHAR(200) NOT NULL,
+    subject NVARCHAR(400) NOT NULL,
+    categoryid INT NULL REFERENCES workordernotecategory (workordernotecategoryid),
+    text NTEXT NULL
+);
+CREATE INDEX workordernote_workorder ON workordernote (workorderid);
+
+-- The technicians assigned to a work order.
+CREATE TABLE workorderuser (
+    workorderid INT NOT NULL REFERENCES workorder (workorderid),
+    technicianid INT NOT NULL REFERENCES technician (technicianid),
+    PRIMARY KEY (workorderid, technicianid)
+);
+
+INSERT INTO technician (username, fullname) VALUES ('jsmith', 'Jane Smith'), ('bmiller', 'Bob Miller'), ('kjones', 'Kim Jones');
+
+INSERT INTO workordernote (workorderid, createddate, author, subject, categoryid, text) VALUES
+    (1, strftime('%Y-%m-%d 08:15:00', 'now', '-3 days'), 'Administrator', 'Printer jams on tray 2', 4,
+     'The printer on floor 2 jams when printing from tray 2. Driver notes: http://www.example.com/drivers'),
+    (1, strftime('%Y-%m-%d 10:40:00', 'now', '-2 days'), 'Plain User', 'Replaced the roller', 1,
+     'Replaced the pickup roller of tray 2. Test prints look fine.'),
+    (1, strftime('%Y-%m-%d 16:05:00', 'now', '-1 days'), 'Administrator', 'Driver update', 2,
+     'Installed the new driver from www.example.com on the print server; the roller was not the cause.'),
+    (2, strftime('%Y-%m-%d 09:00:00', 'now', '-1 days'), 'Plain User', 'Switch port down', 3,
+     'Port 12 of the switch in room 4 is down.');
+
+-- Texts the change log (src/AutoLogControl.cs: {0} field, {1} old value, {2} new value) and the notes list
+-- (src/DetailListControl.cs: sort button) show, by metadata id.
+INSERT INTO fieldmetadata (metadataid, labelkey) VALUES
+    (591, 'AutoLog.True'), (592, 'AutoLog.False'), (1425, 'AutoLog.ClickHere'), (1426, 'AutoLog.Header'),
+    (1427, 'AutoLog.NewValueNode'), (1428, 'AutoLog.OldValueNode'), (1429, 'AutoLog.AddNode'), (1430, 'AutoLog.DeleteNode'),
+    (1431, 'AutoLog.ChangeNode'), (1433, 'AutoLog.CreateAttribute'), (1434, 'AutoLog.DeleteAttribute'),
+    (1435, 'AutoLog.SetAttribute'), (1436, 'AutoLog.ChangeAttribute'), (1437, 'AutoLog.ChangeToEmptyAttribute'),
+    (1438, 'AutoLog.AddCollection'), (1439, 'AutoLog.DeleteCollection'), (1440, 'AutoLog.UpdateCollection'),
+    (1441, 'AutoLog.SendAttribute'), (1662, 'DetailList.ArrangedBy'), (1663, 'DetailList.NewestFirst'),
+    (1664, 'DetailList.OldestFirst'), (1665, 'DetailList.AToZ'), (1666, 'DetailList.ZToA'),
+    (1667, 'DetailList.SmallestFirst'), (1668, 'DetailList.LargestFirst'), (3610, 'ListPicker.Add'), (3611, 'ListPicker.Remove');
+INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('AutoLog.True', 'Yes'), ('AutoLog.False', 'No'), ('AutoLog.ClickHere', 'Click here to open'),
+    ('AutoLog.Header', '{0}  {1}'), ('AutoLog.NewValueNode', 'New value: {0}'), ('AutoLog.OldValueNode', 'Old value: {0}'),
+    ('AutoLog.AddNode', '{0} added'), ('AutoLog.DeleteNode', '{0} deleted'), ('AutoLog.ChangeNode', '{0} changed'),
+    ('AutoLog.CreateAttribute', '{0} created: {2}'), ('AutoLog.DeleteAttribute', '{0} deleted (was ''{1}'')'),
+    ('AutoLog.SetAttribute', '{0} set to ''{2}'''), ('AutoLog.ChangeAttribute', '{0} changed from ''{1}'' to ''{2}'''),
+    ('AutoLog.ChangeToEmptyAttribute', '{0} cleared (was ''{1}'')'), ('AutoLog.AddCollection', '{0} added: {2}'),
+    ('AutoLog.DeleteCollection', '{0} removed: {1}'), ('AutoLog.UpdateCollection', '{0} changed: {2}'),
+    ('AutoLog.SendAttribute', '{0} sent to {2}'), ('DetailList.ArrangedBy', 'Arranged by: {0}'),
+    ('DetailList.NewestFirst', 'Newest on top'), ('DetailList.OldestFirst', 'Oldest on top'), ('DetailList.AToZ', 'A on top'),
+    ('DetailList.ZToA', 'Z on top'), ('DetailList.SmallestFirst', 'Smallest on top'), ('DetailList.LargestFirst', 'Largest on top'),
+    ('ListPicker.Add', 'Add ->'), ('ListPicker.Remove', '<- Remove');
+
+-- ==== end of work order pages ====

@@ -15,6 +15,10 @@ namespace BrariVan.Example.WorkOrders
             new List<KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>>
             {
                 // One line per page: new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("History", (window, id) => new HistoryPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Attachments", (window, id) => new AttachmentsPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Users", (window, id) => new UsersPage(window, id)),
             };
     }
 }

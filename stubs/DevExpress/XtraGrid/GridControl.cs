@@ -440,6 +440,11 @@ namespace DevExpress.XtraGrid
 
         internal void RaiseViewRegistered(BaseView view)
         {
+            // The default view being made is the grid's view already for the handlers of its registration.
+            if (_creatingDefaultView && _defaultView == null)
+            {
+                _defaultView = view;
+            }
             if (ViewRegistered != null)
             {
                 ViewRegistered(this, new ViewOperationEventArgs(view));
@@ -460,6 +465,13 @@ namespace DevExpress.XtraGrid
             {
                 ProcessGridKey(this, e);
             }
+        }
+
+        /// <summary>Shows the view as it is when the grid is shown (columns it hides since its last rebuild).</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            RefreshDisplay();
         }
 
         /// <summary>Rebuilds the shown rows and columns from the main view (unless updates are locked).</summary>

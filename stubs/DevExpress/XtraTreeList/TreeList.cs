@@ -165,13 +165,17 @@ namespace DevExpress.XtraTreeList
             set { _treeLineStyle = value; ShowLines = value != LineStyle.None; }
         }
 
-        /// <summary>Only unbound use is supported: setting a source clears the nodes added by AppendNode.</summary>
+        /// <summary>Only unbound use is supported: setting another source clears the nodes added by AppendNode.</summary>
         [DefaultValue(null)]
         public object DataSource
         {
             get { return _dataSource; }
             set
             {
+                if (value == _dataSource)
+                {
+                    return;
+                }
                 _dataSource = value;
                 Nodes.Clear();
             }

@@ -181,12 +181,13 @@ namespace DevExpress.XtraGrid.Columns
             get { return _width; }
             set
             {
-                _width = Math.Max(1, value);
+                _width = Math.Max(MinWidth, value);
                 Changed();
             }
         }
 
-        public int MinWidth { get; set; }
+        /// <summary>The least Width (20 unless set).</summary>
+        public int MinWidth { get; set; } = 20;
 
         public ColumnSortOrder SortOrder
         {
