@@ -1748,7 +1748,7 @@ namespace BrariVan.Application.Framework.WinForms
 
         private void innerGridControl_ProcessGridKey(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.Shift && e.KeyValue == 70)
+            if (e.Control && e.Shift && e.KeyCode == Keys.F)
             {
                 SearchList();
                 e.SuppressKeyPress = true;
