@@ -45,6 +45,7 @@ namespace BrariVan.Example
             AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
             AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
             AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
+            AddJob("Work order pages", Keys.None, OpenWorkOrderPages);
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
@@ -74,6 +75,26 @@ namespace BrariVan.Example
                     CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
             form.Show(owner);
             return form;
+        /// <summary>Until the work order window is there: a bare detail window with the work order pages of work order 1 and a Save button.</summary>
+        private void OpenWorkOrderPages()
+        {
+            BrariVanDetailWindow window = new BrariVanDetailWindow(null, EditableObjectChangeType.Update);
+            window.Text = "Work order 1";
+            window.Size = new System.Drawing.Size(900, 600);
+            TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+            foreach (var page in WorkOrders.WorkOrderPages.All)
+            {
+                TabPage tab = new TabPage(page.Key);
+                Control content = page.Value(window, 1);
+                content.Dock = DockStyle.Fill;
+                tab.Controls.Add(content);
+                tabs.TabPages.Add(tab);
+            }
+            Button save = new Button { Text = "Save", Dock = DockStyle.Bottom };
+            save.Click += (s, e) => window.Save();
+            window.Controls.Add(tabs);
+            window.Controls.Add(save);
+            window.Show();
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>

@@ -17,6 +17,10 @@ namespace BrariVan.Example.WorkOrders
                 new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes text", (window, id) => new NotesTextPage(window, id)),
                 new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Lookups", WorkOrderLookupsPage.Create),
                 // One line per page: new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (window, id) => new NotesPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("History", (window, id) => new HistoryPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Attachments", (window, id) => new AttachmentsPage(window, id)),
+                new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Users", (window, id) => new UsersPage(window, id)),
             };
     }
 }

@@ -467,6 +467,13 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        /// <summary>Shows the view as it is when the grid is shown (columns it hides since its last rebuild).</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            RefreshDisplay();
+        }
+
         /// <summary>Rebuilds the shown rows and columns from the main view (unless updates are locked).</summary>
         internal void RefreshDisplay()
         {
