@@ -9,7 +9,6 @@ using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Example.Lookups;
 using BrariVan.Example.Search;
-using BrariVan.Example.WorkOrders;
 
 namespace BrariVan.Example
 {
@@ -75,6 +74,8 @@ namespace BrariVan.Example
                     CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
             form.Show(owner);
             return form;
+        }
+
         /// <summary>Until the work order window is there: a bare detail window with the work order pages of work order 1 and a Save button.</summary>
         private void OpenWorkOrderPages()
         {

@@ -120,11 +120,11 @@ namespace BrariVan.Tests
         public void ThePickerMovesTheSelectedItemsBetweenTheListsAndTellsOfIt()
         {
             Assert.NotNull(Start.Window);
-            var source = new BindingList<Technician>
+            var source = new BindingList<AssignableUser>
             {
-                new Technician { Id = 1, FullName = "A" }, new Technician { Id = 2, FullName = "B" }, new Technician { Id = 3, FullName = "C" }
+                new AssignableUser { Id = 1, FullName = "A" }, new AssignableUser { Id = 2, FullName = "B" }, new AssignableUser { Id = 3, FullName = "C" }
             };
-            var picked = new BindingList<Technician>();
+            var picked = new BindingList<AssignableUser>();
             var picker = new BrariVanListPickerControl
             {
                 SourceList = source, PickedList = picked,

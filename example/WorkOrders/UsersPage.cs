@@ -10,7 +10,7 @@ using BrariVan.Core.DataAccess;
 namespace BrariVan.Example.WorkOrders
 {
     /// <summary>A user who can be assigned to work orders (row of technician).</summary>
-    public class Technician
+    public class AssignableUser
     {
         public int Id { get; set; }
         public string UserName { get; set; }
@@ -24,13 +24,13 @@ namespace BrariVan.Example.WorkOrders
     public class UsersPage : Panel
     {
         private readonly BrariVanListPickerControl _picker = new BrariVanListPickerControl();
-        private readonly BindingList<Technician> _assigned = new BindingList<Technician>();
+        private readonly BindingList<AssignableUser> _assigned = new BindingList<AssignableUser>();
         private readonly int _workOrderId;
 
         public UsersPage(BrariVanDetailWindow window, int workOrderId)
         {
             _workOrderId = workOrderId;
-            BindingList<Technician> others = new BindingList<Technician>();
+            BindingList<AssignableUser> others = new BindingList<AssignableUser>();
             DBSession session = DBSession.OpenNew(TDE.Credentials);
             try
             {
@@ -38,7 +38,7 @@ namespace BrariVan.Example.WorkOrders
                     "SELECT t.technicianid, t.username, t.fullname, u.workorderid FROM technician t LEFT JOIN workorderuser u " +
                     "ON u.technicianid = t.technicianid AND u.workorderid = @p0 ORDER BY t.fullname", workOrderId).Rows)
                 {
-                    Technician technician = new Technician
+                    AssignableUser technician = new AssignableUser
                     {
                         Id = Convert.ToInt32(row["technicianid"]),
                         UserName = (string)row["username"],
@@ -73,7 +73,7 @@ namespace BrariVan.Example.WorkOrders
             {
                 session.BeginTransaction();
                 session.ExecuteNonQuery("DELETE FROM workorderuser WHERE workorderid = @p0", _workOrderId);
-                foreach (Technician technician in _assigned)
+                foreach (AssignableUser technician in _assigned)
                 {
                     session.ExecuteNonQuery("INSERT INTO workorderuser (workorderid, technicianid) VALUES (@p0, @p1)",
                         _workOrderId, technician.Id);
