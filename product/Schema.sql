@@ -179,6 +179,37 @@ CREATE TABLE userlookup1 (
     name NVARCHAR(200) NOT NULL COLLATE NOCASE
 );
 
+-- The labels of the recurrence panels (RecurrenceControl and its Hourly/Daily/Weekly/Monthly panels) and of a
+-- form's validation message.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (9057, 'Recurrence.Daily'), (9058, 'Recurrence.Hourly'), (9059, 'Recurrence.Monthly'), (9060, 'Recurrence.Weekly'),
+    (8447, 'Recurrence.Start'), (8448, 'Recurrence.RunEvery'), (8449, 'Recurrence.Hours'), (8450, 'Recurrence.End'),
+    (8451, 'Recurrence.Start'), (8452, 'Recurrence.RunEvery'), (8453, 'Recurrence.Days'),
+    (8454, 'Recurrence.Start'), (8455, 'Recurrence.RunOnDay'), (8456, 'Recurrence.OfEveryMonth'),
+    (8850, 'Recurrence.Start'), (8851, 'Recurrence.RunEvery'), (8852, 'Recurrence.Weeks'),
+    (8853, 'Recurrence.Sunday'), (8854, 'Recurrence.Monday'), (8855, 'Recurrence.Tuesday'), (8856, 'Recurrence.Wednesday'),
+    (8857, 'Recurrence.Thursday'), (8858, 'Recurrence.Friday'), (8859, 'Recurrence.Saturday'), (9040, 'Recurrence.NoDays'),
+    (619, 'Form.ValidationCaption'), (620, 'Form.ValidationMessage');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Recurrence.Daily', 'Daily'), ('Recurrence.Hourly', 'Hourly'), ('Recurrence.Monthly', 'Monthly'), ('Recurrence.Weekly', 'Weekly'),
+    ('Recurrence.Start', 'Start'), ('Recurrence.RunEvery', 'Run every'), ('Recurrence.End', 'End'),
+    ('Recurrence.Hours', 'hour(s)'), ('Recurrence.Days', 'day(s)'), ('Recurrence.Weeks', 'week(s)'),
+    ('Recurrence.RunOnDay', 'Run on day'), ('Recurrence.OfEveryMonth', 'of every month'),
+    ('Recurrence.Sunday', 'Sunday'), ('Recurrence.Monday', 'Monday'), ('Recurrence.Tuesday', 'Tuesday'),
+    ('Recurrence.Wednesday', 'Wednesday'), ('Recurrence.Thursday', 'Thursday'), ('Recurrence.Friday', 'Friday'),
+    ('Recurrence.Saturday', 'Saturday'), ('Recurrence.NoDays', 'Choose at least one day of the week.'),
+    ('Form.ValidationCaption', 'Not saved'), ('Form.ValidationMessage', 'Some fields are not valid: see the marked fields.');
+
+-- The wizard's buttons and step number (WizardDialog), and the page titles of the example's "New work order" wizard.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (3565, 'Wizard.Help'), (3566, 'Wizard.Skip'), (3567, 'Wizard.Back'), (3568, 'Wizard.Next'), (3569, 'Wizard.Start'),
+    (3570, 'Wizard.Stop'), (3571, 'Wizard.Finish'), (3580, 'Wizard.StepOf'),
+    (90251, 'NewWorkOrder.Kind'), (90252, 'NewWorkOrder.Details'), (90253, 'NewWorkOrder.Summary');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Wizard.Help', '&Help'), ('Wizard.Skip', '&Skip'), ('Wizard.Back', '< &Back'), ('Wizard.Next', '&Next >'),
+    ('Wizard.Start', 'S&tart'), ('Wizard.Stop', 'St&op'), ('Wizard.Finish', '&Finish'), ('Wizard.StepOf', 'Step {0} of {1}:'),
+    ('NewWorkOrder.Kind', 'Kind and title'), ('NewWorkOrder.Details', 'Assignment and priority'), ('NewWorkOrder.Summary', 'Summary');
+
 -- ==== end of Core.BOM entities ====
 
 -- ==== Work orders: the entities the start's screens show ====

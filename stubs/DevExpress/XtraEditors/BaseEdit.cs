@@ -34,6 +34,24 @@ namespace DevExpress.XtraEditors
 
         public BaseEdit()
         {
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                Binding binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null)
+                {
+                    binding.Parse += ParseEmptyValue;
+                }
+            };
+        }
+
+        // An empty editor (EditValue null, or DBNull as Mono's binding formats a null) writes null to a
+        // property that takes it (a Nullable<T>, a reference): Mono's binding would write DBNull there.
+        private static void ParseEmptyValue(object sender, ConvertEventArgs e)
+        {
+            if (e.Value == DBNull.Value && (!e.DesiredType.IsValueType || Nullable.GetUnderlyingType(e.DesiredType) != null))
+            {
+                e.Value = null;
+            }
         }
 
         [Browsable(false)]
