@@ -26,6 +26,7 @@ namespace BrariVan.Example
             // One line per job: its menu text, shortcut and what opens its screen.
             AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
             AddJob("New work order", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
+            AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -8,7 +8,7 @@ namespace BrariVan.Example
     /// <summary>
     /// The main window: menu, toolbars, the module's navigation bar and the status bar.
     /// </summary>
-    public class MainWindow : BrariVanWindow, IConsoleWindow
+    public class MainWindow : BrariVanWindow, IConsoleWindow, IGuidedStepHost
     {
         private readonly BrariVanMenuStrip _menuStrip = new BrariVanMenuStrip();
         private readonly ToolStripContainer _toolStripContainer = new ToolStripContainer();
@@ -53,5 +53,23 @@ namespace BrariVan.Example
         }
 
         public ExampleExplorer Explorer { get; set; }
+
+        /// <summary>The guided task's first step points at the navigation bar; doing it opens the schedule.</summary>
+        public BalloonDescriptor RegisterStepHandlers(GuidedStep guidedStep)
+        {
+            return new BalloonDescriptor(_navigationBar);
+        }
+
+        public IGuidedStepHost UnregisterStepHandlers(GuidedStep guidedStep)
+        {
+            return null;
+        }
+
+        public void PerformStep(GuidedStep guidedStep)
+        {
+            Schedules.ScheduleWindow window = new Schedules.ScheduleWindow();
+            window.Show();
+            GuidedTaskManager.Instance.CompleteCurrentStep(window);
+        }
     }
 }

@@ -210,6 +210,18 @@ INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
     ('Wizard.Start', 'S&tart'), ('Wizard.Stop', 'St&op'), ('Wizard.Finish', '&Finish'), ('Wizard.StepOf', 'Step {0} of {1}:'),
     ('NewWorkOrder.Kind', 'Kind and title'), ('NewWorkOrder.Details', 'Assignment and priority'), ('NewWorkOrder.Summary', 'Summary');
 
+-- The example's guided task "Schedule the task": its steps' captions, descriptions and instructions.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (90260, 'Guide.Task'),
+    (90261, 'Guide.Open'), (90262, 'Guide.OpenText'), (90263, 'Guide.OpenDo'),
+    (90264, 'Guide.Frequency'), (90265, 'Guide.FrequencyText'), (90266, 'Guide.FrequencyDo'),
+    (90267, 'Guide.Save'), (90268, 'Guide.SaveText'), (90269, 'Guide.SaveDo');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Guide.Task', 'Schedule the task'),
+    ('Guide.Open', 'Step 1: open the schedule'), ('Guide.OpenText', 'The scheduled task''s window says when it runs.'),
+    ('Guide.OpenDo', 'Click Edit schedule, or Do It.'),
+    ('Guide.Frequency', 'Step 2: how often'), ('Guide.FrequencyText', 'Choose hourly, daily, weekly or monthly, and its times.'),
+    ('Guide.FrequencyDo', 'Click Done when it is set.'),
+    ('Guide.Save', 'Step 3: save'), ('Guide.SaveText', 'Saving keeps the schedule.'), ('Guide.SaveDo', 'Click Save, or Do It.');
+
 -- ==== end of Core.BOM entities ====
 
 -- ==== Work orders: the entities the start's screens show ====

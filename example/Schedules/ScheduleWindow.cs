@@ -11,9 +11,11 @@ namespace BrariVan.Example.Schedules
     /// The detail window of the scheduled task: when it runs (its stored Recurrence, the first of the
     /// recurrence table, a new one until saved) in a RecurrenceControl.
     /// </summary>
-    public class ScheduleWindow : BrariVanDetailWindow
+    public class ScheduleWindow : BrariVanDetailWindow, IGuidedStepHost
     {
         private readonly RecurrenceControl _recurrenceControl = new RecurrenceControl();
+        private readonly Button _saveButton = new Button { Text = "Save", Dock = DockStyle.Bottom };
+        private readonly LinkLabel _glossaryLink = new LinkLabel { Text = "What is a recurrence?", Dock = DockStyle.Bottom };
 
         public ScheduleWindow()
             : this(Load())
@@ -29,10 +31,11 @@ namespace BrariVan.Example.Schedules
             _recurrenceControl.Dock = DockStyle.Fill;
             _recurrenceControl.Recurrence = recurrence;
             _recurrenceControl.ParentBrariVanForm = this;
-            Button save = new Button { Text = "Save", Dock = DockStyle.Bottom };
-            save.Click += (s, e) => Save();
+            _saveButton.Click += (s, e) => Save();
+            _glossaryLink.LinkClicked += (s, e) => ShowGlossary();
             Controls.Add(_recurrenceControl);
-            Controls.Add(save);
+            Controls.Add(_glossaryLink);
+            Controls.Add(_saveButton);
         }
 
         public RecurrenceControl RecurrenceControl
@@ -45,6 +48,44 @@ namespace BrariVan.Example.Schedules
         {
             Recurrence edited = _recurrenceControl.Recurrence;
             return edited == EditableObject && base.Save();
+        }
+
+        /// <summary>The glossary's balloon for the term "recurrence"; Esc or leaving it closes it.</summary>
+        public GlossaryBalloonForm ShowGlossary()
+        {
+            GlossaryBalloonForm balloon = new GlossaryBalloonForm(new GlossaryBalloonControl
+            {
+                Text = "Recurrence: when a scheduled task runs - every some hours or days, on days of the week, or on a day of the month."
+            });
+            balloon.CloseBalloon += (s, e) => balloon.Close();
+            balloon.Show(_glossaryLink);
+            return balloon;
+        }
+
+        public BalloonDescriptor RegisterStepHandlers(GuidedStep guidedStep)
+        {
+            if (guidedStep.StepName == Guided.ScheduleGuide.SaveStep)
+            {
+                Saved += CompleteSaveStep;
+                return new BalloonDescriptor(_saveButton);
+            }
+            return new BalloonDescriptor(_recurrenceControl);
+        }
+
+        public IGuidedStepHost UnregisterStepHandlers(GuidedStep guidedStep)
+        {
+            Saved -= CompleteSaveStep;
+            return null;
+        }
+
+        public void PerformStep(GuidedStep guidedStep)
+        {
+            Save();
+        }
+
+        private void CompleteSaveStep(object sender, EditableObjectChangeEventArgs e)
+        {
+            GuidedTaskManager.Instance.CompleteCurrentStep();
         }
 
         private static Recurrence Load()
