@@ -21,17 +21,21 @@ namespace BrariVan.Example
             HelpContextId = 1;
             MainMenuBar menuBar = (MainMenuBar)CommandBars[CommandBarName.MainMenuBar];
             _jobsMenu = menuBar.Add("Jobs", 0, null);
+            MenuBarItem viewMenu = menuBar.Add("View", 0, null);
+            viewMenu.Add("View.Toolbars", 0, null);
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
             AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
             AddJob("New work order", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
             AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
+            AddJob("Format a table layout", Keys.None, () => new Layout.LayoutDesignWindow().Show());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+            _toolbarManager.BuildToolbar(new Toolbars.MainToolbarPanel(this));
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>
