@@ -88,6 +88,15 @@ namespace BrariVan.Example.Schedules
             GuidedTaskManager.Instance.CompleteCurrentStep();
         }
 
+        /// <summary>
+        /// Validates the visible fields only, as WinForms on .NET does by default (Mono's ValidateChildren
+        /// also validates the hidden frequency panels, whose bindings would write their own times back).
+        /// </summary>
+        protected override bool IsFormValid()
+        {
+            return Validate() && ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible);
+        }
+
         private static Recurrence Load()
         {
             using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
