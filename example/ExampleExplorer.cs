@@ -27,6 +27,8 @@ namespace BrariVan.Example
             HelpContextId = 1;
             MainMenuBar menuBar = (MainMenuBar)CommandBars[CommandBarName.MainMenuBar];
             _jobsMenu = menuBar.Add("Jobs", 0, null);
+            MenuBarItem viewMenu = menuBar.Add("View", 0, null);
+            viewMenu.Add("View.Toolbars", 0, null);
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             EntitySearchItem workOrderSearch = WorkOrderSearch.Register(Module);
@@ -45,11 +47,16 @@ namespace BrariVan.Example
             AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
             AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
             AddJob("Work order pages", Keys.None, OpenWorkOrderPages);
+            AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
+            AddJob("New work order", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
+            AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
+            AddJob("Format a table layout", Keys.None, () => new Layout.LayoutDesignWindow().Show());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+            _toolbarManager.BuildToolbar(new Toolbars.MainToolbarPanel(this));
         }
 
         /// <summary>Opens the categories list; its New and Edit open SingleFieldEditDialog.</summary>

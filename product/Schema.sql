@@ -182,6 +182,147 @@ CREATE TABLE userlookup1 (
 INSERT INTO fieldmetadata (metadataid, labelkey) VALUES (1757, 'Lookup.NameNotUnique');
 INSERT INTO resourcestring (resourcekey, defaulttext) VALUES ('Lookup.NameNotUnique', 'This name is already in the list.');
 
+-- The labels of the recurrence panels (RecurrenceControl and its Hourly/Daily/Weekly/Monthly panels) and of a
+-- form's validation message.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (9057, 'Recurrence.Daily'), (9058, 'Recurrence.Hourly'), (9059, 'Recurrence.Monthly'), (9060, 'Recurrence.Weekly'),
+    (8447, 'Recurrence.Start'), (8448, 'Recurrence.RunEvery'), (8449, 'Recurrence.Hours'), (8450, 'Recurrence.End'),
+    (8451, 'Recurrence.Start'), (8452, 'Recurrence.RunEvery'), (8453, 'Recurrence.Days'),
+    (8454, 'Recurrence.Start'), (8455, 'Recurrence.RunOnDay'), (8456, 'Recurrence.OfEveryMonth'),
+    (8850, 'Recurrence.Start'), (8851, 'Recurrence.RunEvery'), (8852, 'Recurrence.Weeks'),
+    (8853, 'Recurrence.Sunday'), (8854, 'Recurrence.Monday'), (8855, 'Recurrence.Tuesday'), (8856, 'Recurrence.Wednesday'),
+    (8857, 'Recurrence.Thursday'), (8858, 'Recurrence.Friday'), (8859, 'Recurrence.Saturday'), (9040, 'Recurrence.NoDays'),
+    (619, 'Form.ValidationCaption'), (620, 'Form.ValidationMessage');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Recurrence.Daily', 'Daily'), ('Recurrence.Hourly', 'Hourly'), ('Recurrence.Monthly', 'Monthly'), ('Recurrence.Weekly', 'Weekly'),
+    ('Recurrence.Start', 'Start'), ('Recurrence.RunEvery', 'Run every'), ('Recurrence.End', 'End'),
+    ('Recurrence.Hours', 'hour(s)'), ('Recurrence.Days', 'day(s)'), ('Recurrence.Weeks', 'week(s)'),
+    ('Recurrence.RunOnDay', 'Run on day'), ('Recurrence.OfEveryMonth', 'of every month'),
+    ('Recurrence.Sunday', 'Sunday'), ('Recurrence.Monday', 'Monday'), ('Recurrence.Tuesday', 'Tuesday'),
+    ('Recurrence.Wednesday', 'Wednesday'), ('Recurrence.Thursday', 'Thursday'), ('Recurrence.Friday', 'Friday'),
+    ('Recurrence.Saturday', 'Saturday'), ('Recurrence.NoDays', 'Choose at least one day of the week.'),
+    ('Form.ValidationCaption', 'Not saved'), ('Form.ValidationMessage', 'Some fields are not valid: see the marked fields.');
+
+-- The wizard's buttons and step number (WizardDialog), and the page titles of the example's "New work order" wizard.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (3565, 'Wizard.Help'), (3566, 'Wizard.Skip'), (3567, 'Wizard.Back'), (3568, 'Wizard.Next'), (3569, 'Wizard.Start'),
+    (3570, 'Wizard.Stop'), (3571, 'Wizard.Finish'), (3580, 'Wizard.StepOf'),
+    (90251, 'NewWorkOrder.Kind'), (90252, 'NewWorkOrder.Details'), (90253, 'NewWorkOrder.Summary');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Wizard.Help', '&Help'), ('Wizard.Skip', '&Skip'), ('Wizard.Back', '< &Back'), ('Wizard.Next', '&Next >'),
+    ('Wizard.Start', 'S&tart'), ('Wizard.Stop', 'St&op'), ('Wizard.Finish', '&Finish'), ('Wizard.StepOf', 'Step {0} of {1}:'),
+    ('NewWorkOrder.Kind', 'Kind and title'), ('NewWorkOrder.Details', 'Assignment and priority'), ('NewWorkOrder.Summary', 'Summary');
+
+-- The example's guided task "Schedule the task": its steps' captions, descriptions and instructions.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (90260, 'Guide.Task'),
+    (90261, 'Guide.Open'), (90262, 'Guide.OpenText'), (90263, 'Guide.OpenDo'),
+    (90264, 'Guide.Frequency'), (90265, 'Guide.FrequencyText'), (90266, 'Guide.FrequencyDo'),
+    (90267, 'Guide.Save'), (90268, 'Guide.SaveText'), (90269, 'Guide.SaveDo');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Guide.Task', 'Schedule the task'),
+    ('Guide.Open', 'Step 1: open the schedule'), ('Guide.OpenText', 'The scheduled task''s window says when it runs.'),
+    ('Guide.OpenDo', 'Click Edit schedule, or Do It.'),
+    ('Guide.Frequency', 'Step 2: how often'), ('Guide.FrequencyText', 'Choose hourly, daily, weekly or monthly, and its times.'),
+    ('Guide.FrequencyDo', 'Click Done when it is set.'),
+    ('Guide.Save', 'Step 3: save'), ('Guide.SaveText', 'Saving keeps the schedule.'), ('Guide.SaveDo', 'Click Save, or Do It.');
+
+-- The toolbars menu's Customize item (ToolbarManager) and the example's main toolbar.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (538, 'Toolbars.Customize'), (90281, 'Toolbars.Main');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Toolbars.Customize', '&Customize...'), ('Toolbars.Main', 'Main toolbar');
+
+-- The texts of the toolbar customizing dialogs (CustomizeToolStripForm, CustomToolStripButtonForm).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (3711, 'CustomizeToolbar.3711'),
+    (3712, 'CustomizeToolbar.3712'),
+    (3713, 'CustomizeToolbar.3713'),
+    (3714, 'CustomizeToolbar.3714'),
+    (3715, 'CustomizeToolbar.3715'),
+    (3716, 'CustomizeToolbar.3716'),
+    (3717, 'CustomizeToolbar.3717'),
+    (3718, 'CustomizeToolbar.3718'),
+    (3719, 'CustomizeToolbar.3719'),
+    (3720, 'CustomizeToolbar.3720'),
+    (3721, 'CustomizeToolbar.3721'),
+    (3722, 'CustomizeToolbar.3722'),
+    (3723, 'CustomizeToolbar.3723'),
+    (3724, 'CustomizeToolbar.3724'),
+    (3725, 'CustomizeToolbar.3725'),
+    (3726, 'CustomizeToolbar.3726'),
+    (3727, 'CustomizeToolbar.3727'),
+    (3728, 'CustomizeToolbar.3728'),
+    (3729, 'CustomizeToolbar.3729'),
+    (3730, 'CustomizeToolbar.3730'),
+    (3731, 'CustomizeToolbar.3731'),
+    (3733, 'CustomizeToolbar.3733'),
+    (3734, 'CustomizeToolbar.3734'),
+    (3735, 'CustomizeToolbar.3735'),
+    (3736, 'CustomizeToolbar.3736'),
+    (3737, 'CustomizeToolbar.3737'),
+    (3869, 'CustomizeToolbar.3869'),
+    (3870, 'CustomizeToolbar.3870'),
+    (3871, 'CustomizeToolbar.3871'),
+    (3872, 'CustomizeToolbar.3872'),
+    (3873, 'CustomizeToolbar.3873'),
+    (3874, 'CustomizeToolbar.3874'),
+    (3875, 'CustomizeToolbar.3875'),
+    (3876, 'CustomizeToolbar.3876'),
+    (4785, 'CustomizeToolbar.4785'),
+    (6434, 'CustomizeToolbar.6434'),
+    (6682, 'CustomizeToolbar.6682'),
+    (6683, 'CustomizeToolbar.6683'),
+    (6684, 'CustomizeToolbar.6684'),
+    (6685, 'CustomizeToolbar.6685'),
+    (6686, 'CustomizeToolbar.6686'),
+    (6690, 'CustomizeToolbar.6690'),
+    (6691, 'CustomizeToolbar.6691'),
+    (6736, 'CustomizeToolbar.6736'),
+    (6737, 'CustomizeToolbar.6737');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('CustomizeToolbar.3711', 'Customize toolbars'),
+    ('CustomizeToolbar.3712', 'Toolbar'),
+    ('CustomizeToolbar.3713', '&Available items'),
+    ('CustomizeToolbar.3714', 'Separator'),
+    ('CustomizeToolbar.3715', 'Add ->'),
+    ('CustomizeToolbar.3716', '<- Remove'),
+    ('CustomizeToolbar.3717', 'New...'),
+    ('CustomizeToolbar.3718', 'Edit...'),
+    ('CustomizeToolbar.3719', 'Current &items'),
+    ('CustomizeToolbar.3720', 'Move up'),
+    ('CustomizeToolbar.3721', 'Move down'),
+    ('CustomizeToolbar.3722', '&Help'),
+    ('CustomizeToolbar.3723', 'OK'),
+    ('CustomizeToolbar.3724', 'Cancel'),
+    ('CustomizeToolbar.3725', 'Custom button'),
+    ('CustomizeToolbar.3726', 'Path'),
+    ('CustomizeToolbar.3727', '...'),
+    ('CustomizeToolbar.3728', 'Name'),
+    ('CustomizeToolbar.3729', 'Parameters'),
+    ('CustomizeToolbar.3730', 'Add parameter'),
+    ('CustomizeToolbar.3731', 'Display icon'),
+    ('CustomizeToolbar.3733', '&Select...'),
+    ('CustomizeToolbar.3734', '&Clear'),
+    ('CustomizeToolbar.3735', '&Help'),
+    ('CustomizeToolbar.3736', 'OK'),
+    ('CustomizeToolbar.3737', 'Cancel'),
+    ('CustomizeToolbar.3869', 'Programs (*.exe)|*.exe|All files (*.*)|*.*'),
+    ('CustomizeToolbar.3870', 'Icons (*.ico)|*.ico|All files (*.*)|*.*'),
+    ('CustomizeToolbar.3871', 'Choose the program'),
+    ('CustomizeToolbar.3872', 'Choose the icon'),
+    ('CustomizeToolbar.3873', 'Enter the path of an existing program.'),
+    ('CustomizeToolbar.3874', 'A parameter names a binding that does not exist.'),
+    ('CustomizeToolbar.3875', 'Change toolbar'),
+    ('CustomizeToolbar.3876', 'Save the changes to this toolbar first?'),
+    ('CustomizeToolbar.4785', 'Enter a name no other button of the toolbar has.'),
+    ('CustomizeToolbar.6434', 'Tooltip'),
+    ('CustomizeToolbar.6682', 'Define a toolbar button that launches a program.'),
+    ('CustomizeToolbar.6683', 'Appearance'),
+    ('CustomizeToolbar.6684', 'Define the appearance of your new toolbar button.'),
+    ('CustomizeToolbar.6685', 'Select the icon to display on your new toolbar button.'),
+    ('CustomizeToolbar.6686', 'Display the text with the icon on the toolbar button.'),
+    ('CustomizeToolbar.6690', 'Action'),
+    ('CustomizeToolbar.6691', 'The program to run and its parameters; {binding} tokens take the values of the selected item.'),
+    ('CustomizeToolbar.6736', 'These custom buttons will be removed: {0}'),
+    ('CustomizeToolbar.6737', 'Save the changes to the toolbars?');
+
 -- ==== end of Core.BOM entities ====
 
 -- ==== Work orders: the entities the start's screens show ====
