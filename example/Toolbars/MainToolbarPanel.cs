@@ -41,7 +41,7 @@ namespace BrariVan.Example.Toolbars
         }
 
         /// <summary>Takes off the items the licence does not allow.</summary>
-        protected override void ApplyMetadata()
+        protected internal override void ApplyMetadata()
         {
             foreach (KeyValuePair<ToolStripItem, LicenseItemName> item in GetLicensableToolbarItems())
             {
