@@ -56,6 +56,11 @@ namespace BrariVan.Example
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
             RegisterCommand("Help");
             RegisterMenuItem(helpMenu, "Help.Contents", 0, null, "Help", OnHelp, Keys.F1);
+            BrariVanNavBarDropDown more = new BrariVanNavBarDropDown();
+            more.Caption = "More";
+            more.ContextMenuStrip = new BrariVanContextMenuStrip();
+            more.ContextMenuStrip.Items.Add("Help", null, (s, e) => ExecuteCommand("Help"));
+            _navBarGroup.ItemLinks.Add(more);
             _toolbarManager.BuildToolbar(new Toolbars.MainToolbarPanel(this));
         }
 
