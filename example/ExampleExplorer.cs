@@ -24,6 +24,8 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob("Browse work orders", Keys.Control | Keys.G, () => new Grid.WorkOrderGridForm(null).Show());
+            AddJob("Work order list", Keys.None, () => new Grid.WorkOrderGridForm(Grid.WorkOrderItem.Sample()).Show());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -210,3 +210,12 @@ SELECT 'Work order ' || i,
        (i % 17) * 0.5,
        'Sample work order number ' || i || '.'
 FROM n;
+
+-- ==== Grid preview (example/Grid): the work order preview's SQL, labels and XSL template (PreviewHelper) ====
+
+INSERT INTO configuration (locatorkind, locatorname, sections, modifieddate) VALUES ('Component', 'Example.Preview',
+'<section name="Example.Preview"><section name="Example"><section name="workorder"><section name="previewData"><parameter name="workorder" index="0" tableName="WORKORDER" sql="SELECT workorderid, title, status, priority, duedate, assignedto, description FROM workorder WHERE workorderid = {0}" /></section><section name="previewLocalization"><parameter name="fields">Title;Status;Priority;Due date;Assigned to</parameter></section></section></section></section>',
+CURRENT_TIMESTAMP);
+INSERT INTO configuration (locatorkind, locatorname, sections, content, modifieddate) VALUES ('PreviewPane', 'PreviewPaneConfig/workorder',
+'<section name="workorder" />', CAST('<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"><xsl:output method="html" /><xsl:template match="/"><html><body><xsl:for-each select="NewDataSet/WORKORDER"><h3>Work order <xsl:value-of select="WORKORDERID" /></h3><table><tr><td>Title</td><td><xsl:value-of select="TITLE" /></td></tr><tr><td>Status</td><td><xsl:value-of select="STATUS" /></td></tr><tr><td>Priority</td><td><xsl:value-of select="PRIORITY" /></td></tr><tr><td>Due date</td><td><xsl:value-of select="DUEDATE" /></td></tr><tr><td>Assigned to</td><td><xsl:value-of select="ASSIGNEDTO" /></td></tr></table><p><xsl:value-of select="DESCRIPTION" /></p></xsl:for-each></body></html></xsl:template></xsl:stylesheet>' AS BLOB),
+CURRENT_TIMESTAMP);

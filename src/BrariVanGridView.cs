@@ -1509,6 +1509,10 @@ namespace BrariVan.Application.Framework.WinForms
         {
             get
             {
+                if (string.IsNullOrEmpty(_tablename) && BrariVanGridControl != null)
+                {
+                    return BrariVanGridControl.ActiveViewProperties.TableName;
+                }
                 return _tablename;
             }
             set

@@ -25,7 +25,7 @@ namespace BrariVan.Application.Framework.WinForms
         private readonly PreviewPane previewPane = new PreviewPane();
         private readonly Splitter previewSplitter = new Splitter();
         private readonly ViewManager _viewManager = new ViewManager();
-        private readonly ExternalGridData _gridData = new ExternalGridData();
+        private BaseGridData _gridData = new ExternalGridData();
         private readonly ReportRenderer _renderer = new ReportRenderer();
         private readonly HtmlRenderer _htmlRenderer = new HtmlRenderer();
         private readonly ViewDefinitionCollection _viewDefinitions = new ViewDefinitionCollection();
@@ -112,6 +112,21 @@ namespace BrariVan.Application.Framework.WinForms
         public BrariVanGridControl Grid
         {
             get { return grid; }
+        }
+
+        /// <summary>What fills the grid: by default the data handed to InitializeGrid; a database grid data (SqlGridData) queries the table of ActiveViewDefinition itself.</summary>
+        [Browsable(false)]
+        public BaseGridData GridData
+        {
+            get { return _gridData; }
+            set
+            {
+                _gridData.Grid = null;
+                _gridData.GridDataChanged -= OnGridDataChanged;
+                _gridData = value;
+                _gridData.Grid = grid;
+                _gridData.GridDataChanged += OnGridDataChanged;
+            }
         }
 
         [Browsable(false)]
@@ -247,8 +262,12 @@ namespace BrariVan.Application.Framework.WinForms
             }
             _credentials = credentials;
             grid.ActiveViewProperties = ActiveViewDefinition;
-            grid.UsesExternalData = true;
-            _gridData.DataSource = dataSource;
+            ExternalGridData external = _gridData as ExternalGridData;
+            grid.UsesExternalData = external != null;
+            if (external != null)
+            {
+                external.DataSource = dataSource;
+            }
             _viewManager.Initialize(null, _viewKey, credentials);
             _gridData.UpdateDataSpecification();
             ApplyViewOptions();
@@ -259,7 +278,7 @@ namespace BrariVan.Application.Framework.WinForms
         /// <summary>Shows other data in the current view.</summary>
         public void RefreshData(object dataSource)
         {
-            _gridData.DataSource = dataSource;
+            ((ExternalGridData)_gridData).DataSource = dataSource;
             _gridData.UpdateDataSpecification();
         }
 

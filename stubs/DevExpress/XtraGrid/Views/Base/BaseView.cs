@@ -80,10 +80,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     old.ViewCollection.Remove(this);
                 }
-                if (value != null && !value.ViewCollection.Contains(this))
-                {
-                    value.ViewCollection.Add(this);
-                }
                 OnGridControlChanged(old);
             }
         }
