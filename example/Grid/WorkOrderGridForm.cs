@@ -90,6 +90,11 @@ namespace BrariVan.Example.Grid
             get { return _grid; }
         }
 
+        public ViewComboBox ViewComboBox
+        {
+            get { return _viewComboBox; }
+        }
+
         public HtmlRenderer HtmlRenderer
         {
             get { return _htmlRenderer; }
