@@ -51,6 +51,8 @@ namespace BrariVan.Example
             AddJob("New work order", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
             AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
             AddJob("Format a table layout", Keys.None, () => new Layout.LayoutDesignWindow().Show());
+            AddJob("Browse work orders", Keys.Control | Keys.G, () => new Grid.WorkOrderGridForm(null).Show());
+            AddJob("Work order list", Keys.None, () => new Grid.WorkOrderGridForm(Grid.WorkOrderItem.Sample()).Show());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));
