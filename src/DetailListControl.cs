@@ -1491,6 +1491,10 @@ namespace BrariVan.Application.Framework.WinForms
 
         static int EstimateLength(int availableSize, Font font, Graphics g, string line)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                return line.Length; // no GDI32 here: PreciselyMeasureLength finds the fit
+            }
             int charFit;
             IntPtr lpDx = IntPtr.Zero;
             Size size;

@@ -33,7 +33,7 @@ namespace BrariVan.Tests
             var notes = new List<WorkOrderNote>
             {
                 new WorkOrderNote { Subject = "Middle roller", Created = new DateTime(2026, 1, 2), Text = "b" },
-                new WorkOrderNote { Subject = "Oldest", Created = new DateTime(2026, 1, 1), Text = "a" },
+                new WorkOrderNote { Subject = "Oldest", Created = new DateTime(2026, 1, 1), Text = "a roller" },
                 new WorkOrderNote { Subject = "Newest roller", Created = new DateTime(2026, 1, 3), Text = "c" }
             };
             var list = new DetailListControl();
@@ -55,6 +55,11 @@ namespace BrariVan.Tests
                 DetailListSearchForm search = System.Windows.Forms.Application.OpenForms.OfType<DetailListSearchForm>().Single();
                 search.Controls.OfType<TextBox>().Single().Text = "roller";
                 Button findNext = search.Controls.OfType<Button>().First();
+                findNext.PerformClick();
+                Assert.Equal("Oldest", ((WorkOrderNote)list.SelectedItem).Subject);
+                var detail = (DevExpress.XtraGrid.Views.Grid.GridView)list.View.GetDetailView(0, 0);
+                Assert.Equal(new[] { "Note", "a roller" }, new[] { detail.GetRowCellDisplayText(0, "Summary"), detail.GetRowCellDisplayText(1, "Summary") });
+                Assert.Equal(1, detail.FocusedRowHandle);
                 findNext.PerformClick();
                 Assert.Equal("Middle roller", ((WorkOrderNote)list.SelectedItem).Subject);
                 findNext.PerformClick();

@@ -97,15 +97,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
         }
 
-        /// <summary>The master view of a detail view (null: views here are not details).</summary>
+        /// <summary>The master view of a detail view (null for the main view).</summary>
         [Browsable(false)]
         public BaseView ParentView { get; protected set; }
 
         [Browsable(false)]
-        public int SourceRowHandle
-        {
-            get { return GridControl.InvalidRowHandle; }
-        }
+        public int SourceRowHandle { get; protected internal set; } = GridControl.InvalidRowHandle;
 
         [Browsable(false)]
         public virtual int DataRowCount

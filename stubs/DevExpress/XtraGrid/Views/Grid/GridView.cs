@@ -2,8 +2,10 @@
 // and its events.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
@@ -304,7 +306,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridViewAppearances Appearance
         {
-            get { return _appearance; }
+            get { return _template != null ? _template.Appearance : _appearance; }
         }
 
         public ViewOptionsMenu OptionsMenu
@@ -580,7 +582,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        // Master-detail: rows have no detail views here; the relation events are asked and the answer kept.
+        // Master-detail: an expanded row keeps a detail view made from the level tree's template (its columns,
+        // settings and event handlers, as clones take them) over the child list MasterRowGetChildList gives.
+        private readonly Dictionary<object, GridView> _details = new Dictionary<object, GridView>();
+        private GridView _template;
 
         public virtual bool CanResizeDetailRow(int rowHandle)
         {
@@ -589,16 +594,77 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool GetMasterRowExpanded(int rowHandle)
         {
-            return false;
+            return GetDetailView(rowHandle, 0) != null;
         }
 
         public virtual void SetMasterRowExpanded(int rowHandle, bool expand)
         {
+            object row = GetRow(rowHandle);
+            if (row == null || expand == GetMasterRowExpanded(rowHandle))
+            {
+                return;
+            }
+            if (!expand)
+            {
+                _details[row].Dispose();
+                _details.Remove(row);
+            }
+            else if ((_details[row] = CreateDetailView(rowHandle, 0)) == null)
+            {
+                _details.Remove(row);
+                return;
+            }
             CustomMasterRowEventHandler handler = expand ? MasterRowExpanded : MasterRowCollapsed;
-            if (handler != null && IsDataRow(rowHandle))
+            if (handler != null)
             {
                 handler(this, new CustomMasterRowEventArgs(rowHandle, 0));
             }
+            GridControl.RefreshDisplay();
+        }
+
+        private GridView CreateDetailView(int rowHandle, int relationIndex)
+        {
+            MasterRowEmptyEventArgs empty = new MasterRowEmptyEventArgs(rowHandle, relationIndex);
+            MasterRowGetRelationNameEventArgs name = new MasterRowGetRelationNameEventArgs(rowHandle, relationIndex);
+            MasterRowGetChildListEventArgs list = new MasterRowGetChildListEventArgs(rowHandle, relationIndex);
+            if (MasterRowEmpty == null || MasterRowGetRelationName == null || MasterRowGetChildList == null || GridControl == null)
+            {
+                return null;
+            }
+            MasterRowEmpty(this, empty);
+            MasterRowGetRelationName(this, name);
+            MasterRowGetChildList(this, list);
+            GridView template = null;
+            foreach (GridLevelNode node in GridControl.LevelTree.Nodes)
+            {
+                if (node.RelationName == name.RelationName)
+                {
+                    template = node.LevelTemplate as GridView;
+                }
+            }
+            if (empty.IsEmpty || list.ChildList == null || template == null)
+            {
+                return null;
+            }
+            GridView detail = (GridView)Activator.CreateInstance(template.GetType());
+            detail._template = template;
+            detail.ParentView = this;
+            detail.SourceRowHandle = rowHandle;
+            detail.GridControl = GridControl;
+            detail.SynchronizeVisual(template);
+            detail.AssignColumns(template, false);
+            for (Type t = template.GetType(); t != typeof(BaseView).BaseType; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    {
+                        f.SetValue(detail, f.GetValue(template));
+                    }
+                }
+            }
+            detail.SetDataSource(GridControl.BindingContext, list.ChildList, string.Empty);
+            return detail;
         }
 
         public void ExpandMasterRow(int rowHandle)
@@ -613,7 +679,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public BaseView GetDetailView(int rowHandle, int relationIndex)
         {
-            return null;
+            GridView detail;
+            object row = GetRow(rowHandle);
+            return row != null && _details.TryGetValue(row, out detail) ? detail : null;
+        }
+
+        public override void SetDataSource(BindingContext context, object dataSource, string dataMember)
+        {
+            foreach (GridView detail in _details.Values)
+            {
+                detail.Dispose();
+            }
+            _details.Clear();
+            base.SetDataSource(context, dataSource, dataMember);
         }
 
         public override void SynchronizeVisual(BaseView viewSource)
