@@ -1,4 +1,4 @@
-// Stand-in for DevExpress (XtraGrid.Views.Grid): the grid view (rows and columns, group panel, column menu)
+// Stand-in for DevExpress (XtraGrid.Views.Grid): the grid view (rows and columns, group panel, column menu, detail views)
 // and its events.
 using System;
 using System.Collections;
