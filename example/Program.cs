@@ -37,6 +37,7 @@ namespace BrariVan.Example
             Localizer.Active = new BrariVanXtraEditorsLocalizer();
 
             ApplicationModule module = new ApplicationModule("Example");
+            module.EntityArgumentBindings = new[] { new CustomCommandArgumentBinding("WorkOrderId", "Work order id", "Id") };
             TDE.LoadModule(module);
             MainWindow window = new MainWindow();
             CommandBarCollection bars = new CommandBarCollection("Console", window, window.MenuStrip,

@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Example.Toolbars;
 using Xunit;
@@ -28,6 +32,53 @@ namespace BrariVan.Tests
 
             BrariVanToolStrip reloaded = new MainToolbarPanel(window.Explorer).ToolStrip;
             Assert.Equal(new[] { "workOrderButton", "separator", "spellingButton" }, Names(reloaded));
+        }
+
+        private class WorkOrder : ApplicationEntity
+        {
+            public int Id { get; set; }
+        }
+
+        private class Editor : IEditor
+        {
+            public ApplicationEntity Entity { get; set; }
+            public bool IsDirty { get { return false; } }
+            public bool IsReadOnly { get { return false; } }
+            public void Save() { }
+            public void Delete() { }
+            public bool Validate() { return true; }
+        }
+
+        private static BrariVanToolStrip CustomStrip()
+        {
+            var strip = new BrariVanToolStrip { Name = "customStrip", SettingsKey = "CustomButtons" };
+            strip.EndInit();
+            return strip;
+        }
+
+        [Fact]
+        public void AKeptCustomButtonRunsItsProgramWithTheEditorsValuesInItsParameters()
+        {
+            Assert.NotNull(Start.Window);
+            string file = Path.Combine(Path.GetTempPath(), "toolbar-" + Guid.NewGuid().ToString("N"));
+            var command = new CustomToolStripCommand { CommandName = "Touch", CommandPath = "/usr/bin/touch",
+                Parameters = file + "-{WorkOrderId}" };
+            BrariVanToolStrip strip = CustomStrip();
+            strip.ToolStripSettings.CustomItems = new CustomToolStripCommandCollection { command };
+            strip.ToolStripSettings.Save();
+
+            TDE.ActiveEditor = new Editor { Entity = new WorkOrder { Id = 42 } };
+            try
+            {
+                CustomStrip().Items["Touch"].PerformClick();
+                for (int i = 0; i < 50 && !File.Exists(file + "-42"); i++) Thread.Sleep(100);
+                Assert.True(File.Exists(file + "-42"));
+            }
+            finally
+            {
+                TDE.ActiveEditor = null;
+                File.Delete(file + "-42");
+            }
         }
     }
 }
