@@ -203,9 +203,10 @@ namespace BrariVan.Application.Framework.WinForms
                 }
             }
             ToolStripItem item2 = component as ToolStripItem;
-            if (controls != null && item2 != null && item2.Owner != null)
+            if (controls != null && item2 != null)
             {
-                return Contains(controls, null, item2.Owner);
+                // An item not yet placed (a menu item given its metadata before it is added) is taken in.
+                return item2.Owner == null || Contains(controls, null, item2.Owner);
             }
             return false;
         }
