@@ -18,6 +18,7 @@ namespace BrariVan.Application.Framework.WinForms {
         public BrariVanGlobalToolStripSettings(global::System.ComponentModel.IComponent owner, string settingsKey)
                 : base(settingsKey)
         {
+            Context["SettingsKey"] = settingsKey;
         }
 
         System.IComparable BrariVan.Utility.Common.IVersionable.Version

@@ -17,6 +17,7 @@ namespace BrariVan.Application.Framework.WinForms {
         
         public BrariVanGridLookUpEditSettings(global::System.ComponentModel.IComponent owner, string settingsKey) : 
                 base(settingsKey) {
+            Context["SettingsKey"] = settingsKey;
         }
         
         public static BrariVanGridLookUpEditSettings Default {

@@ -28,6 +28,7 @@ namespace BrariVan.Application.Framework.WinForms
         public BrariVanSplitPanelSettings(IComponent owner, string settingsKey)
             : base(settingsKey)
         {
+            Context["SettingsKey"] = settingsKey;
         }
 
         private static BrariVanSplitPanelSettings defaultInstance = ((BrariVanSplitPanelSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new BrariVanSplitPanelSettings())));

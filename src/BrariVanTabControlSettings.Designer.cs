@@ -15,6 +15,7 @@ namespace BrariVan.Application.Framework.WinForms {
         }
         public BrariVanTabControlSettings(global::System.ComponentModel.IComponent owner, string settingsKey)
             : base(settingsKey) {
+            Context["SettingsKey"] = settingsKey;
         }
 
         System.IComparable BrariVan.Utility.Common.IVersionable.Version

@@ -49,8 +49,6 @@ namespace BrariVan.Application.Framework.WinForms
                     {
                         this._toolStripSettings = new BrariVanToolStripSettings(this, this.SettingsKey);
                     }
-                    // Mono's ApplicationSettingsBase leaves the key out of the provider's context.
-                    ((ApplicationSettingsBase)this._toolStripSettings).Context["SettingsKey"] = this.SettingsKey;
                 }
 
                 return this._toolStripSettings;

@@ -15,6 +15,7 @@ namespace BrariVan.Application.Framework.WinForms {
 
         public BrariVanToolStripSettings(global::System.ComponentModel.IComponent owner, string settingsKey) : 
                 base(settingsKey) {
+            Context["SettingsKey"] = settingsKey;
         }
         
         #region IVersionable Members

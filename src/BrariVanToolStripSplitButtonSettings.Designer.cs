@@ -22,6 +22,7 @@ namespace BrariVan.Application.Framework.WinForms
       public BrariVanToolStripSplitButtonSettings(global::System.ComponentModel.IComponent owner, global::System.String settingsKey)
          : base(settingsKey)
       {
+            Context["SettingsKey"] = settingsKey;
       }
 
       public static BrariVanToolStripSplitButtonSettings Default

@@ -20,6 +20,7 @@ namespace BrariVan.Application.Framework.WinForms
 
         public BrariVanWindowSettings(System.ComponentModel.IComponent owner, string settingsKey) : base(settingsKey)
         {
+            Context["SettingsKey"] = settingsKey;
             
         }
 
