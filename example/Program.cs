@@ -35,6 +35,7 @@ namespace BrariVan.Example
             BrariVanSettingsProvider.ClientIdentifier = TDE.Session.ClientIdentifier.ToString();
             GridLocalizer.Active = new BrariVanGridLocalizer();
             Localizer.Active = new BrariVanXtraEditorsLocalizer();
+            BrariVanForm.FormActivated += (s, e) => TDE.ActiveEditor = s as IEditor ?? TDE.ActiveEditor;
 
             ApplicationModule module = new ApplicationModule("Example");
             module.EntityArgumentBindings = new[] { new CustomCommandArgumentBinding("WorkOrderId", "Work order id", "Id") };
