@@ -431,3 +431,31 @@ CURRENT_TIMESTAMP);
 INSERT INTO configuration (locatorkind, locatorname, sections, content, modifieddate) VALUES ('PreviewPane', 'PreviewPaneConfig/workorder',
 '<section name="workorder" />', CAST('<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"><xsl:output method="html" /><xsl:template match="/"><html><body><xsl:for-each select="NewDataSet/WORKORDER"><h3>Work order <xsl:value-of select="WORKORDERID" /></h3><table><tr><td>Title</td><td><xsl:value-of select="TITLE" /></td></tr><tr><td>Status</td><td><xsl:value-of select="STATUS" /></td></tr><tr><td>Priority</td><td><xsl:value-of select="PRIORITY" /></td></tr><tr><td>Due date</td><td><xsl:value-of select="DUEDATE" /></td></tr><tr><td>Assigned to</td><td><xsl:value-of select="ASSIGNEDTO" /></td></tr></table><p><xsl:value-of select="DESCRIPTION" /></p></xsl:for-each></body></html></xsl:template></xsl:stylesheet>' AS BLOB),
 CURRENT_TIMESTAMP);
+-- ==== Grid customizing and views: labels (by metadata id; the key shows as the text) of the grid's menus
+-- (src/GridStringKeys.cs), the view bar and view dialogs, CustomizeGridDialog and FormatRuleDialog ====
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (385, 'Full Expand'), (386, 'Full Collapse'), (387, 'Clear Grouping'), (388, 'Sort Ascending'),
+    (389, 'Sort Descending'), (390, 'Clear Sorting'), (391, 'Group By Box'), (392, 'Group By This Column'),
+    (393, 'Customize Grid...'), (394, 'Best Fit'), (395, 'Filter'), (403, '(All)'), (404, '(Custom)'),
+    (407, 'Drag a column header here to group by that column'), (444, 'UnGroup'), (445, '{0} of {1} records'),
+    (653, 'System view'), (655, 'Public view'), (6924, 'User view'), (656, 'Is blank'), (657, 'Is not blank'),
+    (658, 'This month'), (659, 'Last month'), (660, 'Next month'), (661, 'This week'), (662, 'Last week'),
+    (663, 'Next week'), (664, 'Now'), (665, 'Today'), (666, 'Tomorrow'), (667, 'Yesterday'), (668, 'Current user'),
+    (673, 'Current view'), (674, '<Default>'), (675, 'Auto Filter Row'), (676, 'Corrupted'),
+    (639, 'Delete view'), (640, 'Delete the view ''{0}''?'), (641, 'Duplicate view'),
+    (642, 'A view named ''{0}'' already exists.'), (643, 'View mismatch'), (644, 'The view ''{0}'' does not fit this grid.'),
+    (693, 'Overwrite view'), (694, 'Overwrite the view ''{0}''?'), (695, 'View failure'),
+    (696, 'The data of the active view is stale.'), (697, 'Reverting to the previous view.'),
+    (5022, 'Count={0}'), (6101, 'Best Fit (all columns)'), (6473, '{0} records'),
+    (350, 'Customize Grid'), (351, 'Help'), (352, 'OK'), (353, 'Cancel'), (354, 'Columns'), (355, 'Available columns'),
+    (356, 'Add ->'), (357, '<- Remove'), (358, 'Shown columns'), (359, 'Move up'), (360, 'Move down'),
+    (361, 'Format rules'), (363, 'Add...'), (364, 'Delete'), (626, 'Preferences'), (627, 'Visual'),
+    (628, 'Show group box'), (629, 'Show auto filter row'), (630, 'Show indicator'), (631, 'Data'),
+    (632, 'Rows to retrieve'), (633, 'Max rows'), (4855, 'Auto refresh'), (4856, 'Refresh every (minutes)'),
+    (5029, 'Rule'), (5030, 'Column affected'), (5031, 'Sample'),
+    (365, 'Format Rule'), (366, 'Rule name'), (367, 'Column'), (368, 'Criteria'), (342, 'Condition'),
+    (369, 'Cell format'), (370, 'Text color'), (371, 'Text style'), (372, 'Cell color'), (373, 'Sample'),
+    (375, 'Help'), (376, 'OK'), (377, 'Cancel'), (4945, 'Apply to row'), (6345, 'Is between'), (6346, 'Is not between'),
+    (4853, 'Format rule'), (4854, 'Transparent is not a valid color selection'),
+    (317, 'Save View As'), (319, 'View name'), (320, 'Help'), (321, 'OK'), (322, 'Cancel'), (6921, 'Kind'),
+    (6922, 'Public view'), (6923, 'User view');
