@@ -459,3 +459,6 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (4853, 'Format rule'), (4854, 'Transparent is not a valid color selection'),
     (317, 'Save View As'), (319, 'View name'), (320, 'Help'), (321, 'OK'), (322, 'Cancel'), (6921, 'Kind'),
     (6922, 'Public view'), (6923, 'User view');
+-- A format rule names its column (FormatRuleDialog refuses one without: its validation message).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (316, '*');
+INSERT INTO fieldvalidation (metadataid, kind, isscreenrequired) VALUES (367, 'Required', 1);
