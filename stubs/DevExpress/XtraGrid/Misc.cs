@@ -17,13 +17,13 @@ namespace DevExpress.XtraGrid
     /// <summary>A rule that gives cells (or whole rows) an appearance when a column's value meets a condition.</summary>
     public class StyleFormatCondition
     {
-        private readonly AppearanceObject _appearance = new AppearanceObject();
+        private readonly AppearanceObjectEx _appearance = new AppearanceObjectEx();
 
         public StyleFormatCondition()
         {
         }
 
-        public AppearanceObject Appearance
+        public AppearanceObjectEx Appearance
         {
             get { return _appearance; }
         }
