@@ -141,7 +141,7 @@ namespace BrariVan.Application.Framework.WinForms
                     _closingForm = form;
                     form.FormClosing += delegate(object sender, FormClosingEventArgs args) { args.Cancel |= _applyingResult; };
                 }
-                _applyingResult = true;
+                _applyingResult = handler != null;
                 try
                 {
                     form.DialogResult = result;
