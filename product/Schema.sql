@@ -458,7 +458,8 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (375, 'Help'), (376, 'OK'), (377, 'Cancel'), (4945, 'Apply to row'), (6345, 'Is between'), (6346, 'Is not between'),
     (4853, 'Format rule'), (4854, 'Transparent is not a valid color selection'),
     (317, 'Save View As'), (319, 'View name'), (320, 'Help'), (321, 'OK'), (322, 'Cancel'), (6921, 'Kind'),
-    (6922, 'Public view'), (6923, 'User view');
+    (6922, 'Public view'), (6923, 'User view'), (645, 'Manage Views...'), (646, 'System Views'), (647, 'Public Views'),
+    (648, 'Save Current View'), (649, 'Save Current View As...'), (650, 'Abandon Changes to Current View');
 -- A format rule names its column (FormatRuleDialog refuses one without: its validation message).
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (316, '*');
 INSERT INTO fieldvalidation (metadataid, kind, isscreenrequired) VALUES (367, 'Required', 1);
