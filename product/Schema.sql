@@ -459,7 +459,8 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (4853, 'Format rule'), (4854, 'Transparent is not a valid color selection'),
     (317, 'Save View As'), (319, 'View name'), (320, 'Help'), (321, 'OK'), (322, 'Cancel'), (6921, 'Kind'),
     (6922, 'Public view'), (6923, 'User view'), (645, 'Manage Views...'), (646, 'System Views'), (647, 'Public Views'),
-    (648, 'Save Current View'), (649, 'Save Current View As...'), (650, 'Abandon Changes to Current View');
+    (648, 'Save Current View'), (649, 'Save Current View As...'), (650, 'Abandon Changes to Current View'),
+    (4759, 'Too many views'), (4760, 'No more of the kind ''{0}'' can be saved: the licence allows {1}.');
 -- A format rule names its column (FormatRuleDialog refuses one without: its validation message).
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (316, '*');
 INSERT INTO fieldvalidation (metadataid, kind, isscreenrequired) VALUES (367, 'Required', 1);
