@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Example.Grid;
 using DevExpress.XtraGrid;
@@ -9,29 +10,35 @@ namespace BrariVan.Tests
     public class CustomizeGridTests
     {
         [Fact]
-        public void AFormatRuleColoursTheRowsItMatchesAndSurvivesSerialization()
+        public void AFormatRuleIsKeptWithTheSavedViewAndColoursTheRowsItMatches()
         {
             Assert.NotNull(Start.Window);
             using (var form = new WorkOrderGridForm(null))
             {
                 var view = (BrariVanGridView)form.Grid.MainView;
-                // what FormatRuleDialog's accept writes: status equals Open, bold red
+                // what FormatRuleDialog's accept writes: status equals Open, bold red on the row
                 var rule = new BrariVanStyleFormatCondition();
                 view.FormatConditions.Add(rule);
                 rule.Column = view.Columns.ColumnByFieldName("status");
                 rule.Condition = FormatConditionEnum.Equal;
                 rule.Value1 = "Open";
+                rule.Value2 = "";
                 rule.Tag = "Open orders";
                 rule.ApplyToRow = true;
                 rule.Appearance.ForeColor = Color.Red;
                 rule.Appearance.Font = new Font(rule.Appearance.Font, FontStyle.Bold);
+                var manager = form.BrariVanGrid.ViewManager;
+                Assert.True(manager.DoSaveViewAs(manager.ActiveView, "Open in red", ViewType.Local, false));
+            }
+            using (var form = new WorkOrderGridForm(null))
+            {
+                var manager = form.BrariVanGrid.ViewManager;
+                manager.ActiveView = manager.Views.Cast<IManagedView>().Single(v => v.ViewCaption == "Open in red");
+                var view = (BrariVanGridView)form.Grid.MainView;
 
-                var kept = new SerializableStyleCondition(rule);
-                view.FormatConditions.Clear();
-                BrariVanStyleFormatCondition back = kept.ConvertToStyleFormatCondition(view);
-
+                var back = (StyleFormatCondition)Assert.Single(view.FormatConditions);
                 Assert.Equal("Open orders", back.Tag);
-                Assert.Equal(Color.Red, back.Appearance.ForeColor);
+                Assert.Equal(Color.Red.ToArgb(), back.Appearance.ForeColor.ToArgb());
                 Assert.True(back.Appearance.Font.Bold);
                 Assert.True(back.CheckValue(back.Column, "Open"));
                 Assert.False(back.CheckValue(back.Column, "Closed"));
