@@ -24,6 +24,8 @@ namespace BrariVan.Example
             MenuBarItem helpMenu = menuBar.Add("Help", 0, null);
 
             // One line per job: its menu text, shortcut and what opens its screen.
+            AddJob("Work orders", Keys.Control | Keys.W, () => new WorkOrders.WorkOrderList().Show());
+            AddJob("New work order", Keys.None, () => WorkOrders.WorkOrderList.OpenNew());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -210,3 +210,56 @@ SELECT 'Work order ' || i,
        (i % 17) * 0.5,
        'Sample work order number ' || i || '.'
 FROM n;
+
+-- ==== Work order screens (example/WorkOrders): the labels and rules of the work order window ====
+
+-- Texts of the library the window shows (save prompt, validation error dialog, required star); kept
+-- if another section already has them.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (316, 'Label.RequiredStar'), (383, 'Label.SaveChangesCaption'), (384, 'Label.SaveChangesMessage'),
+    (619, 'Label.ValidationErrorCaption'), (620, 'Label.ValidationErrorMessage');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Label.RequiredStar', '*'), ('Label.SaveChangesCaption', 'Save changes'),
+    ('Label.SaveChangesMessage', 'Do you want to save your changes?'),
+    ('Label.ValidationErrorCaption', 'Validation'),
+    ('Label.ValidationErrorMessage', 'Some fields have errors. Correct them before saving.');
+
+-- The window (20000), its fields (20001-20008) and the messages of its own validators (20010-20014).
+INSERT INTO fieldmetadata (metadataid, labelkey, datatype, maxfieldlength, maxfieldcapacity) VALUES
+    (20000, 'WorkOrder.Window', 'None', NULL, NULL),
+    (20001, 'WorkOrder.Title', 'String', 200, 200),
+    (20002, 'WorkOrder.Status', 'String', 50, 50),
+    (20003, 'WorkOrder.Priority', 'Integer', NULL, NULL),
+    (20004, 'WorkOrder.DueDate', 'Date', NULL, NULL),
+    (20005, 'WorkOrder.AssignedTo', 'String', 200, 200),
+    (20006, 'WorkOrder.Estimate', 'Double', NULL, NULL),
+    (20007, 'WorkOrder.Color', 'String', NULL, NULL),
+    (20008, 'WorkOrder.Description', 'String', NULL, NULL),
+    (20010, 'WorkOrder.DueDateError', 'None', NULL, NULL),
+    (20011, 'WorkOrder.StatusError', 'None', NULL, NULL),
+    (20012, 'WorkOrder.AssignedToError', 'None', NULL, NULL),
+    (20013, 'WorkOrder.EstimateError', 'None', NULL, NULL),
+    (20014, 'WorkOrder.DescriptionError', 'None', NULL, NULL);
+INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('WorkOrder.Window', 'Work order'), ('WorkOrder.Title', 'Title'), ('WorkOrder.Status', 'Status'),
+    ('WorkOrder.Priority', 'Priority'), ('WorkOrder.DueDate', 'Due date'), ('WorkOrder.AssignedTo', 'Assigned to'),
+    ('WorkOrder.Estimate', 'Estimate (hours)'), ('WorkOrder.Color', 'Color'), ('WorkOrder.Description', 'Description'),
+    ('WorkOrder.DueDateError', 'The due date must be in the year 2000 or later.'),
+    ('WorkOrder.StatusError', 'Choose a status.'),
+    ('WorkOrder.AssignedToError', 'A name has letters, spaces, dots, apostrophes and hyphens only.'),
+    ('WorkOrder.EstimateError', 'The estimate is 0 to 100 hours.'),
+    ('WorkOrder.DescriptionError', 'Describe the work.'),
+    ('WorkOrder.RequiredError', '{0} is required.'),
+    ('WorkOrder.RangeError', 'Enter a value from {0} to {1}.'),
+    ('WorkOrder.PatternError', '{0} must be a text of letters and digits.'),
+    ('WorkOrder.TitlePattern', '^[\w\s.,#/-]*$');
+-- The rules from metadata: Title required (screen) with a pattern, Priority 1-5; Assigned to has a
+-- required rule that is off (an administrator can turn it on in the metadata editor).
+INSERT INTO fieldvalidation (metadataid, kind, errorkey, regexkey, isserverrequired, isscreenrequired, isscreenrequireddefault,
+        minvalue, maxvalue, minvaluedefault, maxvaluedefault) VALUES
+    (20001, 'Required', 'WorkOrder.RequiredError', NULL, 0, 1, 1, NULL, NULL, NULL, NULL),
+    (20001, 'RegularExpression', 'WorkOrder.PatternError', 'WorkOrder.TitlePattern', NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+    (20003, 'Range', 'WorkOrder.RangeError', NULL, NULL, NULL, NULL, '1', '5', '1', '5'),
+    (20005, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
+
+-- ==== end of work order screens ====

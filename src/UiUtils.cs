@@ -18,8 +18,25 @@ namespace BrariVan.Application.Framework.WinForms
 
         public static string IdFieldName = "Id";
 
-        [DllImport("user32.dll")]
-        public static extern bool LockWindowUpdate(IntPtr hWndLock);
+        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
+        private static extern bool NativeLockWindowUpdate(IntPtr hWndLock);
+
+        /// <summary>Stops (or with IntPtr.Zero resumes) a window's painting; where user32 is missing (Mono) nothing is locked.</summary>
+        public static bool LockWindowUpdate(IntPtr hWndLock)
+        {
+            try
+            {
+                return NativeLockWindowUpdate(hWndLock);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return false;
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
+        }
 
         [DllImport("uxtheme.dll")]
         public static extern bool IsThemeActive();
