@@ -253,13 +253,13 @@ INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
     ('WorkOrder.RangeError', 'Enter a value from {0} to {1}.'),
     ('WorkOrder.PatternError', '{0} must be a text of letters and digits.'),
     ('WorkOrder.TitlePattern', '^[\w\s.,#/-]*$');
--- The rules from metadata: Title required (screen) with a pattern, Priority 1-5; Assigned to has a
--- required rule that is off (an administrator can turn it on in the metadata editor).
+-- The rules from metadata: Title required (screen) with a pattern, Priority 1-5;
+-- Color has a required rule that is off (an administrator can turn it on in the metadata editor).
 INSERT INTO fieldvalidation (metadataid, kind, errorkey, regexkey, isserverrequired, isscreenrequired, isscreenrequireddefault,
         minvalue, maxvalue, minvaluedefault, maxvaluedefault) VALUES
     (20001, 'Required', 'WorkOrder.RequiredError', NULL, 0, 1, 1, NULL, NULL, NULL, NULL),
     (20001, 'RegularExpression', 'WorkOrder.PatternError', 'WorkOrder.TitlePattern', NULL, NULL, NULL, NULL, NULL, NULL, NULL),
     (20003, 'Range', 'WorkOrder.RangeError', NULL, NULL, NULL, NULL, '1', '5', '1', '5'),
-    (20005, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
+    (20007, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
 
 -- ==== end of work order screens ====

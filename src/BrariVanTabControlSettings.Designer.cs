@@ -15,6 +15,8 @@ namespace BrariVan.Application.Framework.WinForms {
         }
         public BrariVanTabControlSettings(global::System.ComponentModel.IComponent owner, string settingsKey)
             : base(settingsKey) {
+            // Mono's ApplicationSettingsBase does not put the key into the context the provider reads.
+            Context["SettingsKey"] = settingsKey;
         }
 
         System.IComparable BrariVan.Utility.Common.IVersionable.Version

@@ -20,7 +20,8 @@ namespace BrariVan.Application.Framework.WinForms
 
         public BrariVanWindowSettings(System.ComponentModel.IComponent owner, string settingsKey) : base(settingsKey)
         {
-            
+            // Mono's ApplicationSettingsBase does not put the key into the context the provider reads.
+            Context["SettingsKey"] = settingsKey;
         }
 
         public static BrariVanWindowSettings Default {

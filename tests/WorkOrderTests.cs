@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
@@ -59,6 +61,10 @@ namespace BrariVan.Tests
             window.EstimateBox.Text = "500";
             window.DescriptionBox.Text = "";
             Assert.False(window.ValidateChildren());
+            foreach (BaseValidator validator in ValidatorManager.GetValidators(window))
+            {
+                validator.Validate();
+            }
             Assert.Equal("Title is required.", window.ErrorProvider.GetError(window.TitleBox.Control));
             Assert.Equal("Enter a value from 1 to 5.", window.ErrorProvider.GetError(window.PriorityBox.Control));
             Assert.NotEqual("", window.ErrorProvider.GetError(window.AssignedToBox.Control));
@@ -74,6 +80,65 @@ namespace BrariVan.Tests
             Assert.Equal("", window.ErrorProvider.GetError(window.TitleBox.Control));
             window.Close();
             Assert.Equal(3, Read(6).Priority);
+        }
+
+        [Fact]
+        public void AHiddenPageStaysHiddenInTheNextWindow()
+        {
+            Assert.NotNull(Start.Window);
+            var notes = new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Notes", (w, id) => new Label());
+            var log = new KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>>("Log", (w, id) => new Label());
+            WorkOrderPages.All.Add(notes);
+            WorkOrderPages.All.Add(log);
+            try
+            {
+                WorkOrderWindow window = WorkOrderList.Open(7);
+                BrariVanTabControl main = window.Pages.MainTabControl;
+                main.SetDisplayState("Notes", false);
+                window.Close();
+
+                window = WorkOrderList.Open(8);
+                main = window.Pages.MainTabControl;
+                Assert.False(main.IsPageVisible("Notes"));
+                Assert.True(main.IsPageVisible("General"));
+                window.Close();
+            }
+            finally
+            {
+                WorkOrderPages.All.Remove(notes);
+                WorkOrderPages.All.Remove(log);
+            }
+        }
+
+        [Fact]
+        public void TheMetadataEditorSavesAFieldsLabelAndRequiredRule()
+        {
+            Assert.NotNull(Start.Window);
+            using (var dialog = new MetadataEditorDialog(WorkOrderWindow.ColorId, true))
+            {
+                dialog.Show();
+                Controls(dialog).OfType<BrariVanLabeledTextBox>().Single(c => c.Name == "labelNameTextBox").Text = "Colour";
+                Controls(dialog).OfType<BrariVanCheckBox>().Single(c => c.Name == "requiredCheckBox").Checked = true;
+                Assert.True(dialog.Save());
+                dialog.Close();
+            }
+
+            ILocalizer localizer = Localization.GetDefaultLocalizer();
+            Assert.Equal("Colour", localizer.GetLabelLocalized(WorkOrderWindow.ColorId));
+            Assert.True(localizer.GetLocalizedMetadataFromDatabase(TDE.Credentials, WorkOrderWindow.ColorId)
+                .Metadata.Validations.OfType<RequiredValidation>().Single().IsScreenRequired);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Controls(child))
+                {
+                    yield return grandChild;
+                }
+            }
         }
     }
 }
