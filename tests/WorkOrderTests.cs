@@ -95,12 +95,14 @@ namespace BrariVan.Tests
                 WorkOrderWindow window = WorkOrderList.Open(7);
                 BrariVanTabControl main = window.Pages.MainTabControl;
                 main.SetDisplayState("Notes", false);
+                window.IsDirty = false; // showing a page the first time marks the form dirty
                 window.Close();
 
                 window = WorkOrderList.Open(8);
                 main = window.Pages.MainTabControl;
                 Assert.False(main.IsPageVisible("Notes"));
                 Assert.True(main.IsPageVisible("General"));
+                window.IsDirty = false; // showing a page the first time marks the form dirty
                 window.Close();
             }
             finally
