@@ -48,11 +48,13 @@ namespace BrariVan.Example
             AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
             AddJob("Work order pages", Keys.None, OpenWorkOrderPages);
             AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
-            AddJob("New work order", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
+            AddJob("New work order wizard", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
             AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
             AddJob("Format a table layout", Keys.None, () => new Layout.LayoutDesignWindow().Show());
             AddJob("Browse work orders", Keys.Control | Keys.G, () => new Grid.WorkOrderGridForm(null).Show());
             AddJob("Work order list", Keys.None, () => new Grid.WorkOrderGridForm(Grid.WorkOrderItem.Sample()).Show());
+            AddJob("Work orders", Keys.Control | Keys.W, () => new WorkOrders.WorkOrderList().Show());
+            AddJob("New work order", Keys.None, () => WorkOrders.WorkOrderList.OpenNew());
             AddJob("Exit", Keys.Alt | Keys.F4, () => Form.Close());
 
             Module.Commands.Add(new ExampleCommand(Module, "Help", OnHelp));

@@ -9,7 +9,7 @@ using Keyoti.RapidSpell;
 namespace BrariVan.Example.WorkOrders
 {
     /// <summary>
-    /// The "Notes text" page of a work order: its title and description in the as-you-type boxes (the
+    /// The "Text" page of a work order: its title and description in the as-you-type boxes (the
     /// form checks them on F7) and the Windows user it is assigned to, picked with the object picker. In a
     /// detail window they are written back when the window saves.
     /// </summary>
@@ -84,6 +84,8 @@ namespace BrariVan.Example.WorkOrders
 
         private void Save(int workOrderId)
         {
+            if (_workOrder.GetChanges() == null)
+                return;
             DataRow row = _workOrder.Rows[0];
             using (IDbCommand command = Command("UPDATE workorder SET title = @title, description = @description, assignedto = @assignedto WHERE workorderid = @id",
                 workOrderId, row["title"], row["description"], row["assignedto"]))
