@@ -38,15 +38,12 @@ namespace BrariVan.Example
             ((MainWindow)CommandBars.ParentForm).ToolStripContainer.ContentPanel.Controls.Add(searchPanel);
 
             // One line per job: its menu text, shortcut and what opens its screen.
-            AddJob("Work order notes", Keys.None, () => NotesTextPage.OpenInForm(1));
             AddJob("Recount work orders", Keys.None, () => RecountWorkOrders.Run((BrariVanWindow)Form));
             AddJob(CloseWorkOrdersAction.Description, Keys.None, () => TryGridForm.Show(CloseWorkOrdersAction.Description, CloseWorkOrdersAction.Run));
             AddJob("Filter work orders", Keys.None, () => TryGridForm.Show("Filter...", grid => new ConditionFilterForm(grid).Show()));
             AddJob("Categories", Keys.None, () => OpenCategories(Form));
             AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
             AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
-            AddJob("Work order 1 lookups", Keys.None, () => WorkOrderLookupsPage.Open(Form, 1));
-            AddJob("Work order pages", Keys.None, OpenWorkOrderPages);
             AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
             AddJob("New work order wizard", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
             AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
@@ -90,28 +87,6 @@ namespace BrariVan.Example
                     CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
             form.Show(owner);
             return form;
-        }
-
-        /// <summary>Until the work order window is there: a bare detail window with the work order pages of work order 1 and a Save button.</summary>
-        private void OpenWorkOrderPages()
-        {
-            BrariVanDetailWindow window = new BrariVanDetailWindow(null, EditableObjectChangeType.Update);
-            window.Text = "Work order 1";
-            window.Size = new System.Drawing.Size(900, 600);
-            TabControl tabs = new TabControl { Dock = DockStyle.Fill };
-            foreach (var page in WorkOrders.WorkOrderPages.All)
-            {
-                TabPage tab = new TabPage(page.Key);
-                Control content = page.Value(window, 1);
-                content.Dock = DockStyle.Fill;
-                tab.Controls.Add(content);
-                tabs.TabPages.Add(tab);
-            }
-            Button save = new Button { Text = "Save", Dock = DockStyle.Bottom };
-            save.Click += (s, e) => window.Save();
-            window.Controls.Add(tabs);
-            window.Controls.Add(save);
-            window.Show();
         }
 
         /// <summary>Adds a job's command to the module and shows it in the Jobs menu and the navigation bar.</summary>

@@ -55,16 +55,6 @@ namespace BrariVan.Example.WorkOrders
                 window.Saved += (s, e) => Save(workOrderId);
         }
 
-        /// <summary>Shows the page of the work order in a plain form.</summary>
-        public static void OpenInForm(int workOrderId)
-        {
-            BrariVanForm form = new BrariVanForm();
-            form.Text = "Work order " + workOrderId;
-            form.ClientSize = new Size(530, 260);
-            form.Controls.Add(new NotesTextPage(form, workOrderId) { Dock = DockStyle.Fill });
-            form.Show();
-        }
-
         public override TextBoxBase[] ControlsToSpellCheck
         {
             get { return new TextBoxBase[] { _textBox, _memo, _richTextBox }; }

@@ -87,18 +87,6 @@ namespace BrariVan.Example.WorkOrders
             return page;
         }
 
-        /// <summary>Opens a plain window with the page for the work order and a Save button.</summary>
-        public static void Open(Form owner, int workOrderId)
-        {
-            BrariVanWindow form = new BrariVanWindow { Text = "Work order " + workOrderId + " - lookups", Size = new System.Drawing.Size(440, 240) };
-            WorkOrderLookupsPage page = new WorkOrderLookupsPage(workOrderId) { Dock = DockStyle.Fill };
-            Button save = new Button { Text = "Save", Dock = DockStyle.Bottom };
-            save.Click += (s, e) => page.Save();
-            form.Controls.Add(page);
-            form.Controls.Add(save);
-            form.Show(owner);
-        }
-
         /// <summary>Writes the category the lookup edit shows (else the combo box's) and the assignee's name.</summary>
         public void Save()
         {
