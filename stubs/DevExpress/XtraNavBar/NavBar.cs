@@ -397,7 +397,7 @@ namespace DevExpress.XtraNavBar
                     label.ImageAlign = ContentAlignment.MiddleLeft;
                     int indent = link.Item.SmallImage != null ? 20 : 8;
                     label.Enabled = link.Item.Enabled;
-                    label.Bounds = new Rectangle(indent, y, ClientSize.Width - indent, 20);
+                    label.Bounds = new Rectangle(indent, y, Math.Max(ClientSize.Width, Width) - indent, 20);
                     label.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
                     label.Tag = link;
                     NavBarItemLink clicked = link;
