@@ -38,6 +38,7 @@ namespace BrariVan.Example.Grid
             Size = new Size(1100, 700);
             _grid.ViewKey = _fromDatabase ? "Example.WorkOrders" : "Example.WorkOrderList";
             _grid.ShowStatus = true;
+            _grid.ParentBrariVanForm = this;
             _grid.ActiveViewDefinition.TableName = "workorder";
             _grid.ActiveViewDefinition.KeyFields.Add(new FieldObject("workorderid", true));
             if (_fromDatabase)
@@ -75,6 +76,10 @@ namespace BrariVan.Example.Grid
             top.Controls.Add(_reportCheckBox);
             Controls.Add(_splitPanel);
             Controls.Add(top);
+            StatusStrip status = new StatusStrip();
+            StatusLabel = new BrariVanToolStripStatusLabel();
+            status.Items.Add(StatusLabel);
+            Controls.Add(status);
 
             _grid.InitializeGrid(TDE.Credentials, list);
         }

@@ -297,8 +297,10 @@ namespace BrariVan.Application.Framework.WinForms
             if (_showStatus && TDE.IsRunning)
             {
                 BrariVanGridLocalizer localizer = DevExpress.XtraGrid.Localization.GridLocalizer.Active as BrariVanGridLocalizer;
-                string format = localizer != null ? localizer.GetLocalizedString(GridStringKeys.RecordsX) : "{0}";
-                base.ShowStatus(string.Format(format, e.ReturnedRecords));
+                // "x of y records" when the data source returned fewer rows than it has
+                bool partial = e.ActualRecords > e.ReturnedRecords;
+                string format = localizer != null ? localizer.GetLocalizedString(partial ? GridStringKeys.XofYRecords : GridStringKeys.RecordsX) : "{0}";
+                base.ShowStatus(string.Format(format, e.ReturnedRecords, e.ActualRecords));
             }
         }
 
