@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.DataAccess;
@@ -29,6 +30,34 @@ namespace BrariVan.Tests
                 view.ActiveFilter.Add(view.Columns["title"], new ColumnFilterInfo("[title] = 'No such order'"));
                 Assert.Empty(((DataTable)form.Grid.DataSource).Rows);
             }
+        }
+
+        [Fact]
+        public void TextTypedInTheAutoFilterRowQueriesTheMatchingWorkOrdersAndTextOfTheWrongTypeIsRefused()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new WorkOrderGridForm(null))
+            {
+                form.Show();
+                var cells = form.Grid.Controls.OfType<DataGridView>().Single();
+                Type(cells, "priority", "x");
+                Assert.Equal(Count(""), ((DataTable)form.Grid.DataSource).Rows.Count);
+
+                Type(cells, "status", "Clo");
+                var rows = ((DataTable)form.Grid.DataSource).Rows.Cast<DataRow>().ToList();
+                Assert.Equal(Count(" WHERE status = 'Closed'"), rows.Count);
+                Assert.All(rows, r => Assert.Equal("Closed", r["status"]));
+            }
+        }
+
+        /// <summary>Types text in a column's cell of the auto filter row (the first row) as a user does.</summary>
+        private static void Type(DataGridView cells, string column, string text)
+        {
+            cells.CurrentCell = cells.Rows[0].Cells[cells.Columns[column].Index];
+            Assert.True(cells.BeginEdit(true));
+            cells.EditingControl.Text = text;
+            cells.EndEdit();
+            System.Windows.Forms.Application.DoEvents();
         }
 
         private static int Count(string where)
