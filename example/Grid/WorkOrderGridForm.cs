@@ -39,6 +39,7 @@ namespace BrariVan.Example.Grid
             _grid.ViewKey = _fromDatabase ? "Example.WorkOrders" : "Example.WorkOrderList";
             _grid.ShowStatus = true;
             _grid.ParentBrariVanForm = this;
+            _grid.AllowPreviewing = false; // the preview is the split panel's drawer
             _grid.ActiveViewDefinition.TableName = "workorder";
             _grid.ActiveViewDefinition.KeyFields.Add(new FieldObject("workorderid", true));
             if (_fromDatabase)

@@ -377,6 +377,20 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        /// <summary>Groups by a column dropped on the group panel, raising DragObjectOver and DragObjectDrop around it.</summary>
+        internal void DropOnGroupPanel(GridColumn column)
+        {
+            if (DragObjectOver != null)
+            {
+                DragObjectOver(this, new DragObjectOverEventArgs(column, null));
+            }
+            column.GroupIndex = GroupCount;
+            if (DragObjectDrop != null)
+            {
+                DragObjectDrop(this, new DragObjectDropEventArgs(column, null));
+            }
+        }
+
         /// <summary>Builds the menu for a right-click, lets ShowGridMenu change it, and shows it if allowed.</summary>
         internal void DoShowGridMenu(GridHitInfo hit, Point pt)
         {
