@@ -31,7 +31,7 @@ namespace BrariVan.Tests
             strip.SaveComponentSettings();
 
             BrariVanToolStrip reloaded = new MainToolbarPanel(window.Explorer).ToolStrip;
-            Assert.Equal(new[] { "workOrderButton", "separator", "spellingButton" }, Names(reloaded));
+            Assert.Equal(new[] { "workOrderButton", "openButton", "separator", "spellingButton" }, Names(reloaded));
         }
 
         private class WorkOrder : ApplicationEntity

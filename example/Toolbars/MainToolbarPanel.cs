@@ -9,7 +9,7 @@ using BrariVan.Core.Licensing;
 namespace BrariVan.Example.Toolbars
 {
     /// <summary>
-    /// The main window's toolbar: buttons that run the jobs' commands, and a spelling button that shows only
+    /// The main window's toolbar: buttons that run the jobs' commands, a drop-down of the work order lists, and a spelling button that shows only
     /// when spell checking is licensed. Its arrangement is kept under the settings key "MainToolbar".
     /// </summary>
     public class MainToolbarPanel : BrariVanToolStripPanel
@@ -17,6 +17,7 @@ namespace BrariVan.Example.Toolbars
         private readonly BrariVanToolStrip _toolStrip = new BrariVanToolStrip();
         private readonly BrariVanToolStripButton _scheduleButton = new BrariVanToolStripButton();
         private readonly BrariVanToolStripButton _workOrderButton = new BrariVanToolStripButton();
+        private readonly BrariVanToolStripDropDownButton _openButton = new BrariVanToolStripDropDownButton();
         private readonly ToolStripSeparator _separator = new ToolStripSeparator();
         [LicensableToolbarItem(LicenseItemNameKey.SpellChecking)]
         private readonly BrariVanToolStripButton _spellingButton = new BrariVanToolStripButton();
@@ -25,6 +26,12 @@ namespace BrariVan.Example.Toolbars
         {
             Add(_scheduleButton, "scheduleButton", "Edit schedule", (s, e) => explorer.ExecuteCommand("Edit schedule"));
             Add(_workOrderButton, "workOrderButton", "New work order", (s, e) => explorer.ExecuteCommand("New work order"));
+            _openButton.Name = "openButton";
+            _openButton.Text = _openButton.ToolTipText = "Open";
+            _openButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            _openButton.DropDownItems.Add("Work orders", null, (s, e) => explorer.ExecuteCommand("Work orders"));
+            _openButton.DropDownItems.Add("Browse work orders", null, (s, e) => explorer.ExecuteCommand("Browse work orders"));
+            _toolStrip.Items.Add(_openButton);
             _separator.Name = "separator";
             _toolStrip.Items.Add(_separator);
             Add(_spellingButton, "spellingButton", "Spelling", (s, e) => { });

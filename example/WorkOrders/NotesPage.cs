@@ -61,7 +61,8 @@ namespace BrariVan.Example.WorkOrders
         }
     }
 
-    /// <summary>The Notes page: the work order's notes in a DetailListControl, newest first; a row's action deletes it.</summary>
+    /// <summary>The Notes page: the work order's notes in a DetailListControl, newest first; a row's action deletes it
+    /// (enabled on the notes the signed-in user wrote).</summary>
     public class NotesPage : Panel
     {
         private readonly DetailListControl _list = new DetailListControl();
@@ -79,6 +80,7 @@ namespace BrariVan.Example.WorkOrders
             _list.Actions = new ContextMenuStrip();
             _list.DefaultAction = new ToolStripMenuItem("Delete", null, OnDelete);
             _list.Actions.Items.Add(_list.DefaultAction);
+            _list.UpdateActionButton += (s, e) => e.Button.Enabled = ((WorkOrderNote)e.Item).Author == TDE.Credentials.FullName;
             _list.BuildView();
             _list.SortedBy = "Created";
             _list.SetDataSource(WorkOrderNote.FindByWorkOrder(workOrderId));

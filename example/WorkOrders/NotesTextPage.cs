@@ -49,6 +49,7 @@ namespace BrariVan.Example.WorkOrders
             _richTextBox.TextChanged += (s, e) => { if (_memo.Text != _richTextBox.Text) _memo.Text = _richTextBox.Text; };
             Add("Assigned to", _assignedTo, "assignedto");
             Controls.Add(pick);
+            AutoScroll = true;
 
             BrariVanDetailWindow window = form as BrariVanDetailWindow;
             if (window != null)
