@@ -34,9 +34,9 @@ namespace BrariVan.Application.Framework.WinForms
             }
             // Index 0 shows day 1 as the default before any recurrence instance is bound.
             this.dayOfMonthComboBoxEdit.ComboBoxEdit.SelectedIndex = 0;
-            // Hiding the text editor leaves the drop-down as the only input, so nothing outside 1
-            // to 31 can be typed.
-            this.dayOfMonthComboBoxEdit.ComboBoxEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
+            // Disabling the text editor leaves the drop-down as the only input, so nothing outside 1
+            // to 31 can be typed, while the chosen day stays shown.
+            this.dayOfMonthComboBoxEdit.ComboBoxEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
         }
         #endregion
 

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.BOM.Common.ScheduledTasks;
 using BrariVan.Example.Schedules;
+using DevExpress.XtraEditors;
 using Xunit;
 
 namespace BrariVan.Tests
@@ -24,6 +25,31 @@ namespace BrariVan.Tests
                 Assert.Equal(WeekDays.Mon | WeekDays.Thu, control.Recurrence.WeekDays);
                 Assert.Same(window.EditableObject, control.Recurrence);
             }
+        }
+
+        [Fact]
+        public void AMonthlyDaySavedIsShownOnReopening()
+        {
+            Assert.NotNull(Start.Window);
+            using (ScheduleWindow window = new ScheduleWindow())
+            {
+                window.Show();
+                ((RadioButton)window.RecurrenceControl.Controls.Find("monthlyRadioButton", true)[0]).Checked = true;
+                DayOfMonth(window).SelectedIndex = 14;
+                Assert.True(window.Save());
+            }
+            using (ScheduleWindow reopened = new ScheduleWindow())
+            {
+                reopened.Show();
+                Assert.Equal(FrequencyType.Monthly, reopened.RecurrenceControl.Recurrence.Frequency);
+                Assert.Equal(15, reopened.RecurrenceControl.Recurrence.Periodicity);
+                Assert.Equal("15", DayOfMonth(reopened).Text);
+            }
+        }
+
+        private static ComboBoxEdit DayOfMonth(ScheduleWindow window)
+        {
+            return ((BrariVanLabeledComboBoxEdit)window.RecurrenceControl.Controls.Find("dayOfMonthComboBoxEdit", true)[0]).ComboBoxEdit;
         }
     }
 }
