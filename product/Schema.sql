@@ -515,4 +515,24 @@ INSERT INTO fieldvalidation (metadataid, kind, errorkey, regexkey, isserverrequi
     (20003, 'Range', 'WorkOrder.RangeError', NULL, NULL, NULL, NULL, '1', '5', '1', '5'),
     (20007, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
 
+-- The metadata editor (MetadataEditorDialog: title with the field's id and type, label box, rules group,
+-- buttons; its String/Integer/Number/Currency/Date panels; the String panel's over-capacity message).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (3232, 'MetadataEditor.Title'), (3233, 'MetadataEditor.Label'), (3234, 'MetadataEditor.Rules'),
+    (3235, 'MetadataEditor.Required'), (3237, 'MetadataEditor.Help'), (3238, 'MetadataEditor.OK'),
+    (3239, 'MetadataEditor.Cancel'), (5164, 'MetadataEditor.RestoreDefaults'),
+    (3240, 'MetadataEditor.DefaultValue'), (3241, 'MetadataEditor.MaxLength'),
+    (3242, 'MetadataEditor.DefaultValue'), (3243, 'MetadataEditor.MinValue'), (3244, 'MetadataEditor.MaxValue'),
+    (3245, 'MetadataEditor.DefaultValue'), (3246, 'MetadataEditor.MinValue'), (3247, 'MetadataEditor.MaxValue'),
+    (3248, 'MetadataEditor.DefaultValue'), (3249, 'MetadataEditor.MinValue'), (3250, 'MetadataEditor.MaxValue'),
+    (3251, 'MetadataEditor.UseCurrentDate'), (4889, 'MetadataEditor.CapacityExceeded');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('MetadataEditor.Title', 'Edit field {0} ({1})'), ('MetadataEditor.Label', 'Label'),
+    ('MetadataEditor.Rules', 'Input rules'), ('MetadataEditor.Required', 'Required'),
+    ('MetadataEditor.Help', 'Help'), ('MetadataEditor.OK', 'OK'), ('MetadataEditor.Cancel', 'Cancel'),
+    ('MetadataEditor.RestoreDefaults', 'Restore defaults'), ('MetadataEditor.DefaultValue', 'Default value'),
+    ('MetadataEditor.MaxLength', 'Maximum length'), ('MetadataEditor.MinValue', 'Minimum value'),
+    ('MetadataEditor.MaxValue', 'Maximum value'), ('MetadataEditor.UseCurrentDate', 'Use the current date'),
+    ('MetadataEditor.CapacityExceeded', 'The length can be at most {0}.');
+
 -- ==== end of work order screens ====
