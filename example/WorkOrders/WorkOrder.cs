@@ -47,10 +47,11 @@ namespace BrariVan.Example.WorkOrders
             set { SetValue(ref _dueDate, value); }
         }
 
+        /// <summary>A blank name is no one (NULL): Mono validates every bound box when a window closes, writing "" back.</summary>
         public string AssignedTo
         {
             get { return _assignedTo; }
-            set { SetValue(ref _assignedTo, value); }
+            set { SetValue(ref _assignedTo, string.IsNullOrEmpty(value) ? null : value); }
         }
 
         public decimal Estimate

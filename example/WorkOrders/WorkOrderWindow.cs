@@ -72,11 +72,25 @@ namespace BrariVan.Example.WorkOrders
             buttons.HelpButtonClick += (s, e) => Help();
             Controls.Add(Pages);
             Controls.Add(buttons);
+            // The tab menu: Ctrl+1..9 go to the pages. The items move into the menu's own drop-down: Mono finds
+            // a shortcut's window through the item's owner item.
+            var pagesItem = new ToolStripMenuItem("&Pages");
+            pagesItem.DropDownItems.AddRange(Pages.GetTabMenu(new System.ComponentModel.Container()).Items.Cast<ToolStripItem>().ToArray());
+            var menu = new MenuStrip();
+            menu.Items.Add(pagesItem);
+            Controls.Add(menu);
             KeyPreview = true;
             foreach (KeyValuePair<Control, int> field in layout)
             {
                 SetMetadataId(field.Key, field.Value);
             }
+        }
+
+        /// <summary>The right panel as the user left it (its drawer button is visible only once the window is).</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Pages.SecondaryTabControl.LoadComponentSettings();
         }
 
         private static KeyValuePair<Control, int> Field(Control control, int metadataId)
