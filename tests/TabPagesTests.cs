@@ -17,6 +17,12 @@ namespace BrariVan.Tests
         public void TheArrangementOfTheWorkOrderPagesIsKeptForTheNextWindow()
         {
             Assert.NotNull(Start.Window);
+            WorkOrderWindow created = WorkOrderList.OpenNew(); // only the General page: not the saved ones' arrangement
+            created.TitleBox.Text = "Arranged";
+            created.DescriptionBox.Text = "Pages come once saved.";
+            Assert.True(created.Save());
+            created.Close();
+
             WorkOrderWindow window = WorkOrderList.Open(8); // assigned to no one: closing must not ask to save
             BrariVanTabControl main = window.Pages.MainTabControl;
             main.GetTabMenu().Items["Notes"].PerformClick();

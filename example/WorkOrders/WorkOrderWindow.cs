@@ -59,7 +59,8 @@ namespace BrariVan.Example.WorkOrders
             }
 
             Pages.Dock = DockStyle.Fill;
-            Pages.UserSettingsKey = "WorkOrderWindow";
+            // A new work order's window has only its fields: its arrangement is kept apart from the saved ones'.
+            Pages.UserSettingsKey = workOrder.Id != 0 ? "WorkOrderWindow" : "NewWorkOrderWindow";
             Pages.AddPage(new BrariVanTabPage("General", "General", fields), BrariVanTabControlPair.TabControlsPresent.Main);
             // A new work order has no notes, log, attachments or users yet: its pages come once it is saved.
             foreach (KeyValuePair<string, Func<BrariVanDetailWindow, int, Control>> page in WorkOrderPages.All.Where(p => workOrder.Id != 0))
