@@ -355,6 +355,37 @@ SELECT 'Work order ' || i,
        'Sample work order number ' || i || '.'
 FROM n;
 
+-- Two system views of the work order grid (example/Grid/WorkOrderGridForm.cs, ViewManager): their layouts as the grid
+-- view writes them (columns by field; a hidden column has VisibleIndex -1).
+INSERT INTO gridview (gridkey, name, type, tablename, displayorder, layout) VALUES
+('Example.WorkOrders', 'All orders', 'System', 'workorder', 1, '<XtraSerializer version="1.0" application="View">
+  <property name="Columns" iscollection="true">
+    <column FieldName="title" Caption="title" VisibleIndex="0" Width="150" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="status" Caption="status" VisibleIndex="1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="priority" Caption="priority" VisibleIndex="2" Width="90" SortOrder="Descending" SortIndex="0" GroupIndex="-1" />
+    <column FieldName="duedate" Caption="duedate" VisibleIndex="3" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="assignedto" Caption="assignedto" VisibleIndex="4" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="categoryid" Caption="categoryid" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="estimate" Caption="estimate" VisibleIndex="5" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="color" Caption="color" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="description" Caption="description" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+  </property>
+</XtraSerializer>'),
+('Example.WorkOrders', 'Open orders', 'System', 'workorder', 2, '<XtraSerializer version="1.0" application="View">
+  <property name="ActiveFilterString">status|[status] = ''Open''||Custom</property>
+  <property name="Columns" iscollection="true">
+    <column FieldName="title" Caption="title" VisibleIndex="0" Width="150" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="status" Caption="status" VisibleIndex="1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1"><filter Type="Custom" FilterString="[status] = ''Open''" /></column>
+    <column FieldName="priority" Caption="priority" VisibleIndex="2" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="duedate" Caption="duedate" VisibleIndex="3" Width="90" SortOrder="Ascending" SortIndex="0" GroupIndex="-1" />
+    <column FieldName="assignedto" Caption="assignedto" VisibleIndex="4" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="categoryid" Caption="categoryid" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="estimate" Caption="estimate" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="color" Caption="color" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+    <column FieldName="description" Caption="description" VisibleIndex="-1" Width="90" SortOrder="None" SortIndex="-1" GroupIndex="-1" />
+  </property>
+</XtraSerializer>');
+
 -- The texts of the wait dialog of the work order recount (example/WorkOrders/RecountWorkOrders.cs).
 INSERT INTO fieldmetadata (metadataid, labelkey) VALUES (33001, 'WorkOrder.Recount'), (33002, 'WorkOrder.RecountWait');
 INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
@@ -460,6 +491,9 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (317, 'Save View As'), (319, 'View name'), (320, 'Help'), (321, 'OK'), (322, 'Cancel'), (6921, 'Kind'),
     (6922, 'Public view'), (6923, 'User view'), (645, 'Manage Views...'), (646, 'System Views'), (647, 'Public Views'),
     (648, 'Save Current View'), (649, 'Save Current View As...'), (650, 'Abandon Changes to Current View'),
+    (330, 'Manage Views'), (331, 'To manage a view, select the view and click the appropriate action.'),
+    (332, 'Rename'), (333, 'Delete'), (334, 'Copy'), (6925, 'Publish'), (335, 'Export'), (336, 'Import'),
+    (337, 'Help'), (338, 'Close'),
     (4759, 'Too many views'), (4760, 'No more of the kind ''{0}'' can be saved: the licence allows {1}.');
 -- A format rule names its column (FormatRuleDialog refuses one without: its validation message).
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (316, '*');

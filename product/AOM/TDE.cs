@@ -101,13 +101,14 @@ namespace BrariVan.Application.Framework.AOM
             set { _activeEditor = value; }
         }
 
-        /// <summary>The folder where data of the signed-in user is cached on this computer.</summary>
+        /// <summary>The folder where data of the signed-in user of this database is cached on this computer.</summary>
         public static string ClientDataCacheRootPath
         {
             get
             {
                 string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), ProductName);
-                return Path.Combine(Path.Combine(root, "ClientData"), _credentials == null ? "_" : _credentials.UserName);
+                root = Path.Combine(Path.Combine(root, "ClientData"), Path.GetFileNameWithoutExtension(DataAccessFactory.DatabaseFile));
+                return Path.Combine(root, _credentials == null ? "_" : _credentials.UserName);
             }
         }
 

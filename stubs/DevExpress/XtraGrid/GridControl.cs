@@ -90,12 +90,6 @@ namespace DevExpress.XtraGrid
             {
                 view.GridControl = _grid;
             }
-            _grid.RaiseViewRegistered(view);
-        }
-
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            _grid.RaiseViewRemoved((BaseView)value);
         }
     }
 
@@ -158,7 +152,6 @@ namespace DevExpress.XtraGrid
         private readonly UserLookAndFeel _lookAndFeel = new UserLookAndFeel();
         private readonly GridDisplay _display;
         private BaseView _mainView;
-        private BaseView _defaultView;
         private BaseView _focusedView;
         private object _dataSource;
         private string _dataMember = string.Empty;
@@ -176,6 +169,7 @@ namespace DevExpress.XtraGrid
             RegisterAvailableViewsCore(_availableViews);
         }
 
+        /// <summary>Raised when a view becomes the main view (ViewRemoved: when it stops being it).</summary>
         public event ViewOperationEventHandler ViewRegistered;
         public event ViewOperationEventHandler ViewRemoved;
         public event ViewFocusEventHandler FocusedViewChanged;
@@ -226,35 +220,29 @@ namespace DevExpress.XtraGrid
         [Browsable(false)]
         public bool GridDisposing { get; private set; }
 
-        /// <summary>The view made by CreateDefaultView, used when MainView is not set.</summary>
+        /// <summary>The view shown at the top level: the main view (no detail view is ever maximized here).</summary>
         [Browsable(false)]
         public BaseView DefaultView
         {
+            get { return MainView; }
+        }
+
+        /// <summary>The view at the top level; made by CreateDefaultView when none is set.</summary>
+        public BaseView MainView
+        {
             get
             {
-                if (_defaultView == null && !_creatingDefaultView)
+                if (_mainView == null && !IsDisposed && !_creatingDefaultView)
                 {
                     _creatingDefaultView = true;
                     try
                     {
-                        _defaultView = CreateDefaultView();
+                        _mainView = CreateDefaultView();
                     }
                     finally
                     {
                         _creatingDefaultView = false;
                     }
-                }
-                return _defaultView;
-            }
-        }
-
-        public BaseView MainView
-        {
-            get
-            {
-                if (_mainView == null && !IsDisposed)
-                {
-                    _mainView = DefaultView;
                     if (_mainView != null)
                     {
                         if (!_views.Contains(_mainView))
@@ -285,6 +273,14 @@ namespace DevExpress.XtraGrid
                         value.GridControl = this;
                     }
                     value.SetGridDataSource(_dataSource, _dataMember);
+                }
+                if (old != null)
+                {
+                    RaiseViewRemoved(old);
+                }
+                if (value != null)
+                {
+                    RaiseViewRegistered(value);
                 }
                 SetFocusedView(value);
                 RefreshDisplay();
@@ -383,14 +379,10 @@ namespace DevExpress.XtraGrid
             collection.Add(new AdvBandedGridInfoRegistrator());
         }
 
-        /// <summary>Makes <paramref name="view"/> the default view (and main view if none was set).</summary>
+        /// <summary>Makes <paramref name="view"/> the view shown at the top level.</summary>
         public void SetDefaultView(BaseView view)
         {
-            _defaultView = view;
-            if (_mainView == null)
-            {
-                MainView = view;
-            }
+            MainView = view;
         }
 
         public virtual void BeginUpdate()
@@ -438,20 +430,15 @@ namespace DevExpress.XtraGrid
             get { return _initCount > 0; }
         }
 
-        internal void RaiseViewRegistered(BaseView view)
+        private void RaiseViewRegistered(BaseView view)
         {
-            // The default view being made is the grid's view already for the handlers of its registration.
-            if (_creatingDefaultView && _defaultView == null)
-            {
-                _defaultView = view;
-            }
             if (ViewRegistered != null)
             {
                 ViewRegistered(this, new ViewOperationEventArgs(view));
             }
         }
 
-        internal void RaiseViewRemoved(BaseView view)
+        private void RaiseViewRemoved(BaseView view)
         {
             if (ViewRemoved != null)
             {

@@ -1512,6 +1512,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- synchronization and layout ----
 
+        /// <summary>Takes the source's look, options and columns.</summary>
         public override void SynchronizeVisual(BaseView viewSource)
         {
             base.SynchronizeVisual(viewSource);
@@ -1527,6 +1528,7 @@ namespace DevExpress.XtraGrid.Views.Base
             _optionsView.ShowIndicator = source.OptionsView.ShowIndicator;
             _optionsView.ShowColumnHeaders = source.OptionsView.ShowColumnHeaders;
             _optionsView.ColumnAutoWidth = source.OptionsView.ColumnAutoWidth;
+            AssignColumns(source, true);
         }
 
         /// <summary>Makes this view's columns copies of <paramref name="cv"/>'s.</summary>
