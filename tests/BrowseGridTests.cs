@@ -47,6 +47,7 @@ namespace BrariVan.Tests
                 var rows = ((DataTable)form.Grid.DataSource).Rows.Cast<DataRow>().ToList();
                 Assert.Equal(Count(" WHERE status = 'Closed'"), rows.Count);
                 Assert.All(rows, r => Assert.Equal("Closed", r["status"]));
+                Type(cells, "status", ""); // the changed view is kept for the next grid
             }
         }
 
