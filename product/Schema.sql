@@ -228,6 +228,16 @@ INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Guide.T
 -- The toolbars menu's Customize item (ToolbarManager) and the example's main toolbar.
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (538, 'Toolbars.Customize'), (90281, 'Toolbars.Main');
 INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Toolbars.Customize', '&Customize...'), ('Toolbars.Main', 'Main toolbar');
+-- The search toolbar above the navigation bar (BrariVanSearchToolStripPanel): its button (then the search item) and name.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (586, 'Search.Button'), (4737, 'Search.Toolbar');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('Search.Button', 'Search'), ('Search.Toolbar', 'Search');
+-- The search dialogs (ModuleSearchDialog: title 205, Open 728, the message when a row is no longer there 4700/4701;
+-- EntitySearchDialog) and the labels the example's work order search item gives them (34001-34011).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (205, 'Search'), (728, '&Open'),
+    (4700, 'Search'), (4701, 'The selected item could not be opened: it may have been deleted.'),
+    (34001, 'Search for work orders by title or status (* finds all).'), (34002, 'Search for'), (34003, 'Search in'),
+    (34004, '&Search'), (34005, '&New'), (34006, 'Results:'), (34007, 'View'), (34008, '&Help'), (34009, 'OK'),
+    (34010, '&Open'), (34011, 'Close');
 
 -- The texts of the toolbar customizing dialogs (CustomizeToolStripForm, CustomToolStripButtonForm).
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES

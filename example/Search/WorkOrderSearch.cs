@@ -66,6 +66,19 @@ namespace BrariVan.Example.Search
             item.AddOnTheFlySecurableOperation = AddOperation;
             item.ShowNewButtonOnEntitySearchDialog = true;
             item.EntitySearchMetadata.FormId = -1;
+            // The labels of the search dialogs (product/Schema.sql, 34001-34011).
+            EntitySearchMetadata labels = item.EntitySearchMetadata;
+            labels.DescriptionLabelId = 34001;
+            labels.SearchTextBoxId = 34002;
+            labels.SearchInComboBoxId = 34003;
+            labels.SearchButtonId = 34004;
+            labels.NewButtinId = 34005;
+            labels.GridLabelId = 34006;
+            labels.GridViewComboBoxId = 34007;
+            labels.HelpButtonId = 34008;
+            labels.AcceptButtonIdForEntitySearch = 34009;
+            labels.AcceptButtonIdForModuleSearch = 34010;
+            labels.CancelButtonId = 34011;
             module.EntitySearchItems.Add(item);
             return item;
         }
