@@ -36,6 +36,7 @@ namespace BrariVan.Example
             GridLocalizer.Active = new BrariVanGridLocalizer();
             Localizer.Active = new BrariVanXtraEditorsLocalizer();
             BrariVanForm.FormActivated += (s, e) => TDE.ActiveEditor = s as IEditor ?? TDE.ActiveEditor;
+            ViewDefinition.SetSystemManifest(GridManifest);
 
             ApplicationModule module = new ApplicationModule("Example");
             module.EntityArgumentBindings = new[] { new CustomCommandArgumentBinding("WorkOrderId", "Work order id", "Id") };
@@ -48,6 +49,11 @@ namespace BrariVan.Example
             window.Explorer = explorer;
             return window;
         }
+
+        /// <summary>What the grids' columns allow, per table (ViewDefinition.SystemManifest): a work order's
+        /// assignee can be filtered by the current user.</summary>
+        private const string GridManifest =
+            "<grid><columns schema='workorder'><assignedto currentuserfilter='1' /></columns></grid>";
 
         private static string Setting(string name)
         {

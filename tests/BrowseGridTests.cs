@@ -51,6 +51,23 @@ namespace BrariVan.Tests
             }
         }
 
+        [Fact]
+        public void TheCurrentUserAliasShowsTheWorkOrdersAssignedToTheSignedInUser()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new WorkOrderGridForm(null))
+            {
+                var view = (BrariVanGridView)form.Grid.MainView;
+                var column = (BrariVanGridColumn)view.Columns["assignedto"];
+                var currentUser = (AliasedFilter)column.AvailableAliasFilters().Single();
+
+                view.ActiveFilter.Add(column, currentUser.FilterInfo);
+
+                Assert.Equal(Count(" WHERE assignedto = '" + TDE.Session.ClientFullName + "'"), view.RowCount);
+                view.ActiveFilter.Clear(); // the changed view is kept for the next grid
+            }
+        }
+
         /// <summary>Types text in a column's cell of the auto filter row (the first row) as a user does.</summary>
         private static void Type(DataGridView cells, string column, string text)
         {

@@ -161,6 +161,10 @@ namespace DevExpress.Data
             {
                 _filterExpression = value ?? string.Empty;
                 Refresh();
+                if (ListChanged != null)
+                {
+                    ListChanged(this, EventArgs.Empty); // the view shows the rows the filter leaves
+                }
             }
         }
 
