@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
@@ -64,7 +65,7 @@ namespace BrariVan.Example.WorkOrders
                 {
                     int categoryId = Convert.ToInt32(row["categoryid"]);
                     CategoryLookUp.SelectedValue = categoryId;
-                    Load += (s, e) => CategoryCombo.SelectedItem = CategoryLookUp.SelectedItem;
+                    Load += (s, e) => CategoryCombo.SelectedItem = ((IEnumerable<WorkOrderNoteCategory>)CategoryCombo.DataSource).FirstOrDefault(c => c.Id == categoryId);
                 }
                 if (row["technicianid"] != DBNull.Value)
                 {
