@@ -1339,13 +1339,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void ApplyFilterToController()
         {
+            // The controller's ListChanged rebuilds the visible rows and the layout.
             _dataController.FilterExpression = _activeFilterEnabled ? CriteriaOperator.ToString(ActiveFilterCriteria) : string.Empty;
-            BuildVisibleRows();
             if (!IsValidRowHandle(_focusedRowHandle))
             {
                 FocusedRowHandle = RowCount > 0 ? GetVisibleRowHandle(0) : GridControl.InvalidRowHandle;
             }
-            LayoutChanged();
         }
 
         /// <summary>The text a column's auto filter holds (its AutoFilter value).</summary>
