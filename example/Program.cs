@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Framework.ErrorHandling;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Localization;
 
@@ -35,6 +36,7 @@ namespace BrariVan.Example
             BrariVanSettingsProvider.ClientIdentifier = TDE.Session.ClientIdentifier.ToString();
             GridLocalizer.Active = new BrariVanGridLocalizer();
             Localizer.Active = new BrariVanXtraEditorsLocalizer();
+            System.Windows.Forms.Application.ThreadException += (s, e) => ShowError(e.Exception);
             BrariVanForm.FormActivated += (s, e) => TDE.ActiveEditor = s as IEditor ?? TDE.ActiveEditor;
             ViewDefinition.SetSystemManifest(GridManifest);
 
@@ -54,6 +56,12 @@ namespace BrariVan.Example
         /// assignee can be filtered by the current user.</summary>
         private const string GridManifest =
             "<grid><columns schema='workorder'><assignedto currentuserfilter='1' /></columns></grid>";
+
+        /// <summary>Shows an error that a screen left unhandled in the product's error dialog; the program goes on.</summary>
+        private static void ShowError(Exception exception)
+        {
+            TDE.ShowErrorDialog(exception as BaseException ?? new ApplicationErrorException(exception));
+        }
 
         private static string Setting(string name)
         {
