@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
@@ -35,6 +36,8 @@ namespace BrariVan.Example
             BrariVanSearchToolStripPanel searchPanel = new BrariVanSearchToolStripPanel("Example.Search");
             searchPanel.Dock = DockStyle.Top;
             searchPanel.Height = 27;
+            // Mono sizes a ToolStripTextBox by its text box's preferred width, 0: the search box keeps its designed width.
+            ((ToolStripTextBox)searchPanel.ToolStrip.Items[0]).TextBox.MinimumSize = new Size(170, 0);
             ((MainWindow)CommandBars.ParentForm).ToolStripContainer.ContentPanel.Controls.Add(searchPanel);
 
             // One line per job: its menu text, shortcut and what opens its screen.

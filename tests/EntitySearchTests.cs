@@ -34,5 +34,14 @@ namespace BrariVan.Tests
                 Assert.Equal("Work order 123", workOrder.Title);
             }
         }
+
+        [Fact]
+        public void TheMainWindowsSearchPanelHasRoomToTypeTheSearchIn()
+        {
+            var panel = Start.Window.ToolStripContainer.ContentPanel.Controls.OfType<BrariVanSearchToolStripPanel>().Single();
+            panel.ToolStrip.PerformLayout();
+
+            Assert.True(panel.ToolStrip.Items.OfType<ToolStripTextBox>().Single().Width >= 100);
+        }
     }
 }

@@ -28,5 +28,27 @@ namespace BrariVan.Tests
                 Assert.Contains(added, page.CategoryCombo.Items.Cast<object>());
             }
         }
+
+        [Fact]
+        public void TypingIntoTheGridLookupGoesOnWhileItsListIsOpenAndPicksTheRowItFiltersTo()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new BrariVanWindow())
+            {
+                var page = new WorkOrderLookupsPage(2);
+                form.Controls.Add(page);
+                form.Show();
+                var edit = page.AssignedTo.LookUpEdit;
+                edit.Focus();
+
+                edit.SelectedText = "K";
+                edit.SelectedText = "i";
+                Assert.True(edit.Focused);
+                Assert.Equal("Ki", edit.Text);
+                edit.ClosePopup();
+
+                Assert.Equal("Kim Jones", ((Technician)page.AssignedTo.SelectedItem).FullName);
+            }
+        }
     }
 }

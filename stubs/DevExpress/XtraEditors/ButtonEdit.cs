@@ -364,6 +364,12 @@ namespace DevExpress.XtraEditors
             base.OnKeyDown(e);
         }
 
+        /// <summary>Escape and Enter go to the open popup (KeyDown), not to the form's buttons.</summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (IsPopupOpen && (keyData == Keys.Escape || keyData == Keys.Enter)) || base.IsInputKey(keyData);
+        }
+
         protected override void OnLeave(EventArgs e)
         {
             if (IsPopupOpen && !_popupForm.ContainsFocus)

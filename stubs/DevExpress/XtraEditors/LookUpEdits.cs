@@ -165,6 +165,8 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public abstract class LookUpEditBase : PopupBaseEdit
     {
+        private bool _searching;
+
         public new RepositoryItemLookUpEditBase Properties
         {
             get { return (RepositoryItemLookUpEditBase)base.Properties; }
@@ -194,11 +196,28 @@ namespace DevExpress.XtraEditors
             base.OnTextChanged(e);
             if (!IsSettingText && Focused && !Properties.ReadOnly && Properties.TextEditStyle == TextEditStyles.Standard)
             {
-                AutoSearchText = Text;
-                if (!IsPopupOpen && Properties.ImmediatePopup && Text.Length > 0)
+                _searching = true;
+                try
                 {
-                    ShowPopup();
+                    AutoSearchText = Text;
+                    if (!IsPopupOpen && Properties.ImmediatePopup && Text.Length > 0)
+                    {
+                        ShowPopup();
+                    }
                 }
+                finally
+                {
+                    _searching = false;
+                }
+            }
+        }
+
+        /// <summary>The typed text stays while it is searched for (opening the list may refresh the editor).</summary>
+        public override void UpdateDisplayText()
+        {
+            if (!_searching)
+            {
+                base.UpdateDisplayText();
             }
         }
 

@@ -153,8 +153,17 @@ namespace DevExpress.XtraEditors.Popup
                 Owner = owner;
             }
             UpdateControlPositions();
+            bool editorFocused = _ownerEdit.Focused;
+            int selectionStart = _ownerEdit.SelectionStart;
+            int selectionLength = _ownerEdit.SelectionLength;
             Show();
             BringToFront();
+            if (editorFocused)
+            {
+                // Mono focuses a shown form despite ShowWithoutActivation: typing goes on into the editor.
+                _ownerEdit.Focus();
+                _ownerEdit.Select(selectionStart, selectionLength);
+            }
         }
 
         public virtual void HidePopupForm()
@@ -718,12 +727,13 @@ namespace DevExpress.XtraEditors.Popup
             View.FocusedRowHandle = index;
         }
 
-        /// <summary>Filters the rows to those whose display member starts with the editor's AutoSearchText.</summary>
+        /// <summary>Filters the rows to those whose display member starts with the editor's AutoSearchText; the focused row is the result.</summary>
         public void UpdateDisplayFilter()
         {
             string text = OwnerEdit.AutoSearchText;
             string field = OwnerEdit.Properties.DisplayMember;
             View.ActiveFilterCriteria = text.Length == 0 || field.Length == 0 ? null : new BinaryOperator(field, text + "%", BinaryOperatorType.Like);
+            TakeFocusedRow();
         }
 
         public override void ShowPopupForm()
