@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Core.BOM.Common;
 using BrariVan.Core.DAO;
 using BrariVan.Core.DataAccess;
 using BrariVan.Example.WorkOrders;
@@ -122,6 +124,37 @@ namespace BrariVan.Tests
         }
 
         [Fact]
+        public void AnAttachmentRenamedToNothingOnItsPageKeepsItsNameAndContent()
+        {
+            Assert.NotNull(Start.Window);
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "content");
+            IAttachmentHandler handler = new AttachmentHandler();
+            handler.CreateAttachment(11, AttachmentsPage.AttachmentType, file, "kept.txt");
+            DBSession session = DBSession.OpenNew(TDE.Credentials);
+            try
+            {
+                new BaseAttachment(11, AttachmentsPage.AttachmentType, "kept.txt", 7, "Tester").Persist(session);
+            }
+            finally
+            {
+                session.Close();
+            }
+            var page = new AttachmentsPage(null, 11);
+            using (Host(page))
+            {
+                ListView list = page.Controls.OfType<ListView>().Single();
+                var edit = new LabelEditEventArgs(0, "");
+
+                typeof(ListView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { edit });
+
+                Assert.True(edit.CancelEdit);
+                Assert.Equal(File.ReadAllBytes(file), handler.GetAttachmentContent(11, AttachmentsPage.AttachmentType, "kept.txt"));
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void ThePickerMovesTheSelectedItemsBetweenTheListsAndTellsOfIt()
         {
             Assert.NotNull(Start.Window);
@@ -145,9 +178,14 @@ namespace BrariVan.Tests
                 var add = (Button)picker.Controls.Find("selectOneButton", true).Single();
                 var remove = (Button)picker.Controls.Find("removeOneButton", true).Single();
 
+                Assert.False(add.Enabled);
+                add.PerformClick();
+                Assert.Empty(picked);
                 sourceGrid.ActiveView.FocusedRowHandle = sourceGrid.ActiveView.GetRowHandle(1);
+                sourceGrid.ActiveView.SelectRow(sourceGrid.ActiveView.FocusedRowHandle);
                 add.PerformClick();
                 sourceGrid.ActiveView.FocusedRowHandle = sourceGrid.ActiveView.GetRowHandle(0);
+                sourceGrid.ActiveView.SelectRow(sourceGrid.ActiveView.FocusedRowHandle);
                 add.PerformClick();
                 Assert.Equal(new[] { "B", "A" }, picked.Select(t => t.FullName));
                 Assert.Equal(new[] { "C" }, source.Select(t => t.FullName));

@@ -99,8 +99,9 @@ namespace BrariVan.Example.WorkOrders
 
         private void OnAfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            if (e.Label == null)
+            if (string.IsNullOrEmpty(e.Label))
             {
+                e.CancelEdit = true;
                 return;
             }
             AttachmentListViewItem item = (AttachmentListViewItem)_list.Items[e.Item];

@@ -397,12 +397,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 return handles;
             }
-            int[] selected = view.GetSelectedRows();
-            if (selected == null || selected.Length == 0)
-            {
-                selected = new int[] { view.FocusedRowHandle };
-            }
-            foreach (int rowHandle in selected)
+            foreach (int rowHandle in view.GetSelectedRows())
             {
                 if (view.IsValidRowHandle(rowHandle) && !view.IsGroupRow(rowHandle))
                 {

@@ -167,7 +167,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void OnDataListChanged()
         {
+            int rowCount = _visibleRows.Count;
             BuildVisibleRows();
+            if (_optionsSelection.MultiSelect && _visibleRows.Count != rowCount)
+            {
+                // Rows came or went: the selected handles name other rows now.
+                ClearSelection();
+            }
             if (_focusedRowHandle >= DataRowCount)
             {
                 FocusedRowHandle = DataRowCount - 1;
