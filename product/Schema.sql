@@ -472,6 +472,11 @@ CURRENT_TIMESTAMP);
 INSERT INTO configuration (locatorkind, locatorname, sections, content, modifieddate) VALUES ('PreviewPane', 'PreviewPaneConfig/workorder',
 '<section name="workorder" />', CAST('<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"><xsl:output method="html" /><xsl:template match="/"><html><body><xsl:for-each select="NewDataSet/WORKORDER"><h3>Work order <xsl:value-of select="WORKORDERID" /></h3><table><tr><td>Title</td><td><xsl:value-of select="TITLE" /></td></tr><tr><td>Status</td><td><xsl:value-of select="STATUS" /></td></tr><tr><td>Priority</td><td><xsl:value-of select="PRIORITY" /></td></tr><tr><td>Due date</td><td><xsl:value-of select="DUEDATE" /></td></tr><tr><td>Assigned to</td><td><xsl:value-of select="ASSIGNEDTO" /></td></tr></table><p><xsl:value-of select="DESCRIPTION" /></p></xsl:for-each></body></html></xsl:template></xsl:stylesheet>' AS BLOB),
 CURRENT_TIMESTAMP);
+-- The preview's labels (PreviewHelper looks each field of "fields" up by GenerateIdForString: the negated hash of the
+-- upper-cased field, as Mono computes it; the key shows as the text).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (-956139861, 'Title'), (-391866748, 'Status'), (-1081888459, 'Priority'), (-1658216045, 'Due date'),
+    (-359851496, 'Assigned to');
 -- ==== Grid customizing and views: labels (by metadata id; the key shows as the text) of the grid's menus
 -- (src/GridStringKeys.cs), the view bar and view dialogs, CustomizeGridDialog and FormatRuleDialog ====
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES

@@ -68,6 +68,39 @@ namespace BrariVan.Tests
             }
         }
 
+        [Fact]
+        public void RefreshFromTheViewBarQueriesARowAddedMeanwhile()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new WorkOrderGridForm(null))
+            {
+                IManagedView before = form.BrariVanGrid.ViewManager.ActiveView;
+                Assert.True(form.BrariVanGrid.SelectViewByName("Open orders")); // fewer rows than the grid's maximum
+                var viewBar = (ViewBar)form.Controls.Find("viewBar", true).Single();
+                var current = viewBar.MenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
+                    .Single(i => i.Tag == form.Grid.MainView);
+                DBSession session = DBSession.OpenNew(TDE.Credentials);
+                int id;
+                using (session.Connect())
+                {
+                    id = session.ExecuteInsert("INSERT INTO workorder (title) VALUES (@p0)", "Added meanwhile");
+                }
+                try
+                {
+                    current.PerformClick();
+                    Assert.Equal(Count(" WHERE status = 'Open'"), ((DataTable)form.Grid.DataSource).Rows.Count);
+                }
+                finally
+                {
+                    using (session.Connect())
+                    {
+                        session.ExecuteNonQuery("DELETE FROM workorder WHERE workorderid = @p0", id);
+                    }
+                    form.BrariVanGrid.ViewManager.ActiveView = before; // the next grid opens in its view again
+                }
+            }
+        }
+
         /// <summary>Types text in a column's cell of the auto filter row (the first row) as a user does.</summary>
         private static void Type(DataGridView cells, string column, string text)
         {

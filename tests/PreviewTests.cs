@@ -14,7 +14,7 @@ namespace BrariVan.Tests
             string html = WorkOrderGridForm.BuildPreview(new PreviewHelper(), 7);
 
             Assert.Contains("Work order 7", html);
-            Assert.Contains("<td>Work order 7</td>", html);
+            Assert.Contains("<td>Title</td><td>Work order 7</td>", html);
             Assert.Contains("<td>On hold</td>", html);
             Assert.Contains("Sample work order number 7.", html);
         }

@@ -7,6 +7,7 @@ using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.DataAccess;
 using BrariVan.Core.Localization;
+using DevExpress.XtraGrid.Columns;
 
 namespace BrariVan.Example.Grid
 {
@@ -28,6 +29,7 @@ namespace BrariVan.Example.Grid
         private readonly HtmlRenderer _htmlRenderer = new HtmlRenderer();
         private readonly ReportRenderer _reportRenderer = new ReportRenderer();
         private readonly PreviewHelper _previewHelper = new PreviewHelper();
+        private readonly Timer _refreshTimer = new Timer();
         private readonly bool _fromDatabase;
 
         /// <summary>Shows the workorder table, or the list when one is given.</summary>
@@ -48,6 +50,7 @@ namespace BrariVan.Example.Grid
                 data.Credentials = TDE.Credentials;
                 data.ShowRecordCount = true;
                 _grid.GridData = data;
+                _grid.Grid.AllowAutoRefresh = true;
             }
             _grid.Dock = DockStyle.Fill;
 
@@ -82,7 +85,11 @@ namespace BrariVan.Example.Grid
             status.Items.Add(StatusLabel);
             Controls.Add(status);
 
+            _refreshTimer.Tick += delegate { _grid.GridData.UpdateDataSpecification(true); };
+            Disposed += delegate { _refreshTimer.Dispose(); };
+            _grid.ViewManager.ViewChanged += delegate { WatchAutoRefresh(); };
             _grid.InitializeGrid(TDE.Credentials, list);
+            WatchAutoRefresh();
         }
 
         /// <summary>The grid control of the form.</summary>
@@ -106,9 +113,35 @@ namespace BrariVan.Example.Grid
             get { return _htmlRenderer; }
         }
 
-        /// <summary>Builds the focused work order's HTML through the configured SQL and template; the blank preview without one.</summary>
+        /// <summary>Re-queries the table at the active view's interval while its auto refresh (Customize Grid) is ticked.</summary>
+        private void WatchAutoRefresh()
+        {
+            BrariVanGridView view = _grid.ActiveView;
+            view.AutoRefreshChanged -= OnAutoRefreshChanged;
+            view.AutoRefreshChanged += OnAutoRefreshChanged;
+            OnAutoRefreshChanged(view, EventArgs.Empty);
+        }
+
+        private void OnAutoRefreshChanged(object sender, EventArgs e)
+        {
+            BrariVanGridView view = _grid.ActiveView;
+            _refreshTimer.Enabled = false;
+            if (view.AutoRefresh)
+            {
+                _refreshTimer.Interval = view.AutoRefreshInterval * 60000;
+                _refreshTimer.Enabled = true;
+            }
+        }
+
+        /// <summary>Builds the focused work order's HTML through the configured SQL and template; the blank preview without one.
+        /// The report viewer gets the focused row's report.</summary>
         private void OnPreviewing(object sender, PreviewEventArgs e)
         {
+            if (_previewPane.Renderer == _reportRenderer)
+            {
+                _reportRenderer.Source = RowReport();
+                return;
+            }
             DataRow row = _grid.SelectedDataRow;
             if (!_fromDatabase || row == null || _previewPane.Renderer != _htmlRenderer)
             {
@@ -120,6 +153,21 @@ namespace BrariVan.Example.Grid
                 return;
             }
             _htmlRenderer.RawHtml = BuildPreview(_previewHelper, (int)row["workorderid"]);
+        }
+
+        /// <summary>The focused row's report: the caption and text of each shown column (none without a row).</summary>
+        private string RowReport()
+        {
+            StringBuilder report = new StringBuilder();
+            BrariVanGridView view = _grid.ActiveView;
+            if (_grid.SelectedRow != null)
+            {
+                foreach (GridColumn column in view.VisibleColumns)
+                {
+                    report.Append(column.Caption + ": " + view.GetRowCellDisplayText(view.FocusedRowHandle, column) + "\r\n");
+                }
+            }
+            return report.ToString();
         }
 
         /// <summary>PreviewHelper's steps for one work order.</summary>

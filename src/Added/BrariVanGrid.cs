@@ -84,7 +84,7 @@ namespace BrariVan.Application.Framework.WinForms
 
             viewBar.Name = "viewBar";
             viewBar.Dock = DockStyle.Top;
-            viewBar.RefreshGrid += delegate { grid.RefreshDataSource(); };
+            viewBar.RefreshGrid += delegate { _gridData.UpdateDataSpecification(true); };
 
             previewPane.Name = "previewPane";
             previewPane.Grid = grid;
