@@ -1,4 +1,6 @@
 using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Example.Grid;
 using DevExpress.XtraGrid.Views.Base;
@@ -22,7 +24,7 @@ namespace BrariVan.Tests
                 conditions.ConditionField(0).EditValue = "status";
                 conditions.ConditionOperator(0).SelectedItem = ExpressionHelper.EqualTo;
                 conditions.ConditionValue(0).Text = "Open";
-                conditions.ConditionLinkOperator(0).SelectedItem = ExpressionHelper.And;
+                conditions.ConditionLinkOperator(0).SelectedItem = ExpressionHelper.Or;
                 conditions.ConditionField(1).EditValue = "priority";
                 conditions.ConditionOperator(1).SelectedItem = ExpressionHelper.GreaterThan;
                 conditions.ConditionValue(1).Text = "2";
@@ -33,8 +35,9 @@ namespace BrariVan.Tests
 
                 Assert.Equal(3, conditions.RowCount);
                 Assert.True(conditions.ConditionValue(0).Properties.Items.Contains("Open"));
-                view.ActiveFilterString = ConditionFilterForm.BuildFilter(conditions, view);
-                Assert.Equal(table.Select("status = 'Open' AND priority > 2").Length, view.DataRowCount);
+                form.Show();
+                form.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal(table.Select("status = 'Open' OR priority > 2").Length, view.DataRowCount);
 
                 conditions.DeleteRow(1);
                 Assert.Equal(2, conditions.RowCount);

@@ -14,11 +14,11 @@ namespace BrariVan.Example.Grid
     /// </summary>
     public class ConditionFilterForm : Form
     {
-        private readonly ColumnView _view;
+        private readonly BrariVanGridView _view;
 
         public ConditionFilterForm(BrariVanGridControl grid)
         {
-            _view = (ColumnView)grid.MainView;
+            _view = (BrariVanGridView)grid.MainView;
             Text = "Filter";
             Size = new System.Drawing.Size(900, 200);
             Conditions = new MultiConditionControl();
@@ -46,7 +46,13 @@ namespace BrariVan.Example.Grid
             var apply = new Button();
             apply.Text = "Apply";
             apply.Dock = DockStyle.Bottom;
-            apply.Click += (s, e) => _view.ActiveFilterString = BuildFilter(Conditions, _view);
+            apply.Click += (s, e) =>
+            {
+                // A filter across columns is the view's non-column filter (its column filters are rebuilt from the columns).
+                string filter = BuildFilter(Conditions, _view);
+                _view.NonColumnFilter = filter.Length == 0 ? filter : "(" + filter + ")";
+                _view.ApplyColumnsFilter();
+            };
             Controls.Add(Conditions);
             Controls.Add(apply);
         }

@@ -203,7 +203,7 @@ namespace BrariVan.Example.Search
         }
     }
 
-    /// <summary>Opens the work orders picked in the module search (shows their titles).</summary>
+    /// <summary>Opens the work orders picked in the module search, each in its window.</summary>
     public class OpenWorkOrderCommand : ApplicationCommand
     {
         public OpenWorkOrderCommand(ApplicationModule module)
@@ -218,7 +218,10 @@ namespace BrariVan.Example.Search
 
         protected override void ExecuteCore(object source, CommandExecutionEventArgs args)
         {
-            TDE.ShowDialog(string.Join(System.Environment.NewLine, ArgumentList), "Work orders");
+            foreach (WorkOrderInfo workOrder in ArgumentList)
+            {
+                WorkOrders.WorkOrderList.Open(workOrder.Id);
+            }
         }
     }
 }
