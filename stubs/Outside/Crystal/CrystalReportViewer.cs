@@ -1,7 +1,8 @@
 // Stand-in for Crystal Reports' Windows Forms viewer (CrystalDecisions.Windows.Forms.CrystalReportViewer
 // and ViewerSysDescriptionAttribute): there is no report engine here, so RefreshReport shows the report
 // source plainly: for a file name, the file's name and its text; for any other source, its text. The
-// toolbar switches are kept but there is no toolbar.
+// toolbar switches are kept but there is no toolbar. The page keeps the viewer's margins (its page tabs' strip at
+// the top, its border at the sides), which a caller that hides the toolbar clips.
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -19,6 +20,7 @@ namespace CrystalDecisions.Windows.Forms
             _page.ScrollBars = ScrollBars.Both;
             _page.WordWrap = false;
             _page.Dock = DockStyle.Fill;
+            Padding = new Padding(5, 25, 5, 0);
             Controls.Add(_page);
         }
 
@@ -45,6 +47,7 @@ namespace CrystalDecisions.Windows.Forms
                 _page.Text = Path.GetFileName(file) + "\r\n\r\n" + File.ReadAllText(file);
             else
                 _page.Text = ReportSource == null ? "" : ReportSource.ToString();
+            PerformLayout(); // Mono leaves the page at one line's height when the viewer joins a shown window
         }
     }
 
