@@ -49,7 +49,12 @@ namespace BrariVan.Application.Framework.AOM
         public Keys ShortcutKeys
         {
             get { return _menuItem.ShortcutKeys; }
-            set { _menuItem.ShortcutKeys = value; }
+            set
+            {
+                // Mono registers the shortcut of an item that has a Parent, which the items of a menu get when it is laid out.
+                _menuItem.Owner.PerformLayout();
+                _menuItem.ShortcutKeys = value;
+            }
         }
 
         /// <summary>The child item of that name, or null.</summary>

@@ -140,7 +140,13 @@ namespace DevExpress.XtraNavBar
 
         protected override void OnInsertComplete(int index, object value)
         {
-            ((NavBarItemLink)value).Group = _group;
+            NavBarItemLink link = (NavBarItemLink)value;
+            link.Group = _group;
+            // An item linked into a group of a bar is one of the bar's items: its changes redraw the bar.
+            if (link.Item.NavBar == null && _group.NavBar != null)
+            {
+                _group.NavBar.Items.Add(link.Item);
+            }
             Changed();
         }
 
