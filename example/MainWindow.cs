@@ -18,6 +18,7 @@ namespace BrariVan.Example
 
         public MainWindow()
         {
+            Name = "MainWindow";
             Text = TDE.ProductName + " - " + TDE.Session.ClientFullName;
             Size = new Size(1000, 700);
             _navBarGroup.Caption = "Jobs";

@@ -34,6 +34,7 @@ namespace BrariVan.Example.Grid
         public WorkOrderGridForm(object list)
         {
             _fromDatabase = list == null;
+            Name = _fromDatabase ? "WorkOrderGridForm" : "WorkOrderListGridForm";
             Text = _fromDatabase ? "Work orders" : "Work orders (in-memory list)";
             Size = new Size(1100, 700);
             _grid.ViewKey = _fromDatabase ? "Example.WorkOrders" : "Example.WorkOrderList";

@@ -19,6 +19,7 @@ namespace BrariVan.Example.Lookups
 
         public CategoriesForm(string text, Func<T, EditableObjectChangeType, BrariVanDialog> openDialog)
         {
+            Name = typeof(T).Name + "Form";
             Text = text;
             _openDialog = openDialog;
             MenuStrip menu = new MenuStrip();

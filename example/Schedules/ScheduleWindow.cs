@@ -25,6 +25,7 @@ namespace BrariVan.Example.Schedules
         private ScheduleWindow(Recurrence recurrence)
             : base(recurrence, EditableObjectChangeType.Update)
         {
+            Name = "ScheduleWindow";
             Text = "Scheduled task";
             ClientSize = new System.Drawing.Size(600, 260);
             _recurrenceControl.Name = "recurrenceControl";

@@ -14,6 +14,7 @@ namespace BrariVan.Example.Search
     {
         public WorkOrderPickersForm(EntitySearchItem item)
         {
+            Name = "WorkOrderPickersForm";
             Text = "Pick a work order";
             Padding = new Padding(10);
             Size = new System.Drawing.Size(420, 220);

@@ -32,6 +32,7 @@ namespace BrariVan.Example.WorkOrders
         public NewWorkOrderWizard()
         {
             _summaryPage = new SummaryPage(this);
+            Name = "NewWorkOrderWizard";
             Text = "New work order";
         }
 

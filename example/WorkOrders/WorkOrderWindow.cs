@@ -35,6 +35,7 @@ namespace BrariVan.Example.WorkOrders
         public WorkOrderWindow(WorkOrder workOrder, EditableObjectChangeType changeType)
             : base(workOrder, changeType)
         {
+            Name = "WorkOrderWindow";
             _workOrder = workOrder;
             FormMetadataId = FormId;
             Size = new Size(760, 560);
