@@ -544,7 +544,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.tableLayoutPanel3.Controls.Add(this.browseButton, 2, 1);
             this.tableLayoutPanel3.Controls.Add(this.actionLabel, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.addParamsButton, 1, 2);
-            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel3.Location = new System.Drawing.Point(3, 16);
             this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
@@ -674,7 +674,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.tableLayoutPanel4.Controls.Add(this.tooltipTextBox, 0, 2);
             this.tableLayoutPanel4.Controls.Add(this.nameTextBox, 0, 1);
             this.tableLayoutPanel4.Controls.Add(this.showTextCheckBox, 0, 3);
-            this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel4.Location = new System.Drawing.Point(10, 23);
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
             this.tableLayoutPanel4.RowCount = 4;
@@ -761,7 +761,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.tableLayoutPanel2.Controls.Add(this.iconPictureBox, 0, 1);
             this.tableLayoutPanel2.Controls.Add(this.selectButton, 1, 1);
             this.tableLayoutPanel2.Controls.Add(this.clearButton, 1, 2);
-            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel2.Location = new System.Drawing.Point(3, 16);
             this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(10);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Example.Toolbars;
+using BrariVan.Example.WorkOrders;
 using Xunit;
 
 namespace BrariVan.Tests
@@ -34,21 +35,6 @@ namespace BrariVan.Tests
             Assert.Equal(new[] { "workOrderButton", "openButton", "separator", "spellingButton" }, Names(reloaded));
         }
 
-        private class WorkOrder : ApplicationEntity
-        {
-            public int Id { get; set; }
-        }
-
-        private class Editor : IEditor
-        {
-            public ApplicationEntity Entity { get; set; }
-            public bool IsDirty { get { return false; } }
-            public bool IsReadOnly { get { return false; } }
-            public void Save() { }
-            public void Delete() { }
-            public bool Validate() { return true; }
-        }
-
         private static BrariVanToolStrip CustomStrip()
         {
             var strip = new BrariVanToolStrip { Name = "customStrip", SettingsKey = "CustomButtons" };
@@ -57,7 +43,7 @@ namespace BrariVan.Tests
         }
 
         [Fact]
-        public void AKeptCustomButtonRunsItsProgramWithTheEditorsValuesInItsParameters()
+        public void AKeptCustomButtonRunsItsProgramWithTheActiveWorkOrdersIdInItsParameters()
         {
             Assert.NotNull(Start.Window);
             string file = Path.Combine(Path.GetTempPath(), "toolbar-" + Guid.NewGuid().ToString("N"));
@@ -67,7 +53,8 @@ namespace BrariVan.Tests
             strip.ToolStripSettings.CustomItems = new CustomToolStripCommandCollection { command };
             strip.ToolStripSettings.Save();
 
-            TDE.ActiveEditor = new Editor { Entity = new WorkOrder { Id = 42 } };
+            WorkOrderWindow window = WorkOrderList.Open(42);
+            TDE.ActiveEditor = window; // as the start does when the window is activated (no Activated without a window manager)
             try
             {
                 CustomStrip().Items["Touch"].PerformClick();
@@ -76,9 +63,10 @@ namespace BrariVan.Tests
             }
             finally
             {
-                TDE.ActiveEditor = null;
+                window.Close();
                 File.Delete(file + "-42");
             }
+            Assert.Null(TDE.ActiveEditor);
         }
     }
 }

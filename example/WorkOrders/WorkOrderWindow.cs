@@ -95,6 +95,17 @@ namespace BrariVan.Example.WorkOrders
             Pages.SecondaryTabControl.LoadComponentSettings();
         }
 
+        /// <summary>The work order as the toolbar's custom buttons see it: {WorkOrderId} is its id.</summary>
+        public override ApplicationEntity Entity
+        {
+            get { return new WorkOrderEntity { Id = _workOrder.Id }; }
+        }
+
+        private class WorkOrderEntity : ApplicationEntity
+        {
+            public int Id { get; set; }
+        }
+
         private static KeyValuePair<Control, int> Field(Control control, int metadataId)
         {
             return new KeyValuePair<Control, int>(control, metadataId);
