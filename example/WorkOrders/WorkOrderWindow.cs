@@ -35,6 +35,7 @@ namespace BrariVan.Example.WorkOrders
         public WorkOrderWindow(WorkOrder workOrder, EditableObjectChangeType changeType)
             : base(workOrder, changeType)
         {
+            Name = "WorkOrderWindow";
             _workOrder = workOrder;
             FormMetadataId = FormId;
             Size = new Size(760, 560);
@@ -92,6 +93,17 @@ namespace BrariVan.Example.WorkOrders
         {
             base.OnShown(e);
             Pages.SecondaryTabControl.LoadComponentSettings();
+        }
+
+        /// <summary>The work order as the toolbar's custom buttons see it: {WorkOrderId} is its id.</summary>
+        public override ApplicationEntity Entity
+        {
+            get { return new WorkOrderEntity { Id = _workOrder.Id }; }
+        }
+
+        private class WorkOrderEntity : ApplicationEntity
+        {
+            public int Id { get; set; }
         }
 
         private static KeyValuePair<Control, int> Field(Control control, int metadataId)
