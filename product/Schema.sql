@@ -514,14 +514,17 @@ INSERT INTO fieldvalidation (metadataid, kind, isscreenrequired) VALUES (367, 'R
 -- if another section already has them.
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (316, 'Label.RequiredStar'), (383, 'Label.SaveChangesCaption'), (384, 'Label.SaveChangesMessage'),
-    (619, 'Label.ValidationErrorCaption'), (620, 'Label.ValidationErrorMessage');
+    (619, 'Label.ValidationErrorCaption'), (620, 'Label.ValidationErrorMessage'),
+    (748, 'Label.SaveWithWarningsCaption'), (749, 'Label.SaveWithWarningsMessage');
 INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
     ('Label.RequiredStar', '*'), ('Label.SaveChangesCaption', 'Save changes'),
     ('Label.SaveChangesMessage', 'Do you want to save your changes?'),
     ('Label.ValidationErrorCaption', 'Validation'),
-    ('Label.ValidationErrorMessage', 'Some fields have errors. Correct them before saving.');
+    ('Label.ValidationErrorMessage', 'Some fields have errors. Correct them before saving.'),
+    ('Label.SaveWithWarningsCaption', 'Save with warnings'),
+    ('Label.SaveWithWarningsMessage', 'Some fields have warnings: see the marked fields. Save anyway?');
 
--- The window (20000), its fields (20001-20008) and the messages of its own validators (20010-20014).
+-- The window (20000), its fields (20001-20008) and the messages of its own validators (20010-20016).
 INSERT INTO fieldmetadata (metadataid, labelkey, datatype, maxfieldlength, maxfieldcapacity) VALUES
     (20000, 'WorkOrder.Window', 'None', NULL, NULL),
     (20001, 'WorkOrder.Title', 'String', 200, 200),
@@ -536,7 +539,9 @@ INSERT INTO fieldmetadata (metadataid, labelkey, datatype, maxfieldlength, maxfi
     (20011, 'WorkOrder.StatusError', 'None', NULL, NULL),
     (20012, 'WorkOrder.AssignedToError', 'None', NULL, NULL),
     (20013, 'WorkOrder.EstimateError', 'None', NULL, NULL),
-    (20014, 'WorkOrder.DescriptionError', 'None', NULL, NULL);
+    (20014, 'WorkOrder.DescriptionError', 'None', NULL, NULL),
+    (20015, 'WorkOrder.DueDatePassed', 'None', NULL, NULL),
+    (20016, 'WorkOrder.NoAssignee', 'None', NULL, NULL);
 INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
     ('WorkOrder.Window', 'Work order'), ('WorkOrder.Title', 'Title'), ('WorkOrder.Status', 'Status'),
     ('WorkOrder.Priority', 'Priority'), ('WorkOrder.DueDate', 'Due date'), ('WorkOrder.AssignedTo', 'Assigned to'),
@@ -546,18 +551,28 @@ INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
     ('WorkOrder.AssignedToError', 'A name has letters, spaces, dots, apostrophes and hyphens only.'),
     ('WorkOrder.EstimateError', 'The estimate is 0 to 100 hours.'),
     ('WorkOrder.DescriptionError', 'Describe the work.'),
+    ('WorkOrder.DueDatePassed', 'The due date has passed and the work order is not closed.'),
+    ('WorkOrder.NoAssignee', 'No one is assigned to this work order yet.'),
     ('WorkOrder.RequiredError', '{0} is required.'),
     ('WorkOrder.RangeError', 'Enter a value from {0} to {1}.'),
     ('WorkOrder.PatternError', '{0} must be a text of letters and digits.'),
     ('WorkOrder.TitlePattern', '^[\w\s.,#/-]*$');
--- The rules from metadata: Title required (screen) with a pattern, Priority 1-5;
--- Color has a required rule that is off (an administrator can turn it on in the metadata editor).
+-- The rules from metadata: Title required (screen) with a pattern, Priority 1-5. Every field has the rules its
+-- panel of the metadata editor edits (String and Date: Required; Integer and Double: Required and Range); those
+-- that are off (not required, no range) an administrator can turn on there.
 INSERT INTO fieldvalidation (metadataid, kind, errorkey, regexkey, isserverrequired, isscreenrequired, isscreenrequireddefault,
         minvalue, maxvalue, minvaluedefault, maxvaluedefault) VALUES
     (20001, 'Required', 'WorkOrder.RequiredError', NULL, 0, 1, 1, NULL, NULL, NULL, NULL),
     (20001, 'RegularExpression', 'WorkOrder.PatternError', 'WorkOrder.TitlePattern', NULL, NULL, NULL, NULL, NULL, NULL, NULL),
     (20003, 'Range', 'WorkOrder.RangeError', NULL, NULL, NULL, NULL, '1', '5', '1', '5'),
-    (20007, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
+    (20007, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20002, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20003, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20004, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20005, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20006, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL),
+    (20006, 'Range', 'WorkOrder.RangeError', NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+    (20008, 'Required', 'WorkOrder.RequiredError', NULL, 0, 0, 0, NULL, NULL, NULL, NULL);
 
 -- The metadata editor (MetadataEditorDialog: title with the field's id and type, label box, rules group,
 -- buttons; its String/Integer/Number/Currency/Date panels; the String panel's over-capacity message).

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Core.BOM.Metadata;
 using BrariVan.Core.DataAccess;
 using BrariVan.Core.Localization;
@@ -27,18 +28,53 @@ namespace BrariVan.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the action, answering the form's "save with warnings" prompt with Yes; gives the message of the
+        /// form's warning when the prompt came (null if none came).
+        /// </summary>
+        private static string AnswerSaveWithWarnings(BrariVanForm form, Action action)
+        {
+            string shown = null;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form prompt = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (prompt == null)
+                        return;
+                    timer.Stop();
+                    shown = ValidatorManager.GetValidators(form).Where(v => v.ValidationStatus == ControlValidationStatus.Warning).Select(v => v.ErrorMessage).FirstOrDefault();
+                    prompt.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
         [Fact]
-        public void TheWindowSavesEditsAndInsertsANewWorkOrderThroughItsConversation()
+        public void TheWindowSavesEditsOfEachPageWithAWarningAndInsertsANewWorkOrderThroughItsConversation()
         {
             Assert.NotNull(Start.Window);
-            WorkOrderWindow window = WorkOrderList.Open(5);
+            WorkOrderWindow window = WorkOrderList.Open(5); // in progress, due before today, category Software
             Assert.Equal("&Title:*", window.TitleBox.Label);
             window.TitleBox.Text = "Replace toner";
             window.EstimateBox.Text = "2.5";
-            Assert.True(window.Save());
-            window.Close();
-            Assert.Equal("Replace toner", Read(5).Title);
-            Assert.Equal(2.5m, Read(5).Estimate);
+            window.AssignedToBox.Text = "Dorota Wilk";
+            BrariVanTabControl pages = window.Pages.MainTabControl;
+            pages.SelectedTabPage = pages.GetPage("Lookups");
+            System.Windows.Forms.Application.DoEvents();
+            WorkOrderLookupsPage lookups = Controls(window).OfType<WorkOrderLookupsPage>().Single();
+            lookups.CategoryCombo.SelectedItem = ((IEnumerable<WorkOrderNoteCategory>)lookups.CategoryCombo.DataSource).Single(c => c.Name == "Network");
+            pages.SelectedTabPage = pages.GetPage("Text");
+            System.Windows.Forms.Application.DoEvents();
+            Controls(window).OfType<BrariVanAYTMemo>().Single().Text = "Toner replaced.";
+            Assert.Equal("The due date has passed and the work order is not closed.",
+                AnswerSaveWithWarnings(window, () => Controls(window).OfType<DialogButtonBar>().Single().AcceptButton.PerformClick()));
+            Assert.True(window.IsDisposed);
+            WorkOrder saved = Read(5);
+            Assert.Equal(new object[] { "Replace toner", 2.5m, "Dorota Wilk", "Toner replaced." }, new object[] { saved.Title, saved.Estimate, saved.AssignedTo, saved.Description });
+            Assert.Equal(3L, Convert.ToInt64(Query("SELECT categoryid FROM workorder WHERE workorderid = 5")));
 
             window = WorkOrderList.OpenNew();
             window.TitleBox.Text = "New desk";
@@ -83,22 +119,39 @@ namespace BrariVan.Tests
         }
 
         [Fact]
-        public void TheMetadataEditorSavesAFieldsLabelAndRequiredRule()
+        public void TheMetadataEditorSavesAFieldsLabelRequiredRuleAndRange()
         {
             Assert.NotNull(Start.Window);
-            using (var dialog = new MetadataEditorDialog(WorkOrderWindow.ColorId, true))
+            using (var dialog = new MetadataEditorDialog(WorkOrderWindow.EstimateId, true))
             {
                 dialog.Show();
-                Controls(dialog).OfType<BrariVanLabeledTextBox>().Single(c => c.Name == "labelNameTextBox").Text = "Colour";
+                Controls(dialog).OfType<BrariVanLabeledTextBox>().Single(c => c.Name == "labelNameTextBox").Text = "Hours";
                 Controls(dialog).OfType<BrariVanCheckBox>().Single(c => c.Name == "requiredCheckBox").Checked = true;
+                Controls(dialog).OfType<BrariVanLabeledTextBox>().Single(c => c.Name == "minimumValueTextBox").Text = "0";
+                Controls(dialog).OfType<BrariVanLabeledTextBox>().Single(c => c.Name == "maximumValueTextBox").Text = "1000";
                 Assert.True(dialog.Save());
                 dialog.Close();
             }
 
             ILocalizer localizer = Localization.GetDefaultLocalizer();
-            Assert.Equal("Colour", localizer.GetLabelLocalized(WorkOrderWindow.ColorId));
-            Assert.True(localizer.GetLocalizedMetadataFromDatabase(TDE.Credentials, WorkOrderWindow.ColorId)
-                .Metadata.Validations.OfType<RequiredValidation>().Single().IsScreenRequired);
+            Assert.Equal("Hours", localizer.GetLabelLocalized(WorkOrderWindow.EstimateId));
+            var metadata = localizer.GetLocalizedMetadataFromDatabase(TDE.Credentials, WorkOrderWindow.EstimateId).Metadata;
+            Assert.True(metadata.Validations.OfType<RequiredValidation>().Single().IsScreenRequired);
+            RangeValidation range = metadata.Validations.OfType<RangeValidation>().Single();
+            Assert.Equal(new[] { "0", "1000" }, new[] { range.MinValue, range.MaxValue });
+        }
+
+        private static object Query(string sql)
+        {
+            DBSession session = DBSession.OpenNew(TDE.Credentials);
+            try
+            {
+                return session.ExecuteScalar(sql);
+            }
+            finally
+            {
+                session.Close();
+            }
         }
 
         private static IEnumerable<Control> Controls(Control parent)

@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Core.BOM.HelpDesk;
 using BrariVan.Core.DAO;
 using BrariVan.Core.DataAccess;
 
@@ -111,19 +113,20 @@ namespace BrariVan.Example.WorkOrders
             Reload();
         }
 
+        /// <summary>Opens the category the work order was set to (the link's id), as the Lookups page does.</summary>
         private void OnHyperLinkClicked(object sender, AutoLogHyperLinkEventArgs e)
         {
-            // The link's id is the category the work order was set to.
+            OpenCategoryCommand command = new OpenCategoryCommand(TDE.ActiveExplorer.Module);
             DBSession session = DBSession.OpenNew(TDE.Credentials);
             try
             {
-                object name = session.ExecuteScalar("SELECT name FROM workordernotecategory WHERE workordernotecategoryid = @p0", e.EntryId);
-                TDE.ShowDialog("Category " + e.EntryId + ": " + name, e.EntryFullName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                command.InfoObject = LookupDAO<WorkOrderNoteCategory>.Instance().GetAll(session).FirstOrDefault(c => c.Id == e.EntryId);
             }
             finally
             {
                 session.Close();
             }
+            command.Execute(this);
         }
     }
 }

@@ -73,24 +73,29 @@ namespace BrariVan.Example.WorkOrders
             Controls.Add(box);
         }
 
+        /// <summary>Writes the columns changed on the page (the boxes' pending edit ends first; an empty box is no change to NULL).</summary>
         private void Save(int workOrderId)
         {
-            if (_workOrder.GetChanges() == null)
-                return;
+            BindingContext[_workOrder].EndCurrentEdit();
             DataRow row = _workOrder.Rows[0];
-            using (IDbCommand command = Command("UPDATE workorder SET title = @title, description = @description, assignedto = @assignedto WHERE workorderid = @id",
-                workOrderId, row["title"], row["description"], row["assignedto"]))
+            foreach (DataColumn column in _workOrder.Columns)
             {
-                command.ExecuteNonQuery();
+                if (Convert.ToString(row[column, DataRowVersion.Original]) == Convert.ToString(row[column]))
+                    continue;
+                using (IDbCommand command = Command("UPDATE workorder SET " + column.ColumnName + " = @value WHERE workorderid = @id", workOrderId, row[column]))
+                {
+                    command.ExecuteNonQuery();
+                }
             }
+            _workOrder.AcceptChanges();
         }
 
-        /// <summary>A command on the shared connection with the values as @id, @title, @description, @assignedto.</summary>
+        /// <summary>A command on the shared connection with the values as @id and @value.</summary>
         private static IDbCommand Command(string sql, params object[] values)
         {
             IDbCommand command = TDE.GetSharedDbConnection().CreateCommand();
             command.CommandText = sql;
-            string[] names = { "@id", "@title", "@description", "@assignedto" };
+            string[] names = { "@id", "@value" };
             for (int i = 0; i < values.Length; i++)
             {
                 IDbDataParameter parameter = command.CreateParameter();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using BrariVan.Core.BOM;
 using BrariVan.Core.DataAccess;
 
@@ -17,10 +18,10 @@ namespace BrariVan.Example.WorkOrders
         private string _title = "";
         private string _status = "Open";
         private int _priority = 1;
-        private DateTime _dueDate = DateTime.Today;
+        private DateTime? _dueDate = DateTime.Today;
         private string _assignedTo;
-        private decimal _estimate;
-        private Color _color = Color.White;
+        private decimal? _estimate = 0;
+        private Color? _color = Color.White;
         private string _description;
 
         public string Title
@@ -41,10 +42,11 @@ namespace BrariVan.Example.WorkOrders
             set { SetValue(ref _priority, value); }
         }
 
+        /// <summary>No due date (NULL) shows as today and stays NULL until another date is set.</summary>
         public DateTime DueDate
         {
-            get { return _dueDate; }
-            set { SetValue(ref _dueDate, value); }
+            get { return _dueDate ?? DateTime.Today; }
+            set { if (_dueDate != null || value != DateTime.Today) SetValue(ref _dueDate, value); }
         }
 
         /// <summary>A blank name is no one (NULL): Mono validates every bound box when a window closes, writing "" back.</summary>
@@ -54,16 +56,18 @@ namespace BrariVan.Example.WorkOrders
             set { SetValue(ref _assignedTo, string.IsNullOrEmpty(value) ? null : value); }
         }
 
+        /// <summary>No estimate (NULL) shows as 0 and stays NULL until another value is set.</summary>
         public decimal Estimate
         {
-            get { return _estimate; }
-            set { SetValue(ref _estimate, value); }
+            get { return _estimate ?? 0; }
+            set { if (_estimate != null || value != 0) SetValue(ref _estimate, value); }
         }
 
+        /// <summary>No colour (NULL) shows as white and stays NULL until another colour is set.</summary>
         public Color Color
         {
-            get { return _color; }
-            set { SetValue(ref _color, value); }
+            get { return _color ?? Color.White; }
+            set { if (_color != null || value.ToArgb() != Color.White.ToArgb()) SetValue(ref _color, value); }
         }
 
         public string Description
@@ -97,10 +101,10 @@ namespace BrariVan.Example.WorkOrders
                 _title = (string)row["title"],
                 _status = (string)row["status"],
                 _priority = Convert.ToInt32(row["priority"]),
-                _dueDate = row["duedate"] == DBNull.Value ? DateTime.Today : Convert.ToDateTime(row["duedate"]),
+                _dueDate = row["duedate"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row["duedate"]),
                 _assignedTo = row["assignedto"] as string,
-                _estimate = row["estimate"] == DBNull.Value ? 0 : Convert.ToDecimal(row["estimate"]),
-                _color = row["color"] == DBNull.Value ? Color.White : Color.FromArgb(Convert.ToInt32(row["color"])),
+                _estimate = row["estimate"] == DBNull.Value ? (decimal?)null : Convert.ToDecimal(row["estimate"]),
+                _color = row["color"] == DBNull.Value ? (Color?)null : Color.FromArgb(Convert.ToInt32(row["color"])),
                 _description = row["description"] as string
             };
             workOrder.MarkLoaded();
@@ -109,7 +113,7 @@ namespace BrariVan.Example.WorkOrders
 
         private object[] Values()
         {
-            return new object[] { _title, _status, _priority, _dueDate, _assignedTo, _estimate, _color.ToArgb(), _description };
+            return new object[] { _title, _status, _priority, _dueDate, _assignedTo, _estimate, _color.HasValue ? (object)_color.Value.ToArgb() : null, _description };
         }
 
         protected override void Insert(DBSession session)
@@ -120,8 +124,7 @@ namespace BrariVan.Example.WorkOrders
         protected override void Update(DBSession session)
         {
             session.ExecuteNonQuery("UPDATE workorder SET title = @p0, status = @p1, priority = @p2, duedate = @p3, assignedto = @p4, " +
-                "estimate = @p5, color = @p6, description = @p7 WHERE workorderid = @p8",
-                _title, _status, _priority, _dueDate, _assignedTo, _estimate, _color.ToArgb(), _description, Id);
+                "estimate = @p5, color = @p6, description = @p7 WHERE workorderid = @p8", Values().Concat(new object[] { Id }).ToArray());
         }
     }
 }

@@ -14,12 +14,14 @@ using BrariVan.Core.Security;
 using BrariVan.Example.Lookups;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using Microsoft.VisualBasic;
 
 namespace BrariVan.Example.WorkOrders
 {
     /// <summary>
     /// A work order's category and assignee picked with the lookup editors: a combo box and a lookup edit over
-    /// the note categories, a server-mode grid lookup over the technicians. Save writes them to the work order.
+    /// the note categories, a server-mode grid lookup over the technicians. Save writes what the user changed
+    /// on the page to the work order.
     /// </summary>
     public class WorkOrderLookupsPage : UserControl
     {
@@ -27,6 +29,8 @@ namespace BrariVan.Example.WorkOrders
         public static readonly SecurableOperation AddTechnicianOperation = new SecurableOperation("Technicians.Add");
 
         private readonly int _workOrderId;
+        /// <summary>The editors' values as the page was first shown (null until then).</summary>
+        private object[] _shown;
 
         public WorkOrderLookupsPage(int workOrderId)
         {
@@ -53,7 +57,10 @@ namespace BrariVan.Example.WorkOrders
             CategoryLookUp.AddOnTheFlySecurableOperation = AddCategoryOperation;
             AssignedTo.CreateEntityCommand = new CreateTechnicianCommand(module);
             AssignedTo.AddOnTheFlySecurableOperation = AddTechnicianOperation;
-            AssignedTo.AfterAddOnTheFly += (s, e) => AssignedTo.LookUpEdit.EditValue = e.NewObject;
+            AssignedTo.AfterAddOnTheFly += (s, e) => AssignedTo.LookUpEdit.EditValue = e.NewObject ?? AssignedTo.LookUpEdit.EditValue;
+            // The typed text (not the shown technician's name) names the new technician.
+            AssignedTo.BeforeAddOnTheFly += (s, e) => AssignedTo.CreateEntityCommand.EntityName =
+                AssignedTo.LookUpEdit.Text == AssignedTo.LookUpEdit.Properties.GetDisplayText(AssignedTo.LookUpEdit.EditValue) ? null : AssignedTo.LookUpEdit.Text;
 
             using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
             {
@@ -67,6 +74,7 @@ namespace BrariVan.Example.WorkOrders
                     CategoryLookUp.SelectedValue = categoryId;
                     Load += (s, e) => CategoryCombo.SelectedItem = ((IEnumerable<WorkOrderNoteCategory>)CategoryCombo.DataSource).FirstOrDefault(c => c.Id == categoryId);
                 }
+                Load += (s, e) => _shown = Values();
                 if (row["technicianid"] != DBNull.Value)
                 {
                     AssignedTo.LookUpEdit.EditValue = Convert.ToInt32(row["technicianid"]);
@@ -88,16 +96,39 @@ namespace BrariVan.Example.WorkOrders
             return page;
         }
 
-        /// <summary>Writes the category the lookup edit shows (else the combo box's) and the assignee's name.</summary>
+        /// <summary>The category ids of the lookup edit and the combo box, and the assignee's id.</summary>
+        private object[] Values()
+        {
+            WorkOrderNoteCategory combo = CategoryCombo.SelectedItem as WorkOrderNoteCategory;
+            return new object[] { CategoryLookUp.SelectedValue, combo == null ? null : (object)combo.Id, AssignedTo.LookUpEdit.EditValue };
+        }
+
+        /// <summary>
+        /// Writes what the user changed on the page: the category of the editor changed (the lookup edit's if
+        /// both were), the assignee's name.
+        /// </summary>
         public void Save()
         {
-            WorkOrderNoteCategory category = (CategoryLookUp.SelectedItem ?? CategoryCombo.SelectedItem) as WorkOrderNoteCategory;
+            if (_shown == null)
+            {
+                return;
+            }
+            object[] values = Values();
+            int category = Equals(values[0], _shown[0]) ? 1 : 0;
             Technician technician = AssignedTo.SelectedItem as Technician;
             using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
             {
-                session.ExecuteNonQuery("UPDATE workorder SET categoryid = @p0, assignedto = @p1 WHERE workorderid = @p2",
-                    category == null ? (object)DBNull.Value : category.Id, technician == null ? (object)DBNull.Value : technician.FullName, _workOrderId);
+                if (!Equals(values[category], _shown[category]))
+                {
+                    session.ExecuteNonQuery("UPDATE workorder SET categoryid = @p0 WHERE workorderid = @p1", values[category] ?? DBNull.Value, _workOrderId);
+                }
+                if (!Equals(values[2], _shown[2]))
+                {
+                    session.ExecuteNonQuery("UPDATE workorder SET assignedto = @p0 WHERE workorderid = @p1",
+                        technician == null ? (object)DBNull.Value : technician.FullName, _workOrderId);
+                }
             }
+            _shown = values;
         }
     }
 
@@ -219,7 +250,10 @@ namespace BrariVan.Example.WorkOrders
         }
     }
 
-    /// <summary>Adds a user (sign-in name and full name "New user n"); NewEntityInfo is its id.</summary>
+    /// <summary>
+    /// Adds a user (sign-in name and full name) named EntityName (the typed text), else the name asked for; a
+    /// name no one gives or one a user has already is no new user. NewEntityInfo is its id.
+    /// </summary>
     public class CreateTechnicianCommand : CreateEntityCommand
     {
         public CreateTechnicianCommand(ApplicationModule module)
@@ -229,9 +263,14 @@ namespace BrariVan.Example.WorkOrders
 
         protected override void ExecuteCore(object source, CommandExecutionEventArgs args)
         {
+            string name = (string.IsNullOrEmpty(EntityName) ? Interaction.InputBox("Name of the new user:", "New user", "", -1, -1) : EntityName).Trim();
             using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
             {
-                string name = "New user " + (Convert.ToInt32(session.ExecuteScalar("SELECT COUNT(*) FROM technician")) + 1);
+                if (name.Length == 0 || Convert.ToInt32(session.ExecuteScalar("SELECT COUNT(*) FROM technician WHERE username = @p0 OR fullname = @p0", name)) > 0)
+                {
+                    args.Cancel = true;
+                    return;
+                }
                 NewEntityInfo = session.ExecuteInsert("INSERT INTO technician (username, fullname) VALUES (@p0, @p0)", name);
             }
         }

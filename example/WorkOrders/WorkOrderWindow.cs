@@ -19,7 +19,7 @@ namespace BrariVan.Example.WorkOrders
         public const int TitleId = 20001, StatusId = 20002, PriorityId = 20003, DueDateId = 20004;
         public const int AssignedToId = 20005, EstimateId = 20006, ColorId = 20007, DescriptionId = 20008;
         public const int DueDateErrorId = 20010, StatusErrorId = 20011, AssignedToErrorId = 20012;
-        public const int EstimateErrorId = 20013, DescriptionErrorId = 20014;
+        public const int EstimateErrorId = 20013, DescriptionErrorId = 20014, DueDatePassedId = 20015, NoAssigneeId = 20016;
 
         public readonly BrariVanLabeledTextBox TitleBox = new BrariVanLabeledTextBox();
         public readonly BrariVanLabeledComboBox StatusBox = new BrariVanLabeledComboBox();
@@ -130,6 +130,11 @@ namespace BrariVan.Example.WorkOrders
             }, EstimateBox);
             ValidatorManager.RegisterCustomValidator(this, DueDateBox, DueDateErrorId, (s, e) =>
                 e.ValidationStatus = DueDateBox.DateTime.Year < 2000 ? ControlValidationStatus.Error : ControlValidationStatus.OK);
+            // A work order not closed by its due date is a warning (saved when the user agrees); no assignee an information.
+            ValidatorManager.RegisterCustomValidator(this, DueDateBox, DueDatePassedId, (s, e) => e.ValidationStatus =
+                DueDateBox.DateTime.Date < DateTime.Today && !Equals(StatusBox.SelectedItem, "Closed") ? ControlValidationStatus.Warning : ControlValidationStatus.OK);
+            ValidatorManager.RegisterCustomValidator(this, AssignedToBox, NoAssigneeId, (s, e) =>
+                e.ValidationStatus = AssignedToBox.Text.Trim().Length == 0 ? ControlValidationStatus.Info : ControlValidationStatus.OK);
         }
 
         /// <summary>A new work order joins the conversation's session, which inserts it.</summary>
