@@ -553,7 +553,7 @@ INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
     ('WorkOrder.Estimate', 'Estimate (hours)'), ('WorkOrder.Color', 'Color'), ('WorkOrder.Description', 'Description'),
     ('WorkOrder.DueDateError', 'The due date must be in the year 2000 or later.'),
     ('WorkOrder.StatusError', 'Choose a status.'),
-    ('WorkOrder.AssignedToError', 'A name has letters, spaces, dots, apostrophes and hyphens only.'),
+    ('WorkOrder.AssignedToError', 'A name (or a Windows user, DOMAIN\user) has letters, spaces, dots, apostrophes, hyphens and backslashes only.'),
     ('WorkOrder.EstimateError', 'The estimate is 0 to 100 hours.'),
     ('WorkOrder.DescriptionError', 'Describe the work.'),
     ('WorkOrder.DueDatePassed', 'The due date has passed and the work order is not closed.'),

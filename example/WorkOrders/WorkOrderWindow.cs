@@ -134,7 +134,7 @@ namespace BrariVan.Example.WorkOrders
             ValidatorManager.Register(new RequiredWhenListNotEmptyValidator(this) { ErrorMessage = Localizer[StatusErrorId] }, StatusBox);
             ValidatorManager.Register(new RegularExpressionValidator(this)
             {
-                ValidationExpression = @"^[\p{L} .'-]*$", ErrorMessage = Localizer[AssignedToErrorId]
+                ValidationExpression = @"^[\p{L} .'\\-]*$", ErrorMessage = Localizer[AssignedToErrorId]
             }, AssignedToBox);
             ValidatorManager.Register(new RangeValidator(this)
             {
