@@ -44,7 +44,7 @@ namespace BrariVan.Example
             AddJob("Categories", Keys.None, () => OpenCategories(Form));
             AddJob("User lookup 1", Keys.None, () => OpenUserLookups(Form));
             AddJob("Pick a work order", Keys.None, () => new WorkOrderPickersForm(workOrderSearch).Show(Form));
-            AddJob("Edit schedule", Keys.None, () => new Schedules.ScheduleWindow().Show());
+            AddJob("Edit schedule", Keys.None, () => ((MainWindow)Form).OpenSchedule());
             AddJob("New work order wizard", Keys.None, () => new WorkOrders.NewWorkOrderWizard().ShowDialog(Form));
             AddJob("Guided task", Keys.None, () => Guided.ScheduleGuide.Run((MainWindow)Form));
             AddJob("Format a table layout", Keys.None, () => new Layout.LayoutDesignWindow().Show());

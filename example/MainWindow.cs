@@ -15,6 +15,7 @@ namespace BrariVan.Example
         private readonly BrariVanNavigationBar _navigationBar = new BrariVanNavigationBar();
         private readonly BrariVanNavBarGroup _navBarGroup = new BrariVanNavBarGroup();
         private readonly BrariVanStatusStrip _statusStrip = new BrariVanStatusStrip();
+        private GuidedStep _openStep;
 
         public MainWindow()
         {
@@ -54,22 +55,31 @@ namespace BrariVan.Example
 
         public ExampleExplorer Explorer { get; set; }
 
-        /// <summary>The guided task's first step points at the navigation bar; doing it opens the schedule.</summary>
+        /// <summary>The guided task's first step points at the navigation bar; opening the schedule does it.</summary>
         public BalloonDescriptor RegisterStepHandlers(GuidedStep guidedStep)
         {
+            _openStep = guidedStep;
             return new BalloonDescriptor(_navigationBar);
         }
 
         public IGuidedStepHost UnregisterStepHandlers(GuidedStep guidedStep)
         {
+            _openStep = null;
             return null;
         }
 
         public void PerformStep(GuidedStep guidedStep)
         {
+            OpenSchedule();
+        }
+
+        /// <summary>Opens the schedule window (the job "Edit schedule"), which completes the guided task's waiting step.</summary>
+        public void OpenSchedule()
+        {
             Schedules.ScheduleWindow window = new Schedules.ScheduleWindow();
             window.Show();
-            GuidedTaskManager.Instance.CompleteCurrentStep(window);
+            if (_openStep != null)
+                GuidedTaskManager.Instance.CompleteCurrentStep(window);
         }
     }
 }

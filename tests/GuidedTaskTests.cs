@@ -25,7 +25,7 @@ namespace BrariVan.Tests
 
             manager.ExecuteTask(ScheduleGuide.CreateTask(), window);
             Assert.Same(window.Controls.OfType<ToolStripContainer>().Single().ContentPanel.Controls[0], manager.BalloonForm.TargetControl);
-            window.PerformStep(manager.CurrentStep);
+            window.Explorer.ExecuteCommand("Edit schedule");
             ScheduleWindow schedule = OpenedSchedule();
             Assert.Equal(ScheduleGuide.FrequencyStep, manager.CurrentStep.StepName);
             manager.CompleteCurrentStep();

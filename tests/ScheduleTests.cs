@@ -47,6 +47,23 @@ namespace BrariVan.Tests
             }
         }
 
+        [Fact]
+        public void ClosingAfterASaveFindsNothingLeftToSave()
+        {
+            Assert.NotNull(Start.Window);
+            using (ScheduleWindow window = new ScheduleWindow())
+            {
+                window.Show();
+                ((RadioButton)window.RecurrenceControl.Controls.Find("hourlyRadioButton", true)[0]).Checked = true;
+                ((BrariVanLabeledSpinEdit)window.RecurrenceControl.Controls.Find("hourlyRecurrenceControl", true)[0].Controls.Find("periodicityNumericUpDown", true)[0]).Value = 3;
+                Assert.True(window.Save());
+                bool prompts = true;
+                window.FormClosing += (s, e) => { prompts = window.ShouldPromptToSave(false); e.Cancel = true; };
+                window.Close();
+                Assert.False(prompts);
+            }
+        }
+
         private static ComboBoxEdit DayOfMonth(ScheduleWindow window)
         {
             return ((BrariVanLabeledComboBoxEdit)window.RecurrenceControl.Controls.Find("dayOfMonthComboBoxEdit", true)[0]).ComboBoxEdit;

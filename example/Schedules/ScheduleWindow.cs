@@ -91,10 +91,11 @@ namespace BrariVan.Example.Schedules
         /// <summary>
         /// Validates the visible fields only, as WinForms on .NET does by default (Mono's ValidateChildren
         /// also validates the hidden frequency panels, whose bindings would write their own times back).
+        /// Save asks this, and so does Mono's close before it asks whether to save changes.
         /// </summary>
-        protected override bool IsFormValid()
+        public override bool ValidateChildren()
         {
-            return Validate() && ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible);
+            return ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible);
         }
 
         private static Recurrence Load()
