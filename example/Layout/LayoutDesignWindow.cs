@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Reflection;
@@ -16,13 +15,6 @@ namespace BrariVan.Example.Layout
     {
         private readonly DesignSurface _surface = new DesignSurface(typeof(UserControl));
         private readonly IDesignerHost _host;
-
-        static LayoutDesignWindow()
-        {
-            // The organizer's Designer attribute names a design-time assembly this build does not have;
-            // its designer is in the library, so the surface is told so, as the forms designer would find it.
-            TypeDescriptor.AddAttributes(typeof(TableLayoutOrganizer), new DesignerAttribute(typeof(TableLayoutOrganizerDesigner)));
-        }
 
         public LayoutDesignWindow()
         {
