@@ -65,13 +65,16 @@ namespace BrariVan.Example
             _toolbarManager.BuildToolbar(new Toolbars.MainToolbarPanel(this));
         }
 
+        /// <summary>The labels of the category dialog (product/Schema.sql, 35001-35006; 1757: a name already in the list).</summary>
+        public static readonly SingleItemEditHelper CategoryDialogLabels = new SingleItemEditHelper(35001, 35002, 35003, 35004, 35005, 35006, 1757, "Name");
+
         /// <summary>Opens the categories list; its New and Edit open SingleFieldEditDialog.</summary>
         public static CategoriesForm<WorkOrderNoteCategory> OpenCategories(Form owner)
         {
             CategoriesForm<WorkOrderNoteCategory> form = null;
             form = new CategoriesForm<WorkOrderNoteCategory>("Categories", (entry, change) =>
                 new SingleFieldEditDialog<WorkOrderNoteCategory>(entry, change,
-                    new SingleItemEditHelper(-1, -1, -1, -1, -1, -1, 1757, "Name"),
+                    CategoryDialogLabels,
                     CategoriesForm<WorkOrderNoteCategory>.Find, CategoriesForm<WorkOrderNoteCategory>.Persist, form.Notify, 1));
             form.Show(owner);
             return form;
@@ -83,7 +86,7 @@ namespace BrariVan.Example
             CategoriesForm<UserLookup1> form = null;
             form = new CategoriesForm<UserLookup1>("User lookup 1", (entry, change) =>
                 new UserLookupCommonDialog<UserLookup1>(entry, change,
-                    new UserLookupMetadataHelper(-1, -1, -1, -1, -1, -1, 1757),
+                    new UserLookupMetadataHelper(1751, 1752, 1753, 1754, 1756, 1755, 1757),
                     CategoriesForm<UserLookup1>.Find, CategoriesForm<UserLookup1>.Persist, form.Notify, "Name"));
             form.Show(owner);
             return form;

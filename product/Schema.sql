@@ -181,6 +181,21 @@ CREATE TABLE userlookup1 (
 -- The message the single field edit dialogs show for a name already in the list.
 INSERT INTO fieldmetadata (metadataid, labelkey) VALUES (1757, 'Lookup.NameNotUnique');
 INSERT INTO resourcestring (resourcekey, defaulttext) VALUES ('Lookup.NameNotUnique', 'This name is already in the list.');
+-- The user lookup dialog (UserLookupCommonDialog: its own ids, 1751-1756), the example's category dialog
+-- (SingleFieldEditDialog, 35001-35006), the lookups' "Show all" box and the grid lookup's links (BrariVanLookUpPopupForm,
+-- BrariVanGridLookUpPopupForm), and the combo box's add button tooltip and its message for a text not in the list.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (1751, 'Lookup.UserLookup'), (1752, 'Lookup.UserLookupText'), (1753, 'Lookup.Value'), (1754, 'Lookup.Help'),
+    (1755, 'Lookup.OK'), (1756, 'Lookup.Cancel'),
+    (35001, 'Lookup.Category'), (35002, 'Lookup.CategoryText'), (35003, 'Lookup.Name'), (35004, 'Lookup.Help'),
+    (35005, 'Lookup.Cancel'), (35006, 'Lookup.OK'),
+    (6347, 'Lookup.ShowAll'), (6917, 'Lookup.Refresh'), (6918, 'Lookup.Clear'), (766, 'Lookup.AddNew'), (750, 'Lookup.NotInList');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
+    ('Lookup.UserLookup', 'User lookup value'), ('Lookup.UserLookupText', 'Enter a value for the list.'), ('Lookup.Value', 'Value'),
+    ('Lookup.Category', 'Category'), ('Lookup.CategoryText', 'Enter the name of the category.'), ('Lookup.Name', 'Name'),
+    ('Lookup.Help', '&Help'), ('Lookup.OK', '&OK'), ('Lookup.Cancel', '&Cancel'),
+    ('Lookup.ShowAll', 'Show all'), ('Lookup.Refresh', 'Refresh'), ('Lookup.Clear', 'Clear'), ('Lookup.AddNew', 'Add a new one'),
+    ('Lookup.NotInList', 'Choose an item of the list.');
 
 -- The labels of the recurrence panels (RecurrenceControl and its Hourly/Daily/Weekly/Monthly panels) and of a
 -- form's validation message.
@@ -238,6 +253,11 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (205, 'Search'
     (34001, 'Search for work orders by title or status (* finds all).'), (34002, 'Search for'), (34003, 'Search in'),
     (34004, '&Search'), (34005, '&New'), (34006, 'Results:'), (34007, 'View'), (34008, '&Help'), (34009, 'OK'),
     (34010, '&Open'), (34011, 'Close');
+-- The search dialog's title the example gives (34012), its message before a search (5080) and when nothing matches
+-- ({0}: the search text), and the wait dialog while it searches (title, text, button).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (34012, 'Find a work order'),
+    (5080, 'There are no items to show in this view.'), (5079, 'Nothing matches ''{0}''.'),
+    (714, 'Searching'), (715, 'Searching...'), (716, 'Cancel');
 
 -- The texts of the toolbar customizing dialogs (CustomizeToolStripForm, CustomToolStripButtonForm).
 INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
@@ -407,6 +427,9 @@ INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
     (405, 'Blanks'), (406, 'Non blanks'), (408, 'Equals'), (409, 'Does not equal'), (410, 'Is greater than'),
     (411, 'Is greater than or equal to'), (412, 'Is less than'), (413, 'Is less than or equal to'), (414, 'Like'),
     (415, 'Not like'), (416, 'And'), (417, 'Or'), (4708, 'Action Outcome'), (4710, 'Help'), (4711, 'OK');
+-- The action outcome dialog's action line ({0}: the action) and the outcomes and reasons the example's action gives.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (4709, 'Action: {0}'), (4712, 'Succeeded'), (4713, 'Failed'), (4716, 'Error');
 -- ==== Work order pages: notes, assigned users, texts of the change log and the notes list ====
 
 CREATE TABLE workordernote (
@@ -462,6 +485,13 @@ INSERT INTO resourcestring (resourcekey, defaulttext) VALUES
     ('DetailList.NewestFirst', 'Newest on top'), ('DetailList.OldestFirst', 'Oldest on top'), ('DetailList.AToZ', 'A on top'),
     ('DetailList.ZToA', 'Z on top'), ('DetailList.SmallestFirst', 'Smallest on top'), ('DetailList.LargestFirst', 'Largest on top'),
     ('ListPicker.Add', 'Add ->'), ('ListPicker.Remove', '<- Remove');
+-- The change log's field names: a field's id is the negated hash of its name (AutoLogControl.BuildMetaDataId,
+-- "WORKORDER.TITLE"), as Mono computes string hashes; the description is hidden.
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES
+    (-838153014, 'WorkOrder.Title'), (-1932369567, 'WorkOrder.Status'), (-513670373, 'WorkOrder.Priority'),
+    (-363963413, 'WorkOrder.DueDate'), (-213070923, 'WorkOrder.AssignedTo'), (-2077240358, 'WorkOrder.Category'),
+    (-1904733117, 'WorkOrder.Estimate'), (-1637471190, 'WorkOrder.Color');
+INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES ('WorkOrder.Category', 'Category');
 
 -- ==== end of work order pages ====
 -- ==== Grid preview (example/Grid): the work order preview's SQL, labels and XSL template (PreviewHelper) ====
@@ -520,6 +550,8 @@ INSERT OR IGNORE INTO resourcestring (resourcekey, defaulttext) VALUES
     ('Label.SaveChangesMessage', 'Do you want to save your changes?'),
     ('Label.ValidationErrorCaption', 'Validation'),
     ('Label.ValidationErrorMessage', 'Some fields have errors. Correct them before saving.');
+-- A label's colon (BrariVanLabeledControl) and the tooltip of a tab whose page has errors (BrariVanTabPage).
+INSERT OR IGNORE INTO fieldmetadata (metadataid, labelkey) VALUES (5168, '{0}:'), (446, 'This page has errors.');
 
 -- The window (20000), its fields (20001-20008) and the messages of its own validators (20010-20014).
 INSERT INTO fieldmetadata (metadataid, labelkey, datatype, maxfieldlength, maxfieldcapacity) VALUES

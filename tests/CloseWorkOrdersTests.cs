@@ -31,6 +31,7 @@ namespace BrariVan.Tests
                 var grid = dialog.Controls.Find("outcomeGrid", true).OfType<BrariVanGrid>().Single();
                 Assert.Equal(4, grid.ActiveView.DataRowCount);
                 Assert.Equal("Work order " + ids[2], grid.ActiveView.GetRowCellValue(2, "EntityName"));
+                Assert.Equal("Entity Name", grid.ActiveView.Columns["EntityName"].Caption);
             }
         }
     }

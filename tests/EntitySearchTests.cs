@@ -21,6 +21,10 @@ namespace BrariVan.Tests
             using (var dialog = new EntitySearchDialog { EntitySearchItem = item })
             {
                 dialog.Show();
+                Assert.Equal("Find a work order", dialog.Text);
+                dialog.SearchText = "no such order";
+                ((Button)dialog.Controls.Find("searchButton", true).Single()).PerformClick();
+                Assert.Equal("Nothing matches 'no such order'.", dialog.Controls.Find("nothingToShowLabel", true).Single().Text);
                 dialog.SearchText = "Work order 123";
                 ((Button)dialog.Controls.Find("searchButton", true).Single()).PerformClick();
                 var grid = (BrariVanGrid)dialog.Controls.Find("searchResultsGrid", true).Single();

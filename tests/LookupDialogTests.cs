@@ -17,10 +17,12 @@ namespace BrariVan.Tests
         {
             var list = ExampleExplorer.OpenCategories(Start.Window);
             var dialog = new SingleFieldEditDialog<WorkOrderNoteCategory>(new WorkOrderNoteCategory(), EditableObjectChangeType.Create,
-                new SingleItemEditHelper(-1, -1, -1, -1, -1, -1, 1757, "Name"),
+                ExampleExplorer.CategoryDialogLabels,
                 (s, n) => LookupDAO<WorkOrderNoteCategory>.Instance().FindByName(s, n),
                 (s, c) => LookupDAO<WorkOrderNoteCategory>.Instance().Save(s, c), list.Notify, 1);
             dialog.Show();
+            Assert.Equal("Category", dialog.Text);
+            Assert.Equal("Enter the name of the category.", dialog.Controls.Find("workOrderNoteDescriptionLabel", true).Single().Text);
             var name = dialog.Controls.Find("descriptionTextBox", true).OfType<BrariVanLabeledTextBox>().Single();
 
             name.Text = "network";

@@ -91,7 +91,7 @@ namespace BrariVan.Tests
                     TreeView tree = log.Controls.OfType<TreeView>().Single();
                     TreeNode header = tree.Nodes.Cast<TreeNode>().Single();
                     Assert.Equal(when + "  Tester", header.Text);
-                    Assert.Equal(new[] { "WORKORDER.TITLE changed from 'Old title' to 'New title'", "WORKORDER.CATEGORYID changed from 'Hardware' to 'Software'" },
+                    Assert.Equal(new[] { "Title changed from 'Old title' to 'New title'", "Category changed from 'Hardware' to 'Software'" },
                         header.Nodes.Cast<TreeNode>().Select(n => n.Text));
                     Assert.Equal("Click here to open", header.Nodes[1].Nodes[0].Text);
                 }

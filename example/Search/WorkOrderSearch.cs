@@ -65,9 +65,9 @@ namespace BrariVan.Example.Search
             item.ViewSecurableOperation = SearchOperation;
             item.AddOnTheFlySecurableOperation = AddOperation;
             item.ShowNewButtonOnEntitySearchDialog = true;
-            item.EntitySearchMetadata.FormId = -1;
-            // The labels of the search dialogs (product/Schema.sql, 34001-34011).
+            // The labels of the search dialogs (product/Schema.sql, 34001-34012).
             EntitySearchMetadata labels = item.EntitySearchMetadata;
+            labels.FormId = 34012;
             labels.DescriptionLabelId = 34001;
             labels.SearchTextBoxId = 34002;
             labels.SearchInComboBoxId = 34003;

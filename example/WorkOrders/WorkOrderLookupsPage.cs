@@ -166,7 +166,7 @@ namespace BrariVan.Example.WorkOrders
                 return;
             }
             using (var dialog = new SingleFieldEditDialog<WorkOrderNoteCategory>(category, EditableObjectChangeType.Update,
-                new SingleItemEditHelper(-1, -1, -1, -1, -1, -1, 1757, "Name"),
+                ExampleExplorer.CategoryDialogLabels,
                 CategoriesForm<WorkOrderNoteCategory>.Find, CategoriesForm<WorkOrderNoteCategory>.Persist, (c, t) => ModifiedInfoObject = c, 1))
             {
                 dialog.ShowDialog();

@@ -124,7 +124,8 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Caption
         {
-            get { return string.IsNullOrEmpty(_caption) ? _fieldName : _caption; }
+            // Without a caption of its own, the field name with a space before each capital that follows a small letter.
+            get { return string.IsNullOrEmpty(_caption) ? System.Text.RegularExpressions.Regex.Replace(_fieldName, "(?<=[a-z])(?=[A-Z])", " ") : _caption; }
             set
             {
                 _caption = value ?? string.Empty;
