@@ -195,7 +195,7 @@ namespace BrariVan.Application.Framework.WinForms
 			}
 			else
 			{
-				this.View.FocusedRowHandle = index;
+				this.View.FocusedRowHandle = this.View.GetRowHandle(index);
 			}
 		}
 

@@ -177,6 +177,12 @@ namespace BrariVan.Application.Framework.WinForms
             this.LoadWizardPage(_firstWizardPage);
         }
 
+        protected override void PostApplyMetadata()
+        {
+            // The form's metadata pass gave stepNumber label 3580's raw text: the first page numbers it again.
+            this.SetLabelsMetadataIds(_currentWizardStep);
+        }
+
         //Methods to update the wizard buttons after a background process has completed 
         private void PageProcessStopped(object sender, ProcessStopEventArgs args)
         {

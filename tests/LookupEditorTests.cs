@@ -30,6 +30,25 @@ namespace BrariVan.Tests
         }
 
         [Fact]
+        public void TheGridLookupsSortedListOpensOnTheAssigneesOwnRow()
+        {
+            Assert.NotNull(Start.Window);
+            using (var form = new BrariVanWindow())
+            {
+                var page = new WorkOrderLookupsPage(4); // assigned to Plain User, the last technician by name
+                form.Controls.Add(page);
+                form.Show();
+                var edit = page.AssignedTo.LookUpEdit;
+
+                edit.ShowPopup();
+
+                var view = edit.Properties.View;
+                Assert.Equal("Plain User", view.GetRowCellValue(view.FocusedRowHandle, "FullName"));
+                edit.ClosePopup();
+            }
+        }
+
+        [Fact]
         public void TypingIntoTheGridLookupGoesOnWhileItsListIsOpenAndPicksTheRowItFiltersTo()
         {
             Assert.NotNull(Start.Window);

@@ -23,6 +23,7 @@ namespace BrariVan.Tests
             using (NewWorkOrderWizard wizard = new NewWorkOrderWizard())
             {
                 wizard.Show();
+                Assert.Equal("Step 1 of 3:", wizard.Controls.Find("stepNumber", true)[0].Text);
                 var kind = (NewWorkOrderWizard.KindPage)wizard.Controls.Find("kindPage", true)[0];
                 kind.TitleBox.Text = "Pump check";
                 kind.PreventiveButton.Checked = true;

@@ -39,6 +39,16 @@ namespace BrariVan.Example.Schedules
             Controls.Add(_saveButton);
         }
 
+        /// <summary>The scheduled task as the toolbar's custom buttons see it: no token names it, so a token is empty.</summary>
+        public override ApplicationEntity Entity
+        {
+            get { return new ScheduleEntity(); }
+        }
+
+        private class ScheduleEntity : ApplicationEntity
+        {
+        }
+
         public RecurrenceControl RecurrenceControl
         {
             get { return _recurrenceControl; }

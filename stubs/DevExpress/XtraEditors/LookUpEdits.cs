@@ -310,9 +310,14 @@ namespace DevExpress.XtraEditors
             PopupGridLookUpEditForm form = IsPopupOpen ? PopupForm as PopupGridLookUpEditForm : null;
             if (form != null)
             {
+                // The filter focuses the row; the editor is told its data source index.
                 form.UpdateDisplayFilter();
+                DoFindUpdatePopupSelectedItem(Properties.View.GetDataSourceRowIndex(Properties.View.FocusedRowHandle));
             }
-            base.OnAutoSearchTextChanged();
+            else
+            {
+                base.OnAutoSearchTextChanged();
+            }
         }
     }
 }

@@ -158,11 +158,16 @@ namespace DevExpress.XtraEditors.Popup
             int selectionLength = _ownerEdit.SelectionLength;
             Show();
             BringToFront();
+            // Mono focuses a shown form despite ShowWithoutActivation: typing goes on into the editor (opened by its
+            // button, the editor gets the focus with its text selected).
+            _ownerEdit.Focus();
             if (editorFocused)
             {
-                // Mono focuses a shown form despite ShowWithoutActivation: typing goes on into the editor.
-                _ownerEdit.Focus();
                 _ownerEdit.Select(selectionStart, selectionLength);
+            }
+            else
+            {
+                _ownerEdit.SelectAll();
             }
         }
 
@@ -727,12 +732,15 @@ namespace DevExpress.XtraEditors.Popup
             View.FocusedRowHandle = index;
         }
 
-        /// <summary>Filters the rows to those whose display member starts with the editor's AutoSearchText; the focused row is the result.</summary>
+        /// <summary>Filters the rows to those whose display member starts with the editor's AutoSearchText and focuses the
+        /// editor's value if it is listed, else the first row; the focused row is the result.</summary>
         public void UpdateDisplayFilter()
         {
             string text = OwnerEdit.AutoSearchText;
             string field = OwnerEdit.Properties.DisplayMember;
             View.ActiveFilterCriteria = text.Length == 0 || field.Length == 0 ? null : new BinaryOperator(field, text + "%", BinaryOperatorType.Like);
+            int handle = View.GetRowHandle(OwnerEdit.Properties.GetIndexByKeyValue(OwnerEdit.EditValue));
+            View.FocusedRowHandle = View.IsDataRow(handle) ? handle : View.GetVisibleRowHandle(0);
             TakeFocusedRow();
         }
 

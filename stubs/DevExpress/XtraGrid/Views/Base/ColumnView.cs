@@ -64,6 +64,7 @@ namespace DevExpress.XtraGrid.Views.Base
             _formatConditions = new StyleFormatConditionCollection(this);
             _dataController.SortClient = this;
             _optionsView.Changed = LayoutChanged;
+            _optionsSelection.Changed = LayoutChanged;
             _dataController.ListChanged += delegate { OnDataListChanged(); };
         }
 
@@ -558,17 +559,22 @@ namespace DevExpress.XtraGrid.Views.Base
         [Browsable(false)]
         public int SelectedRowsCount
         {
-            get { return _selected.Count; }
+            get { return GetSelectedRows().Length; }
         }
 
+        /// <summary>The selected rows; without MultiSelect, the focused row (when valid).</summary>
         public int[] GetSelectedRows()
         {
+            if (!_optionsSelection.MultiSelect)
+            {
+                return IsValidRowHandle(_focusedRowHandle) ? new int[] { _focusedRowHandle } : new int[0];
+            }
             return _selected.ToArray();
         }
 
         public bool IsRowSelected(int rowHandle)
         {
-            return _selected.Contains(rowHandle);
+            return Array.IndexOf(GetSelectedRows(), rowHandle) >= 0;
         }
 
         public void SelectRow(int rowHandle)

@@ -31,7 +31,27 @@ namespace DevExpress.XtraGrid.Views.Base
             UseIndicatorForSelection = true;
         }
 
-        public bool MultiSelect { get; set; }
+        private bool _multiSelect;
+
+        /// <summary>Called when MultiSelect changes (the display shows it).</summary>
+        internal Action Changed;
+
+        public bool MultiSelect
+        {
+            get { return _multiSelect; }
+            set
+            {
+                if (_multiSelect != value)
+                {
+                    _multiSelect = value;
+                    if (Changed != null)
+                    {
+                        Changed();
+                    }
+                }
+            }
+        }
+
         public bool EnableAppearanceFocusedCell { get; set; }
         public bool EnableAppearanceFocusedRow { get; set; }
         public bool EnableAppearanceHideSelection { get; set; }
