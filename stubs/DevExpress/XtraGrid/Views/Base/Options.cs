@@ -21,7 +21,25 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool SmartVertScrollBar { get; set; }
     }
 
-    public class ViewOptionsSelection
+    /// <summary>An option set the display shows: Changed is called when one of its shown options changes.</summary>
+    public abstract class ViewDisplayOptions
+    {
+        internal Action Changed;
+
+        protected void Set(ref bool field, bool value)
+        {
+            if (field != value)
+            {
+                field = value;
+                if (Changed != null)
+                {
+                    Changed();
+                }
+            }
+        }
+    }
+
+    public class ViewOptionsSelection : ViewDisplayOptions
     {
         public ViewOptionsSelection()
         {
@@ -33,23 +51,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private bool _multiSelect;
 
-        /// <summary>Called when MultiSelect changes (the display shows it).</summary>
-        internal Action Changed;
-
         public bool MultiSelect
         {
             get { return _multiSelect; }
-            set
-            {
-                if (_multiSelect != value)
-                {
-                    _multiSelect = value;
-                    if (Changed != null)
-                    {
-                        Changed();
-                    }
-                }
-            }
+            set { Set(ref _multiSelect, value); }
         }
 
         public bool EnableAppearanceFocusedCell { get; set; }
@@ -59,7 +64,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool InvertSelection { get; set; }
     }
 
-    public class ViewOptionsView
+    public class ViewOptionsView : ViewDisplayOptions
     {
         public ViewOptionsView()
         {
@@ -78,21 +83,6 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool _showColumnHeaders;
         private bool _showGroupPanel;
         private bool _showIndicator;
-
-        /// <summary>Called when an option the display shows changes.</summary>
-        internal Action Changed;
-
-        private void Set(ref bool field, bool value)
-        {
-            if (field != value)
-            {
-                field = value;
-                if (Changed != null)
-                {
-                    Changed();
-                }
-            }
-        }
 
         public bool ColumnAutoWidth
         {
