@@ -1,8 +1,11 @@
 using System.Linq;
 using System.Windows.Forms;
+using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.BOM.HelpDesk;
+using BrariVan.Core.DataAccess;
 using BrariVan.Example.WorkOrders;
+using DevExpress.Xpo;
 using Xunit;
 
 namespace BrariVan.Tests
@@ -52,21 +55,41 @@ namespace BrariVan.Tests
         public void TypingIntoTheGridLookupGoesOnWhileItsListIsOpenAndPicksTheRowItFiltersTo()
         {
             Assert.NotNull(Start.Window);
-            using (var form = new BrariVanWindow())
+            DBSession session = DBSession.OpenNew(TDE.Credentials);
+            int id;
+            using (session.Connect())
             {
-                var page = new WorkOrderLookupsPage(2);
-                form.Controls.Add(page);
-                form.Show();
-                var edit = page.AssignedTo.LookUpEdit;
-                edit.Focus();
+                id = session.ExecuteInsert("INSERT INTO technician (username, fullname) VALUES (@p0, @p1)", "kbrown", "Kate Brown");
+            }
+            XpoDefault.Session.DropCache(); // the lists read the technicians again
+            try
+            {
+                using (var form = new BrariVanWindow())
+                {
+                    var page = new WorkOrderLookupsPage(3); // assigned to Administrator, whom "K" filters out
+                    form.Controls.Add(page);
+                    form.Show();
+                    var edit = page.AssignedTo.LookUpEdit;
+                    var view = edit.Properties.View;
+                    edit.Focus();
 
-                edit.SelectedText = "K";
-                edit.SelectedText = "i";
-                Assert.True(edit.Focused);
-                Assert.Equal("Ki", edit.Text);
-                edit.ClosePopup();
+                    edit.SelectedText = "K"; // typed into the closed editor: Kate Brown and Kim Jones match
+                    Assert.Equal("Kate Brown", view.GetRowCellValue(view.FocusedRowHandle, "FullName"));
+                    edit.SelectedText = "i";
+                    Assert.True(edit.Focused);
+                    Assert.Equal("Ki", edit.Text);
+                    edit.ClosePopup();
 
-                Assert.Equal("Kim Jones", ((Technician)page.AssignedTo.SelectedItem).FullName);
+                    Assert.Equal("Kim Jones", ((Technician)page.AssignedTo.SelectedItem).FullName);
+                }
+            }
+            finally
+            {
+                using (session.Connect())
+                {
+                    session.ExecuteNonQuery("DELETE FROM technician WHERE technicianid = @p0", id);
+                }
+                XpoDefault.Session.DropCache();
             }
         }
     }

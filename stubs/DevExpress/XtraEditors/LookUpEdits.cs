@@ -199,11 +199,12 @@ namespace DevExpress.XtraEditors
                 _searching = true;
                 try
                 {
-                    AutoSearchText = Text;
+                    // The list opens first: the text is searched in it, as it is when the list is already open.
                     if (!IsPopupOpen && Properties.ImmediatePopup && Text.Length > 0)
                     {
                         ShowPopup();
                     }
+                    AutoSearchText = Text;
                 }
                 finally
                 {
