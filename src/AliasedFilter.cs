@@ -74,7 +74,7 @@ namespace BrariVan.Application.Framework.WinForms
             else if (expressionOperator == ExpressionHelper.NotEqualTo)
             {
                 BinaryOperator boStart = new BinaryOperator(column.FieldName, String.Format(alias, dayIndex), BinaryOperatorType.Less);
-                BinaryOperator boEnd = new BinaryOperator(column.FieldName, String.Format(alias, dayIndex + 1), BinaryOperatorType.Greater);
+                BinaryOperator boEnd = new BinaryOperator(column.FieldName, String.Format(alias, dayIndex + 1), BinaryOperatorType.GreaterOrEqual);
                 return new GroupOperator(GroupOperatorType.Or, boStart, boEnd);
             }
             else if (expressionOperator == ExpressionHelper.GreaterThanEqualTo)
