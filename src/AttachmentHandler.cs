@@ -148,14 +148,14 @@ namespace BrariVan.Application.Framework.WinForms
                     throw new InvalidOperationException("newFileName cannot be null or empty");
                 }
 
+                if (!string.IsNullOrEmpty(newAttachmentName))
+                {
+                    CreateAttachment(entityId, attachmentType, path, newAttachmentName);
+                }
                 if (!string.IsNullOrEmpty(oldAttachmentName) &&
                     !oldAttachmentName.Equals(newAttachmentName))
                 {
                     DeleteAttachment(entityId, attachmentType, oldAttachmentName);
-                }
-                if (!string.IsNullOrEmpty(newAttachmentName))
-                {
-                    CreateAttachment(entityId, attachmentType, path, newAttachmentName);
                 }
             }
             catch (Exception e)
@@ -176,16 +176,16 @@ namespace BrariVan.Application.Framework.WinForms
             try
             {                
                 byte[] bytes = GetAttachmentContent(entityId, attachmentType, oldAttachmentName);
-                if (!string.IsNullOrEmpty(oldAttachmentName))
-                {
-                    DeleteAttachment(entityId, attachmentType, oldAttachmentName);
-                }
-                if (!string.IsNullOrEmpty(newAttachmentName))
+                if (!string.IsNullOrEmpty(newAttachmentName) && !newAttachmentName.Equals(oldAttachmentName))
                 {
                     string fileStoragePath = FileStoragePath.GetFileStoragePath(entityId, newAttachmentName);
                     using (FileStorage fileStorage = FileStorageFactory.GetInstance(null))
                     {
                         fileStorage.Create(new FileContent(bytes), attachmentType, fileStoragePath);
+                    }
+                    if (!string.IsNullOrEmpty(oldAttachmentName))
+                    {
+                        DeleteAttachment(entityId, attachmentType, oldAttachmentName);
                     }
                 }
             }

@@ -118,6 +118,10 @@ namespace BrariVan.Tests
             Assert.Equal(File.ReadAllBytes(file), handler.GetAttachmentContent(9, "Test", "b.txt"));
             Assert.Equal(File.ReadAllBytes(file), handler.GetAttachmentContent("fs://Test/9/b.txt"));
             Assert.Throws<ApplicationErrorException>(() => handler.GetAttachmentContent(9, "Test", "a.txt"));
+            handler.CreateAttachment(9, "Test", file, "c.txt");
+            Assert.Throws<ApplicationErrorException>(() => handler.RenameAttachment(9, "Test", "c.txt", "b.txt")); // b.txt is taken
+            Assert.Equal(File.ReadAllBytes(file), handler.GetAttachmentContent(9, "Test", "c.txt"));
+            handler.DeleteAttachment(9, "Test", "c.txt");
             handler.DeleteAttachment(9, "Test", "b.txt");
             Assert.Throws<ApplicationErrorException>(() => handler.GetAttachmentContent(9, "Test", "b.txt"));
             File.Delete(file);
