@@ -89,7 +89,7 @@ namespace BrariVan.Application.Framework.WinForms
                 else
                 {
                     _entries = null;
-                    return;
+                    _needReload = true;
                 }
 
                 if (!DesignMode)
@@ -244,7 +244,7 @@ namespace BrariVan.Application.Framework.WinForms
         private Font GetNodeFont(Font font)
         {
             if (_nodeFont == null)
-                _nodeFont = new Font(font.FontFamily, font.Size + 2, FontStyle.Bold, GraphicsUnit.Pixel);
+                _nodeFont = new Font(font.FontFamily, font.Size + 2, FontStyle.Bold, font.Unit);
             return _nodeFont;
         }
 
