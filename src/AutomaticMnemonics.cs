@@ -28,6 +28,7 @@ namespace BrariVan.Application.Framework.WinForms
 		private IgnoreCaseCharDictionary _unreusableMnemonics; 
 		
 		private MetadataCollection _metadataCollection;
+		private IgnoreCaseCharDictionary _initialUnreusableMnemonics;
 
 
 		#endregion
@@ -81,6 +82,7 @@ namespace BrariVan.Application.Framework.WinForms
         public AutomaticMnemonics(MetadataCollection metadataCollection, IgnoreCaseCharDictionary unreusableMnemonics)
 		{
 			MetadataCollection = metadataCollection;
+			_initialUnreusableMnemonics = unreusableMnemonics;
             ResetCollections(unreusableMnemonics);
 		}
 		#endregion
@@ -93,7 +95,7 @@ namespace BrariVan.Application.Framework.WinForms
 		/// </summary>
 		public void AutomaticallyAssignMnemonics()
 		{
-			ResetCollections(null);
+			ResetCollections(_initialUnreusableMnemonics);
 
 			AutomaticallyAssignUniqueMnemonics();
 			AutomaticallyAssignReusableMnemonics(UnreusableMnemonics);
@@ -137,7 +139,7 @@ namespace BrariVan.Application.Framework.WinForms
 				_reusableMnemonicsCounts.Clear();
                 _reusableMnemonicsCounts = null;
 			}
-			if(_unreusableMnemonics != null)
+			if(_unreusableMnemonics != null && _unreusableMnemonics != unreusableMnemonics)
 			{
 				_unreusableMnemonics.Clear();
                 _unreusableMnemonics = null;
@@ -297,7 +299,7 @@ namespace BrariVan.Application.Framework.WinForms
 
 				if(!UnreusableMnemonics.ContainsKey(labelText[i]))
 				{
-					if(i == 0) //i.e. it is the first character
+					if(i == 0 && GetMnemonicWeight(labelText[i]) != MnemonicWeight.NotUsable) //i.e. it is the first character
 					{
 						
                         UnreusableMnemonics.Add(labelText[i], 1);
@@ -382,6 +384,8 @@ namespace BrariVan.Application.Framework.WinForms
 
             //search for numbers first, those are the most preferred
             bestMnemonicIndexSofar = FindNumberMnemonic(labelText);
+            if (bestMnemonicIndexSofar != -1 && unreusableMnemonics.ContainsKey(labelText[bestMnemonicIndexSofar]))
+                bestMnemonicIndexSofar = -1;
 
             //search for first available charater
             if (bestMnemonicIndexSofar == -1)
@@ -399,7 +403,7 @@ namespace BrariVan.Application.Framework.WinForms
                         }
                         //if the first character is never assigned as a reusable mnemonic
                         // we want to choose the first character
-                        else if ((!ReusableMnemonicsCounts.ContainsKey(labelText[i]) && i == 0))
+                        else if ((!ReusableMnemonicsCounts.ContainsKey(labelText[i]) && i == 0 && GetMnemonicWeight(labelText[i]) != MnemonicWeight.NotUsable))
                         {
                             bestMnemonicIndexSofar = i;
                             break;
