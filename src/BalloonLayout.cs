@@ -112,6 +112,7 @@ namespace BrariVan.Application.Framework.WinForms
 			GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
 
 			bool updateBeakOffset = false;
+			_beakOffset = DefaultBeakOffset;
 			_clientArea = new Rectangle(Point.Empty, clientAreaSize);
 
 			Rectangle balloonBounds = GetBalloonBounds(ref _clientArea, beakPosition);
@@ -230,6 +231,7 @@ namespace BrariVan.Application.Framework.WinForms
 
 			path.CloseAllFigures();
 			path.Transform(matrix);
+			matrix.Dispose();
 
 			_path = path;
 			_beakPosition = beakPosition;
