@@ -255,6 +255,7 @@ namespace BrariVan.Application.Framework.WinForms {
                         UpdateGridData(query);
 
                         queryTickCount = Environment.TickCount;
+                        var dataQueryTickCount = _queryTickCount;
 
                         // Raise stat event
                         if (AllowStats) {
@@ -262,7 +263,7 @@ namespace BrariVan.Application.Framework.WinForms {
                                                                               RecordsReturned,
                                                                               RecordsAvailable,
                                                                               queryTickCount - startTickCount,
-                                                                              _queryTickCount));
+                                                                              dataQueryTickCount));
                         }
                     }
 
@@ -352,12 +353,13 @@ namespace BrariVan.Application.Framework.WinForms {
                     }
 
                     var queryTickCount = Environment.TickCount;
+                    var dataQueryTickCount = _queryTickCount;
                     if (AllowStats) {
                         RaiseGridDataChanged(new GridDataChangedEventArgs(query,
                                                                           RecordsReturned,
                                                                           RecordsAvailable,
                                                                           queryTickCount - startTickCount,
-                                                                          _queryTickCount));
+                                                                          dataQueryTickCount));
                     }
                 }
             }
@@ -470,7 +472,7 @@ namespace BrariVan.Application.Framework.WinForms {
                 int index = queryMod.IndexOf(" IN (");
                 if(index > 0) {
                     var start = index + " IN (".Length;
-                    var idlist = queryMod.Substring(start, queryMod.IndexOf(")", start) - start);
+                    var idlist = query.Substring(start, query.IndexOf(")", start) - start);
                     var ids = idlist.Split(',');
                     for(var i = 0; i < ids.Length; i += MaxBatchSize) {
                         var subCount = (ids.Length - i) > MaxBatchSize ? MaxBatchSize : ids.Length - i;
