@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text;
+using System.Globalization;
 using BrariVan.Utility.Common;
 
 #pragma warning disable 0067
@@ -100,6 +101,10 @@ namespace BrariVan.Application.Framework.WinForms
             get { return _controlToValidate; }
             set
             {
+                if (_controlToValidate != null)
+                {
+                    _controlToValidate.Validating -= ControlToValidateValidating;
+                }
                 _controlToValidate = value;
                 _errorProviderControl = value;
                 if (_controlToValidate != null && !DesignMode)
@@ -157,7 +162,7 @@ namespace BrariVan.Application.Framework.WinForms
                     builder.Insert(0, "0.");
                     _flattenedTabIndex = builder.ToString();
                 }
-                return decimal.Parse(_flattenedTabIndex);
+                return decimal.Parse(_flattenedTabIndex, CultureInfo.InvariantCulture);
             }
         }
         #endregion
