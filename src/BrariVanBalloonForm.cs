@@ -56,6 +56,10 @@ namespace BrariVan.Application.Framework.WinForms
 			_clientAreaSize = new Size(width, height);
 
 			_balloonPanel.Controls.Add(balloonControl);
+			if (_backgroundBrush != null)
+			{
+				_backgroundBrush.Dispose();
+			}
 			_backgroundBrush = new SolidBrush(this.BackColor);
 		}
 		#endregion
@@ -64,7 +68,14 @@ namespace BrariVan.Application.Framework.WinForms
 		public AnchorPosition AnchorPosition
 		{
 			get { return _anchorPosition; }
-			set { _anchorPosition = value; }
+			set
+			{
+				if (_anchorPosition != value)
+				{
+					_anchorPosition = value;
+					ResetGraphicsPath();
+				}
+			}
 		}
 
 		public Point AnchorOffset
@@ -164,6 +175,10 @@ namespace BrariVan.Application.Framework.WinForms
 		{
 			base.OnBackColorChanged(e);
 
+			if (_backgroundBrush != null)
+			{
+				_backgroundBrush.Dispose();
+			}
 			_backgroundBrush = new SolidBrush(this.BackColor);
 		}
 
@@ -180,6 +195,7 @@ namespace BrariVan.Application.Framework.WinForms
 
 			Region region = new Region(outlinePath);
 			region.Union(path);
+			outlinePath.Dispose();
 
 			return region;
 		}
