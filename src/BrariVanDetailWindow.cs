@@ -112,6 +112,7 @@ namespace BrariVan.Application.Framework.WinForms
 			EditableObjectSaving(EditableObject);
 			bool saved = base.Save();
 			if (saved) EditableObjectSaved(EditableObject);
+			if (saved && _editableObjectChangeType == EditableObjectChangeType.Create) _editableObjectChangeType = EditableObjectChangeType.Update;
 			return saved;
 		}
 
@@ -221,7 +222,7 @@ namespace BrariVan.Application.Framework.WinForms
 		{
 			if (_saving != null)
 			{
-				EditableObjectChangeEventArgs args = new EditableObjectChangeEventArgs(editableObject, EditableObjectChangeType.Update);
+				EditableObjectChangeEventArgs args = new EditableObjectChangeEventArgs(editableObject, _editableObjectChangeType == EditableObjectChangeType.Create ? EditableObjectChangeType.Create : EditableObjectChangeType.Update);
 				_saving(this, args);
 			}
 		}
@@ -230,7 +231,7 @@ namespace BrariVan.Application.Framework.WinForms
 		{
 			if (_saved != null)
 			{
-				EditableObjectChangeEventArgs args = new EditableObjectChangeEventArgs(editableObject, EditableObjectChangeType.Update);
+				EditableObjectChangeEventArgs args = new EditableObjectChangeEventArgs(editableObject, _editableObjectChangeType == EditableObjectChangeType.Create ? EditableObjectChangeType.Create : EditableObjectChangeType.Update);
 				_saved(this, args);
 			}
 		}
@@ -290,8 +291,8 @@ namespace BrariVan.Application.Framework.WinForms
 
 		event EventHandler IWindow.Deactivated
 		{
-			add { LostFocus += value; }
-			remove { LostFocus -= value; }
+			add { Deactivate += value; }
+			remove { Deactivate -= value; }
 		}
 
 		event EventHandler IWindow.Closed
