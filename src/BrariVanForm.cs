@@ -63,7 +63,7 @@ namespace BrariVan.Application.Framework.WinForms
 		private bool _isInitialized;
 		private bool _enableMetadataPanel;
 		private bool _isDirty;
-        private int _helpContextId;
+        private int _helpContextId = EmptyHelpContextId;
 		private bool _isUpdateCascadable;
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -627,10 +627,12 @@ namespace BrariVan.Application.Framework.WinForms
 			}
 			catch (BaseException baseException)
 			{
+				e.Cancel = true;
 				AOM.TDE.ShowErrorDialog(baseException);
 			}
 			catch (Exception exception)
 			{
+				e.Cancel = true;
 				AOM.TDE.ShowErrorDialog(new ApplicationErrorException(exception, CloseErrorCode));
 			}
 		}
@@ -1427,8 +1429,8 @@ namespace BrariVan.Application.Framework.WinForms
 		public bool IsEditorCode(KeyEventArgs e)
 		{
             // Accept CTRL+F2 or Shift+F2 as the metadata editor shortcut.
-			return (e.KeyData & (Keys.F2 | Keys.Control)) == (Keys.F2 | Keys.Control)
-				|| (e.KeyData & (Keys.F2 | Keys.Shift)) == (Keys.F2 | Keys.Shift);
+			return e.KeyCode == Keys.F2
+				&& (e.Control || e.Shift);
 		}
 
 		/// <summary>

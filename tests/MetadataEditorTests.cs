@@ -46,6 +46,8 @@ namespace BrariVan.Tests
             {
                 form.Press(Keys.Control | Keys.Shift | Keys.F2);
                 Assert.Equal(1, form.Edits);
+                form.Press(Keys.Control | Keys.F4); // closes a window, whose key code holds F2's bits
+                Assert.Equal(1, form.Edits);
                 SetAdministrator(false);
                 try
                 {
