@@ -373,7 +373,7 @@ namespace BrariVan.Application.Framework.WinForms
                             _filterValues = new object[ici.Items.Count];
                             for (int i = 0; i < ici.Items.Count; i++)
                             {
-                                _filterValues[i] = ((ImageComboBoxItem)ici.Items[i]).Value;
+                                _filterValues[i] = ici.Items[i] is ImageComboBoxItem ? ((ImageComboBoxItem)ici.Items[i]).Value : ici.Items[i];
                             }
                         }
                         else if (ColumnType.Equals(typeof(Boolean)))
