@@ -35,10 +35,10 @@ namespace BrariVan.Application.Framework.WinForms
 
         public override GridColumn ColumnByFieldName(string fieldName)
         {
-            BrariVanGridColumn result = base.ColumnByFieldName(fieldName) as BrariVanGridColumn;
+            GridColumn result = base.ColumnByFieldName(fieldName);
             if (result == null && !string.IsNullOrEmpty(fieldName))
             {
-                foreach (BrariVanGridColumn col in this)
+                foreach (GridColumn col in this)
                 {
                     if (!string.IsNullOrEmpty(col.FieldName) && col.FieldName.Equals(fieldName, StringComparison.CurrentCultureIgnoreCase))
                     {
