@@ -584,7 +584,7 @@ namespace BrariVan.Application.Framework.WinForms {
         public string PrimaryKeyField {
             get {
                 string ret = "";
-                foreach (FieldObject field in _activeGridDataInfo.KeyFields) {
+                foreach (FieldObject field in ActiveViewProperties.KeyFields) {
                     if (field.IsPrimaryKey) {
                         ret = field.FieldName;
                         break;
