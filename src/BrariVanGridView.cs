@@ -1197,6 +1197,7 @@ namespace BrariVan.Application.Framework.WinForms
                     if ((isBestFitAll && !this.BrariVanGridControl.ShowBestFitAllColumns) || (isColumnChooser && !this.BrariVanGridControl.AllowCustomizing))
                     {
                         e.Menu.Items.Remove(mItem);
+                        i--;
                     }
                     else if (isClearFilter)
                     {
@@ -1207,7 +1208,7 @@ namespace BrariVan.Application.Framework.WinForms
                 if (e.Menu.MenuType == GridMenuType.Column)
                 {
                     AddClearGroupingItem(e.Menu, cgCaptionIndex);
-                    AddAutoFilterItem(e.Menu, cgCaptionIndex + 1);
+                    AddAutoFilterItem(e.Menu, cgCaptionIndex == -1 ? -1 : cgCaptionIndex + 1);
                 }
             }
             base.RaiseShowGridMenu(e);
@@ -1884,6 +1885,15 @@ namespace BrariVan.Application.Framework.WinForms
                     }
 
                 }
+                else if (filterValues.Length > 3)
+                {
+                    filterValues = filterValues[3].Split(valueDelimiter, 2, StringSplitOptions.None);
+                    if (filterValues.Length == 2)
+                    {
+                        filterString = filterValues[1];
+                        moreFilters = true;
+                    }
+                }
             }
             while (moreFilters);
             _filterString = "";
@@ -2217,8 +2227,8 @@ namespace BrariVan.Application.Framework.WinForms
                             if (oldShowing != newShowing)
                             {
                                 needToRefreshOnData = true;
-                                col.GroupIndex = groupIndex;
                             }
+                            col.GroupIndex = groupIndex;
 
                             col.VisibleIndex = -1;
                         }
