@@ -94,10 +94,16 @@ namespace BrariVan.Application.Framework.WinForms
             }
             set
             {
+                bool wasRequired = _isRequired;
                 _isRequired = value;
-                if (_isRequired)
+                string marker = BrariVanLabeledControl.LocalizedValidationLabel ?? string.Empty;
+                if (_isRequired && !Text.EndsWith(marker))
                 {
-                    Text = Text = Text + BrariVanLabeledControl.LocalizedValidationLabel;
+                    Text = Text = Text + marker;
+                }
+                else if (!_isRequired && wasRequired && marker.Length > 0 && Text.EndsWith(marker))
+                {
+                    Text = Text.Substring(0, Text.Length - marker.Length);
                 }
             }
         }
