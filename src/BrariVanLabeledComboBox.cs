@@ -171,7 +171,7 @@ namespace BrariVan.Application.Framework.WinForms
 				}
 				else
 				{
-					comboBox.Width = Width;
+					comboBox.Width = Width - AddOnTheFlyTotalWidth();
 				}
 
 				if (_isAddOnTheFlyEnabled)
@@ -297,6 +297,12 @@ namespace BrariVan.Application.Framework.WinForms
 					{
 					    selectedItemBinding.NullValue = NullListItem;
 						selectedItemBinding.DataSourceNullValue = null;
+					}
+
+					IBindingList previousList = comboBox.DataSource as IBindingList;
+					if (previousList != null)
+					{
+						previousList.ListChanged -= bindingList_ListChanged;
 					}
 
 					comboBox.DataSource = value;
@@ -932,6 +938,14 @@ namespace BrariVan.Application.Framework.WinForms
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && comboBox != null)
+			{
+				IBindingList currentList = comboBox.DataSource as IBindingList;
+				if (currentList != null)
+				{
+					currentList.ListChanged -= bindingList_ListChanged;
+				}
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
