@@ -700,11 +700,16 @@ namespace BrariVan.Application.Framework.WinForms
 			get { return _isRequired; }
 			set
 			{
+				bool wasRequired = _isRequired;
 				_isRequired = value;
 				//Dont add the required to design-mode controls so that they keep the default text.
-				if (!DesignMode && _isRequired)
+				if (!DesignMode && _isRequired && !label.Text.EndsWith(LocalizedValidationLabel, StringComparison.Ordinal))
 				{
 					label.Text = label.Text + LocalizedValidationLabel;
+				}
+				else if (!DesignMode && !_isRequired && wasRequired && label.Text.EndsWith(LocalizedValidationLabel, StringComparison.Ordinal))
+				{
+					label.Text = label.Text.Substring(0, label.Text.Length - LocalizedValidationLabel.Length);
 				}
 			}
 		}
