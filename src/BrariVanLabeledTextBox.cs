@@ -218,7 +218,12 @@ namespace BrariVan.Application.Framework.WinForms {
                 textBoxRect,  format);
 
             //we need to round off to the nearest greatest integer using Math.Ceiling so as not to lose the dimensional accuracy
-            return (int)(Math.Ceiling(regions[1].GetBounds (graphics).Width));
+            int width = (int)(Math.Ceiling(regions[1].GetBounds (graphics).Width));
+            foreach (Region region in regions)
+                region.Dispose();
+            format.Dispose();
+            graphics.Dispose();
+            return width;
         }
 		#endregion Event Handlers -----------------------------------------------
 
