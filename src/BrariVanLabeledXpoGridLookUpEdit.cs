@@ -183,7 +183,7 @@ namespace BrariVan.Application.Framework.WinForms {
         if (this.HasPaddingForErrorIcon) {
           this.gridLookUpEdit.Width = this.Width - ErrorIconPadding - ErrorProviderWidth;
         } else {
-          this.gridLookUpEdit.Width = this.Width;
+          this.gridLookUpEdit.Width = this.Width - AddOnTheFlyTotalWidth();
         }
         this.gridLookUpEdit.Left = 0;
         if (_isAddOnTheFlyEnabled) {
