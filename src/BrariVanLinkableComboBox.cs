@@ -213,10 +213,13 @@ namespace BrariVan.Application.Framework.WinForms
             }
             set
             {
+                bool wasHyperLink = _isHyperLink;
                 _isHyperLink = value;
                 _hyperLinkActive = value;
                 if (_isHyperLink)
                 {
+                    if (hyperLinkFont == null)
+                        hyperLinkFont = new Font(Font, Font.Style | FontStyle.Underline);
                     Font = hyperLinkFont;
                     DrawMode = DrawMode.OwnerDrawFixed;
 
@@ -225,6 +228,8 @@ namespace BrariVan.Application.Framework.WinForms
                 else
                 {
                     DrawItem -= new DrawItemEventHandler(BrariVanLinkableComboBox_DrawItem);
+                    if (wasHyperLink)
+                        DrawMode = DrawMode.Normal;
                 }
             }
         }
@@ -308,10 +313,14 @@ namespace BrariVan.Application.Framework.WinForms
                 }
                 else
                 {
-                    displayString = (string)display.GetValue(item);
+                    displayString = Convert.ToString(display.GetValue(item));
                 }
 
-                e.Graphics.DrawString(displayString, regularFont, new SolidBrush(e.ForeColor), new RectangleF(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height), format);
+                using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(displayString, regularFont, brush, new RectangleF(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height), format);
+                }
+                format.Dispose();
             }
         }
 
