@@ -105,6 +105,7 @@ namespace BrariVan.Application.Framework.WinForms
             SetupHiddenAndVisibleFields(pickedListGrid);
 
             EnableSelectionArrows();
+            EnableUnselectArrows();
         }
         #endregion
 
