@@ -489,6 +489,10 @@ namespace BrariVan.Application.Framework.WinForms
 				var bindingSource = lookUpEdit.Properties.BindingSource;
 				this._originalDataSource = bindingSource.DataSource;
 				var filteredList = this.GetFilteredList(this._originalDataSource as IList);
+				if (filteredList == null)
+				{
+					return;
+				}
 				if (!filteredList.Contains(lookUpEdit.Properties.NullListItem))
 				{
 					filteredList.Add(lookUpEdit.Properties.NullListItem);
