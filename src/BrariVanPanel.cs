@@ -438,7 +438,10 @@ namespace BrariVan.Application.Framework.WinForms
 
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			CleanupPanelResources();
+			if (!RecreatingHandle)
+			{
+				CleanupPanelResources();
+			}
 			base.OnHandleDestroyed(e);
 		}
 
