@@ -48,6 +48,7 @@ namespace BrariVan.Application.Framework.WinForms
             _settingsKey = settingsKey;
             InitializeComponent();
             BuildMenuItems();
+            this.Disposed += new EventHandler(this.BrariVanSearchToolStripPanel_Disposed);
         }
 
         public Framework.AOM.EntitySearchItem SelectedEntitySearchItem
@@ -135,6 +136,12 @@ namespace BrariVan.Application.Framework.WinForms
 
         public new void Dispose()
         {
+            base.Dispose();
+        }
+
+        private void BrariVanSearchToolStripPanel_Disposed(object sender, EventArgs e)
+        {
+            this.Disposed -= new EventHandler(this.BrariVanSearchToolStripPanel_Disposed);
             CleanupPanelResources();
             this.searchToolStripTextBox.KeyUp -= new KeyEventHandler(this.searchToolStripTextBox_KeyUp);
             this.searchToolStripSplitButton.ButtonClick -= new EventHandler(this.searchToolStripSplitButton_ButtonClick);
@@ -144,8 +151,6 @@ namespace BrariVan.Application.Framework.WinForms
                 _entitySearchItems.Clear();
                 _entitySearchItems = null;
             }
-
-            base.Dispose();
         }
     }
 }
