@@ -186,6 +186,14 @@ namespace BrariVan.Application.Framework.WinForms
             catch (Exception ex)
             {
                 Log.Warn(ex, "Error getting the following user setting: {0}", keyName);
+
+                foreach (SettingsProperty setting in properties)
+                {
+                    if (valueCollection[setting.Name] == null)
+                    {
+                        valueCollection.Add(new SettingsPropertyValue(setting));
+                    }
+                }
             }
 
             return valueCollection;
@@ -205,7 +213,11 @@ namespace BrariVan.Application.Framework.WinForms
                 {
                     section = config.GetSection(this.ConfigurationLocator, PreferencesPath);
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    Log.Warn(ex, "Error loading user preferences");
+                    return null;
+                }
 
                 if (section == null && ValueUtility.IsNotEmptyOrNullString(this.ClientId))
                 {
