@@ -214,7 +214,7 @@ namespace BrariVan.Application.Framework.WinForms
         {
             get
             {
-                return _tabControl.ShowTabHeader != DefaultBoolean.True ? false : true;
+                return _tabControl.ShowTabHeader != DefaultBoolean.False;
             }
             set
             {
@@ -420,15 +420,15 @@ namespace BrariVan.Application.Framework.WinForms
                 }
             }
 
-            page.ValidationErrorIconChanged += new EventHandler(page_ValidationErrorIconChanged);
-                                      
-            page.TextChanged += OnTextChanged;
-
             if (_pageNameToAvailableTabPage.ContainsKey(page.Name))
             {
                 string message = String.Format(CultureInfo.InvariantCulture, "The page name must be unique.  A {0} already exits on this tab control", page.Name);
                 throw new ArgumentException(message);
             }
+
+            page.ValidationErrorIconChanged += new EventHandler(page_ValidationErrorIconChanged);
+                                      
+            page.TextChanged += OnTextChanged;
 
             BrariVanToolStripMenuItem item = new BrariVanToolStripMenuItem();
             item.CheckOnClick = true;
@@ -483,6 +483,13 @@ namespace BrariVan.Application.Framework.WinForms
             if (item != null)
             {
                 _availableTabsContextMenu.Items.Remove(item);
+            }
+
+            BrariVanTabPage availablePage = GetPage(pageName);
+            if (availablePage != null)
+            {
+                availablePage.ValidationErrorIconChanged -= new EventHandler(page_ValidationErrorIconChanged);
+                availablePage.TextChanged -= OnTextChanged;
             }
             success = _pageNameToAvailableTabPage.Remove(pageName);
 
@@ -1091,9 +1098,10 @@ namespace BrariVan.Application.Framework.WinForms
         {
             Graphics g = e.Graphics;
             Rectangle rect = new Rectangle(0, 0, _minimizeAndMaximizeButton.Size.Width, _minimizeAndMaximizeButton.Size.Height - PixelToRemoveFromEdgeOfControl);
-            Pen pen = new Pen(BackColor);
-
-            g.DrawRectangle(pen, rect);
+            using (Pen pen = new Pen(BackColor))
+            {
+                g.DrawRectangle(pen, rect);
+            }
         }
 
         /// <summary>
