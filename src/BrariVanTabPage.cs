@@ -35,6 +35,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 if (null != value)
                 {
+                    base.Controls.Clear();
                     base.Controls.Add(value);
                 }
                 else
