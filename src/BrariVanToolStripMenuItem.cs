@@ -68,7 +68,7 @@ namespace BrariVan.Application.Framework.WinForms
             }
             else
             {
-                return false;
+                return true;
             }
         }
 
