@@ -89,32 +89,32 @@ namespace BrariVan.Application.Framework.WinForms {
 		/// Determines the interval between tic marks in the control's user interface.
 		/// </summary>
 		public virtual int TickFrequency {
-			get { return this.TickFrequency; }
-			set { this.TickFrequency = TickFrequency; }
+			get { return this.trackBar1.TickFrequency; }
+			set { this.trackBar1.TickFrequency = value; }
 		}
 
 		/// <summary>
 		/// Gets or sets a value that specifies the minimum value of the trackbar
 		/// </summary>
 		public virtual int Minimum {
-			get { return this.Minimum; }
-			set { this.Minimum = Minimum; }
+			get { return this.trackBar1.Minimum; }
+			set { this.trackBar1.Minimum = value; }
 		}
 		
 		/// <summary>
 		/// Gets or sets a value that specifies the maximum value of the trackbar
 		/// </summary>
 		public virtual int Maximum {
-			get { return this.Maximum; }
-			set { this.Maximum = Maximum; }
+			get { return this.trackBar1.Maximum; }
+			set { this.trackBar1.Maximum = value; }
 		}
 		
 		/// <summary>
 		/// Gets or sets current value of slider
 		/// </summary>
 		public virtual int value {
-			get { return this.value; }
-			set { this.value = value; }
+			get { return this.trackBar1.Value; }
+			set { this.trackBar1.Value = value; }
 		}
 
 
@@ -221,7 +221,9 @@ namespace BrariVan.Application.Framework.WinForms {
 		#region Contructors -----------------------------------------------------
  		public BrariVanTrackBar() :
 			base() 
-		{}
+		{
+			InitializeComponent();
+		}
 		#endregion Constructors -------------------------------------------------
 
 		#region Populate / Save -------------------------------------------------
