@@ -121,6 +121,7 @@ namespace BrariVan.Application.Framework.WinForms
 
 		public BrariVanCheckEdit() : base()
 		{
+			InheritReadOnly = true;
 		}
 
 		[Browsable(false)]
