@@ -98,6 +98,7 @@ namespace BrariVan.Application.Framework.WinForms
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
@@ -125,6 +126,7 @@ namespace BrariVan.Application.Framework.WinForms
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
