@@ -496,7 +496,6 @@ namespace BrariVan.Application.Framework.WinForms
 		protected override void SetHeight()
 		{
 			base.SetHeight();
-			ContainerControl.Height += TableLayoutOrganizerConfiguration.GroupBoxTitleHeight;
 		}
 	}
 	#endregion Container Control Formatter
