@@ -114,7 +114,10 @@ namespace BrariVan.Application.Framework.WinForms
                     byte[] rawData = fileContent.RawBytes;
                     using (MemoryStream mem = new MemoryStream(rawData, 0, rawData.Length))
                     {
-                        return Image.FromStream(mem, true);
+                        using (Image streamImage = Image.FromStream(mem, true))
+                        {
+                            return new System.Drawing.Bitmap(streamImage);
+                        }
                     }
                 }
                 catch (Exception exception)
