@@ -123,7 +123,7 @@ namespace BrariVan.Application.Framework.WinForms
         /// </summary>
         private void selectButton_Click(object sender, EventArgs e)
         {
-            string path = BrowseForFile(Localizer.GetPathFilterLocalized(IconFilterId), GetMetaString(IconTitleId), iconPictureBox.ImageLocation);
+            string path = BrowseForFile(Localizer.GetPathFilterLocalized(IconFilterId), GetMetaString(IconTitleId), _imagePath);
             if (!String.IsNullOrEmpty(path))
             {
                 _imagePath = path;
@@ -340,7 +340,7 @@ namespace BrariVan.Application.Framework.WinForms
 
         private void OnPathChange(string path)
         {
-            if (String.IsNullOrEmpty(iconPictureBox.ImageLocation))
+            if (String.IsNullOrEmpty(_imagePath))
             {
                 if (!String.IsNullOrEmpty(path) && !IsWebURL(path))
                 {
@@ -445,6 +445,10 @@ namespace BrariVan.Application.Framework.WinForms
             if( disposing && (components != null) )
             {
                 components.Dispose();
+            }
+            if( disposing && (_command != null) )
+            {
+                _command.PropertyChanged -= OnCommandPropertyChanged;
             }
             base.Dispose( disposing );
         }
