@@ -206,8 +206,8 @@ namespace BrariVan.Application.Framework.WinForms
                 maxRowsUpDown.Enabled = true;
             }
 
-            refreshIntervalUpDown.Value = _view.AutoRefreshInterval;
             refreshIntervalUpDown.Maximum = Int32.MaxValue;
+            refreshIntervalUpDown.Value = _view.AutoRefreshInterval;
             autoRefreshCheckBox.Checked = _view.AutoRefresh;
             refreshIntervalUpDown.Enabled = _view.AutoRefresh;
 
@@ -631,7 +631,7 @@ namespace BrariVan.Application.Framework.WinForms
                 AppearanceObjectEx appearance = formatGridView.GetRowCellValue(e.RowHandle, "Appearance") as AppearanceObjectEx;
                 e.Appearance.BackColor = appearance.BackColor;
                 e.Appearance.ForeColor = appearance.ForeColor;
-                e.Appearance.Font = new Font(appearance.Font, appearance.Font.Style);
+                e.Appearance.Font = appearance.Font;
             }
         }
 

@@ -42,6 +42,13 @@ namespace BrariVan.Tests
                 Assert.True(back.Appearance.Font.Bold);
                 Assert.True(back.CheckValue(back.Column, "Open"));
                 Assert.False(back.CheckValue(back.Column, "Closed"));
+
+                view.AutoRefreshInterval = 150; // minutes, above the interval box's designed maximum of 100
+                using (var dialog = new CustomizeGridDialog(form.Grid))
+                {
+                    dialog.CurrentView = view;
+                    Assert.Equal(150, dialog.AutoRefreshInterval);
+                }
             }
         }
     }
