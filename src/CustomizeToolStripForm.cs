@@ -896,7 +896,7 @@ namespace BrariVan.Application.Framework.WinForms
                             // Inserted at its index in the chosen items, which counts separators
                             // too. For example, a custom button fourth in the choices goes to
                             // Items index 3.
-                            san.Strip.Items.Insert(i, ctsb);
+                            san.Strip.Items.Insert(Math.Min(i, san.Strip.Items.Count), ctsb);
                         }
 
                         // We need to point to ourselves because the user might have clicked ok without first
@@ -1309,9 +1309,11 @@ namespace BrariVan.Application.Framework.WinForms
                 // and given the dialog's image.
                 btn = new CustomToolStripButton(null, cmd);
                 btn.Image = frm.ButtonImage;
+                frm.Dispose();
                 return true;
             }
 
+            frm.Dispose();
             return false;
         }
 
