@@ -25,6 +25,7 @@ namespace BrariVan.Application.Framework.WinForms
 		private int _selectedIndex;
 		private string _originalValue1;
 		private string _originalValue2;
+		private Font _sampleFont;
 		#endregion
 
 		#region Controls
@@ -294,7 +295,11 @@ namespace BrariVan.Application.Framework.WinForms
 
 			sampleTextbox.TextBox.BackColor = cellColorPicker.ColorEdit.Color;
 			sampleTextbox.TextBox.ForeColor = textColorPicker.ColorEdit.Color;
-			sampleTextbox.TextBox.Font = CreateFont(textStyleComboBox.SelectedIndex, sampleTextbox.TextBox.Font);
+			Font previousFont = _sampleFont;
+			_sampleFont = CreateFont(textStyleComboBox.SelectedIndex, sampleTextbox.TextBox.Font);
+			sampleTextbox.TextBox.Font = _sampleFont;
+			if (previousFont != null)
+				previousFont.Dispose();
 		}
 
 		private void CheckForAliasedValues()
@@ -434,10 +439,11 @@ namespace BrariVan.Application.Framework.WinForms
 			if (e.Index < 0)
 				return;
 
-			Brush myBrush = new SolidBrush(e.ForeColor);
-			Font font = CreateFont(e.Index, e.Font);
-
-			e.Graphics.DrawString(textStyleComboBox.Items[e.Index].ToString(), font, myBrush, e.Bounds);
+			using (Brush myBrush = new SolidBrush(e.ForeColor))
+			using (Font font = CreateFont(e.Index, e.Font))
+			{
+				e.Graphics.DrawString(textStyleComboBox.Items[e.Index].ToString(), font, myBrush, e.Bounds);
+			}
 		}
 
 		private void formatRuleButtonBar_CancelButtonClick(object sender, System.EventArgs e)
