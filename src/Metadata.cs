@@ -73,9 +73,13 @@ namespace BrariVan.Application.Framework.WinForms
                     Control control = (Control)ThisComponent;
                     _componentName = control.Name;
                 }
-                else if(ThisComponent is ISite)
+                else if (_component is ToolStripItem)
                 {
-                    ISite tool = (ISite)ThisComponent;
+                    _componentName = ((ToolStripItem)_component).Name;
+                }
+                else if (_component != null && _component.Site != null)
+                {
+                    ISite tool = _component.Site;
                     _componentName = tool.Name;
                 }
             }
@@ -94,7 +98,7 @@ namespace BrariVan.Application.Framework.WinForms
                 text = ThisComponent.ToString();
             }
 
-            return (text == null) ? this.ComponentName.ToString() : text;
+            return string.IsNullOrEmpty(text) ? (this.ComponentName ?? string.Empty) : text;
         }
         #endregion
     }
