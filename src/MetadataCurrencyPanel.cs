@@ -132,7 +132,7 @@ namespace BrariVan.Application.Framework.WinForms
             // 
             this.minimumValueTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.minimumValueTextBox.Caption = "Maximum Value";
+            this.minimumValueTextBox.Caption = "Minimum Value";
             this.minimumValueTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.rangeValidationBindingSource, "MinValue", true, System.Windows.Forms.DataSourceUpdateMode.OnValidation, ""));
             this.minimumValueTextBox.ErrorIconAlignment = System.Windows.Forms.ErrorIconAlignment.MiddleRight;
             this.minimumValueTextBox.FormKey = null;
