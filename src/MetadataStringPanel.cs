@@ -57,12 +57,12 @@ namespace BrariVan.Application.Framework.WinForms
         } 
 
         /// <summary>
-        /// Does nothing while MaxFieldLength is null, so any limit set earlier on the default box
+        /// Does nothing while MaxFieldLength is null or negative, so any limit set earlier on the default box
         /// stays.
         /// </summary>
         private void UpdateMaxLengthOnDefaultField()
         {
-            if (Metadata.MaxFieldLength != null)
+            if (Metadata.MaxFieldLength != null && Metadata.MaxFieldLength.Value >= 0)
             {
                 int maxFieldLength = Metadata.MaxFieldLength.Value;
 
@@ -202,7 +202,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.maxLengthTextBox.Name = "maxLengthTextBox";
             this.maxLengthTextBox.Size = new System.Drawing.Size(384, 35);
             this.maxLengthTextBox.TabIndex = 3;
-            this.maxLengthTextBox.Leave += new System.EventHandler(this.maxLengthTextBox_Leave);
+            this.maxLengthTextBox.Validated += new System.EventHandler(this.maxLengthTextBox_Leave);
             // 
             // tableLayoutPanel1
             // 
