@@ -208,7 +208,7 @@ namespace BrariVan.Application.Framework.WinForms
                 }
             }
 
-            searchInComboBox.ComboBox.MaxDropDownItems = Math.Max(items.Count, 12);
+            searchInComboBox.ComboBox.MaxDropDownItems = Math.Max(1, Math.Min(items.Count, 12));
 
             entitySearchItemsBindingSource.DataSource = items;
         }
@@ -249,6 +249,9 @@ namespace BrariVan.Application.Framework.WinForms
 
         private void SetEditItemEnabledState()
         {
+            if (EditItemCommand == null)
+                return;
+
             EditItemCommand.Enabled = (searchResultsGrid.ActiveView.RowCount > 0
                                        && searchResultsGrid.ActiveView.SelectedRowsCount > 0
                                        && searchResultsGrid.ActiveView.FocusedRowHandle > -1);
@@ -262,7 +265,7 @@ namespace BrariVan.Application.Framework.WinForms
             searchButton.Enabled = searchTextEnabled;
             newButton.Enabled = false;
 
-            if (!string.IsNullOrEmpty(EntitySearchItem.CreateCommandName))
+            if (EntitySearchItem != null && !string.IsNullOrEmpty(EntitySearchItem.CreateCommandName))
             {
                 CreateEntityCommand createEntityCommand = (CreateEntityCommand) GetCommand(EntitySearchItem.CreateCommandName);
 
@@ -361,7 +364,8 @@ namespace BrariVan.Application.Framework.WinForms
 
         private void OnCloseForm(object sender, EventArgs e)
         {
-            _editItemCommand.Data = null;
+            if (_editItemCommand != null)
+                _editItemCommand.Data = null;
 
             Close();
         }
