@@ -414,7 +414,7 @@ namespace BrariVan.Application.Framework.WinForms
                     PopupListBoxForm popupListBoxForm = ((sender as IPopupControl).PopupWindow as PopupListBoxForm);
                     PropertyInfo propertyInfo = popupListBoxForm.ListBox.GetType().GetProperty("ViewInfo",
                         BindingFlags.Instance | BindingFlags.NonPublic,
-                        null, typeof(TextEditViewInfo), new Type[0], null);
+                        null, typeof(BaseListBoxViewInfo), new Type[0], null);
                     viewInfo = propertyInfo.GetValue(popupListBoxForm.ListBox, null) as BaseListBoxViewInfo;
                     Brush brush = e.Cache.GetSolidBrush(viewInfo.GetHighlightColor());
                     e.Graphics.FillRectangle(brush, e.Bounds);
@@ -434,7 +434,7 @@ namespace BrariVan.Application.Framework.WinForms
         {
             BrariVanLookUpEdit fieldComboBox = sender as BrariVanLookUpEdit;
             int currentRow = this.conditionLayoutPanel.GetRow(fieldComboBox);
-            BrariVanComboBoxEdit valueComboBox = this.conditionLayoutPanel.GetControlFromPosition(ValueColumn, currentRow) as BrariVanComboBoxEdit;
+            ComboBoxEdit valueComboBox = this.conditionLayoutPanel.GetControlFromPosition(ValueColumn, currentRow) as ComboBoxEdit;
 
             IList valueList = ((fieldComboBox.SelectedItem == null) ? null : this.FieldValues[fieldComboBox.SelectedItem]) as IList;
             valueComboBox.Properties.Items.Clear();

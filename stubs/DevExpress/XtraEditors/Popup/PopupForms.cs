@@ -406,7 +406,7 @@ namespace DevExpress.XtraEditors.Popup
                 _viewInfo = new BaseListBoxViewInfo(form.OwnerEdit.Properties);
             }
 
-            private TextEditViewInfo ViewInfo
+            private BaseListBoxViewInfo ViewInfo
             {
                 get { return _viewInfo; }
             }
