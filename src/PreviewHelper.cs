@@ -265,7 +265,7 @@ namespace BrariVan.Application.Framework.WinForms
         public string TranslateXSLTemplate(ILocalizer localizer, string xslString, string nativeFieldNames)
         {
             string translatedXSLString = xslString;
-            string[] fields = nativeFieldNames.Split(';');
+            string[] fields = nativeFieldNames.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (fields.Length > 0)
             {
                 // Fields are replaced one after another on the accumulated result. Every
