@@ -133,7 +133,7 @@ namespace BrariVan.Application.Framework.WinForms
 
         public void RefreshPreview()
         {
-            if (!Visible || _previewing)
+            if (!Visible || _previewing || _grid == null)
                 return;
 
             _previewing = true;
@@ -159,6 +159,9 @@ namespace BrariVan.Application.Framework.WinForms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                HookGrid(false);
+
             if (disposing && (components != null))
                 components.Dispose();
 
