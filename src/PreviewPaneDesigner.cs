@@ -11,9 +11,12 @@ namespace BrariVan.Application.Framework.WinForms
    {
       protected override void OnPaintAdornments(PaintEventArgs pe)
       {
-         Pen pen = new Pen(new SolidBrush(Color.Black), 2);
-         pen.DashStyle = DashStyle.Dash;            
-         pe.Graphics.DrawRectangle(pen, 0, 0, Control.Size.Width, Control.Size.Height);
+         using (SolidBrush brush = new SolidBrush(Color.Black))
+         using (Pen pen = new Pen(brush, 2))
+         {
+            pen.DashStyle = DashStyle.Dash;            
+            pe.Graphics.DrawRectangle(pen, 0, 0, Control.Size.Width, Control.Size.Height);
+         }
       }
    }
 }
