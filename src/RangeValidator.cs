@@ -80,7 +80,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 // Basic check to see if we are databound.
                 base.ControlToValidate = value;
-                System.Windows.Forms.Binding binding = ControlToValidate.DataBindings["Text"];
+                System.Windows.Forms.Binding binding = ControlToValidate == null ? null : ControlToValidate.DataBindings["Text"];
                 if (binding != null)
                 {
                     // Captured when the control is assigned, so ControlBindingComplete can restore
