@@ -32,8 +32,8 @@ namespace BrariVan.Application.Framework.WinForms
         {
             get
             {
-                // Relies on an IRecurrenceControl child being visible, which
-                // ConfigureFrequencyControls arranges by hiding all but one.
+                // Uses the visible IRecurrenceControl child, which ConfigureFrequencyControls
+                // arranges by hiding all but one, else the one matching the checked frequency.
                 return GetVisibleRecurrenceControl().Recurrence;
             }
             set
@@ -159,10 +159,14 @@ namespace BrariVan.Application.Framework.WinForms
         /// </summary>
         IRecurrenceControl GetVisibleRecurrenceControl()
         {
-            // Returns the first visible IRecurrenceControl in Controls order, or null when none is
-            // visible.
-            return (IRecurrenceControl)Controls.Cast<Control>()
-                                               .FirstOrDefault(recurrence => (recurrence as IRecurrenceControl) != null && recurrence.Visible);
+            // Returns the first visible IRecurrenceControl in Controls order, or the control matching
+            // the checked frequency when none is visible (for example while the form is not shown).
+            return (IRecurrenceControl)(Controls.Cast<Control>()
+                                               .FirstOrDefault(recurrence => (recurrence as IRecurrenceControl) != null && recurrence.Visible)
+                                        ?? (monthlyRadioButton.Checked ? (Control)monthlyRecurrenceControl
+                                            : weeklyRadioButton.Checked ? (Control)weeklyRecurrenceControl
+                                            : dailyRadioButton.Checked ? (Control)dailyRecurrenceControl
+                                            : (Control)hourlyRecurrenceControl));
         }
 
         /// <summary>
