@@ -30,6 +30,10 @@ namespace BrariVan.Application.Framework.WinForms
             set
             {
                 _clipToobar = value;
+                if (_reportViewer != null)
+                {
+                    DisplayToolbar(value);
+                }
             }
         }
 
@@ -73,6 +77,7 @@ namespace BrariVan.Application.Framework.WinForms
             }
             else
             {
+                _reportViewer.Dock = System.Windows.Forms.DockStyle.None;
                 _reportViewer.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom;
                 _reportViewer.Location = new System.Drawing.Point(LeftClipValue, TopClipValue);
 
