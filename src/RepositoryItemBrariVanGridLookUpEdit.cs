@@ -72,13 +72,17 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 view.ActiveEditor.Properties.EditValueChangedFiringMode = EditValueChangedFiringMode.Buffered;
                 _globalEditValueChangedFiringDelay = EditValueChangedFiringDelay;
-                EditValueChangedFiringDelay = 500;
+                view.ActiveEditor.Properties.EditValueChangedFiringDelay = 500;
             }
         }
 
         private void OnHiddenEditor(object sender, EventArgs e)
         {
-            EditValueChangedFiringDelay = _globalEditValueChangedFiringDelay;
+            GridView view = (GridView)sender;
+            if (view.IsFilterRow(view.FocusedRowHandle))
+            {
+                EditValueChangedFiringDelay = _globalEditValueChangedFiringDelay;
+            }
         }
 
         private void InitializeComponent()
