@@ -179,14 +179,14 @@ namespace BrariVan.Application.Framework.WinForms
                     }
 
                     IList list = GetDataSourceList(value);
-                    if ((list != null) && !list.Contains(_nullListItem) && !list.IsFixedSize)
+                    if ((dataSource != null) && (list != null) && !list.Contains(_nullListItem) && !list.IsFixedSize)
                     {
                         list.Add(_nullListItem);
                     }
                 }
 
                 _dataSource = value;
-                if (_bindingSource != null)
+                if ((_bindingSource != null) && (_bindingSource.Container == components))
                 {
                     _bindingSource.Dispose();
                 }
