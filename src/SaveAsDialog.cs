@@ -149,7 +149,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.viewTypeCombo.DataSource = null;
             this.viewTypeCombo.DisplayMember = "DisplayName";
             this.viewTypeCombo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.viewTypeCombo.DropDownStyle = ComboBoxStyle.DropDown;
+            this.viewTypeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.viewTypeCombo.ErrorIconAlignment = System.Windows.Forms.ErrorIconAlignment.MiddleRight;
             this.viewTypeCombo.FormKey = null;
             this.viewTypeCombo.HasPaddingForErrorIcon = true;
