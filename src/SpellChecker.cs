@@ -360,8 +360,7 @@ namespace BrariVan.Application.Framework.WinForms
 				control.Disposed += AsYouTypeControlDisposed;
 			}
 			allControls.CopyTo(allAYTTextBoxes);
-			if (allAYTTextBoxes != null &&
-				allAYTTextBoxes.Length > 0)
+			if (allAYTTextBoxes != null)
 			{
 				_spellAsYouType.TextComponents = allAYTTextBoxes;
 			}
