@@ -14,7 +14,7 @@ namespace BrariVan.Application.Framework.WinForms
     public class SqlGridData : BaseDBGridData
     {
         private static readonly string PerformanceFilterValuesQuery = "SELECT Q.* FROM ( {0} ) Q WHERE {1}";
-        private static readonly string PerformanceFilterValuesCountQuery = "SELECT COUNT(Q.*) FROM ( {0} ) Q WHERE {1}";
+        private static readonly string PerformanceFilterValuesCountQuery = "SELECT COUNT(*) FROM ( {0} ) Q WHERE {1}";
         private StringBuilder _whereClause = new StringBuilder();
         private StringBuilder _orderByClause = new StringBuilder();
         private StringBuilder _columnsClause = new StringBuilder();
@@ -253,7 +253,8 @@ namespace BrariVan.Application.Framework.WinForms
         {
             for (int columnIndex = 0; columnIndex < gridColumnCollection.Count; columnIndex++)
             {
-                if (gridColumnCollection[columnIndex].UnboundType == DevExpress.Data.UnboundColumnType.Bound) // Don't sort unbound column
+                if (gridColumnCollection[columnIndex].UnboundType == DevExpress.Data.UnboundColumnType.Bound // Don't sort unbound column
+                    && !IsInOrderBy(gridColumnCollection[columnIndex].FieldName))
                 {
                     if (hasSortedColumn)
                     {
@@ -276,6 +277,18 @@ namespace BrariVan.Application.Framework.WinForms
                     }
                 }
             }
+        }
+
+        private bool IsInOrderBy(string fieldName)
+        {
+            foreach (string part in _orderByClause.ToString().Split(','))
+            {
+                if (part == fieldName + " ASC " || part == fieldName + " DESC ")
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         protected override string BuildRecordCountQuery()
