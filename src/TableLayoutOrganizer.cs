@@ -236,7 +236,12 @@ namespace BrariVan.Application.Framework.WinForms
             SortedList<int, Control> result = new SortedList<int, Control>();
             foreach (Control control in container.Controls)
             {
-                result.Add(control.Location.Y, control);
+                int verticalPosition = control.Location.Y;
+                while (result.ContainsKey(verticalPosition))
+                {
+                    verticalPosition++;
+                }
+                result.Add(verticalPosition, control);
             }
             return result;
         }
