@@ -160,7 +160,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 try
                 {
-                    if (IsThemeActive())
+                    if (!IsThemeActive())
                     {
                         textBox.Invalidate();
                     }
