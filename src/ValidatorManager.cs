@@ -263,9 +263,9 @@ namespace BrariVan.Application.Framework.WinForms
         /// <returns>True if it is a nested child.</returns>
         private static bool IsParent(System.Windows.Forms.Control parent, System.Windows.Forms.Control child, ValidationDepth validationDepth)
         {
-            // Child depth accepts only a direct child. A text box in a panel on a tab page is not
+            // ContainerOnly depth accepts only a direct child. A text box in a panel on a tab page is not
             // a child of the tab page at this depth.
-            if (validationDepth == ValidationDepth.Child)
+            if (validationDepth == ValidationDepth.ContainerOnly)
             {
                 return child.Parent == parent;
             }
