@@ -303,7 +303,7 @@ namespace BrariVan.Application.Framework.WinForms
                 item = new BrariVanToolStripMenuItem(view.DisplayText, null, SelectViewClick);
             }
 
-            if (ViewManagementType == ViewManagementType.Full)
+            if (ViewManagementType != ViewManagementType.Full)
             {
                 if (!view.IsSystemDefault)
                 {

@@ -78,7 +78,7 @@ namespace BrariVan.Tests
                 Assert.True(form.BrariVanGrid.SelectViewByName("Open orders")); // fewer rows than the grid's maximum
                 var viewBar = (ViewBar)form.Controls.Find("viewBar", true).Single();
                 var current = viewBar.MenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
-                    .Single(i => i.Tag == form.Grid.MainView);
+                    .SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Tag == form.Grid.MainView);
                 DBSession session = DBSession.OpenNew(TDE.Credentials);
                 int id;
                 using (session.Connect())
