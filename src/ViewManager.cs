@@ -148,6 +148,10 @@ namespace BrariVan.Application.Framework.WinForms
                 }
                 ViewChangingEventArgs e = new ViewChangingEventArgs(value, this.ActiveView, true);
                 RaiseViewChanging(e);
+                if (!e.AllowChange && hasLastLoadedView)
+                {
+                    _lastLoadedView.EndLoad();
+                }
                 if (e.AllowChange)
                 {
                     value.BeginLoad();
@@ -587,6 +591,7 @@ namespace BrariVan.Application.Framework.WinForms
             GridView gridView = GetGridViewFromInfo(gridViewInfo);
             writer.Write(gridView.Layout);
             writer.Flush();
+            stream.Seek(0, SeekOrigin.Begin);
             return stream;
         }
 
@@ -782,7 +787,7 @@ namespace BrariVan.Application.Framework.WinForms
                 view.VersionNumber += 1;
             }
             gridView.Version = view.VersionNumber;
-            gridView.DisplayOrder = view.Type == ViewType.System ? view.DisplayOrder : 0;
+            gridView.DisplayOrder = view.Type == ViewType.Local ? 0 : view.DisplayOrder;
             CacheView(gridView);
         }
 
@@ -1241,7 +1246,7 @@ namespace BrariVan.Application.Framework.WinForms
                     int i = 1;
                     while (Contains(view.Module, localName, ViewType.Local, view.DisplayType))
                     {
-                        localName += Convert.ToString(i);
+                        localName = view.ViewCaption + Convert.ToString(i);
                         i += 1;
                     }
                     localCopy.ViewCaption = localName;
@@ -1871,7 +1876,7 @@ namespace BrariVan.Application.Framework.WinForms
                     {
                         ViewReferences[_viewKey].Remove(this);
                     }
-                    if (ViewReferences[_viewKey].Count == 0)
+                    if (ViewReferences.ContainsKey(_viewKey) && ViewReferences[_viewKey].Count == 0)
                     {
                         ViewReferences.Remove(_viewKey);
                         if (GridViewInfos.ContainsKey(_viewKey))
