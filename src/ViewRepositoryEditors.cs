@@ -267,7 +267,11 @@ namespace BrariVan.Application.Framework.WinForms
                     using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
                     {
                         ((Icon)obj).Save(memoryStream);
-                        image = Image.FromStream(memoryStream);
+                        memoryStream.Position = 0;
+                        using (Image streamImage = Image.FromStream(memoryStream))
+                        {
+                            image = new Bitmap(streamImage);
+                        }
                     }
                 }
                 else if (obj is Image)
@@ -446,8 +450,8 @@ namespace BrariVan.Application.Framework.WinForms
                     XmlNode valueCheckedNode = colNode.SelectSingleNode(valueChecked);
                     XmlNode valueUncheckedNode = colNode.SelectSingleNode(valueUnchecked);
                     // Defaults of "1" and "0" apply when the child element is absent.
-                    string checkedValue = valueCheckedNode != null ? valueCheckedNode.Value : "1";
-                    string uncheckedValue = valueUncheckedNode != null ? valueUncheckedNode.Value : "0";
+                    string checkedValue = valueCheckedNode != null ? valueCheckedNode.InnerText : "1";
+                    string uncheckedValue = valueUncheckedNode != null ? valueUncheckedNode.InnerText : "0";
 
                     AddCheckEditor(schema, colNode.Name, converter, checkedValue, uncheckedValue);
                 }
