@@ -114,7 +114,7 @@ namespace BrariVan.Application.Framework.WinForms
 
                 if (checkBox.Checked)
                 {
-                    _recurrence.WeekDays |= value;
+                    _recurrence.WeekDays = _recurrence.WeekDays.GetValueOrDefault() | value;
                 }
                 else
                 {
