@@ -40,7 +40,7 @@ namespace BrariVan.Application.Framework.WinForms
         /// <summary>
         /// Represents the help button.
         /// </summary>
-        Help = 1 + 256
+        Help = 512
     }
 
 }
