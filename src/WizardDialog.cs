@@ -194,8 +194,8 @@ namespace BrariVan.Application.Framework.WinForms
                 stopButton.Visible = false;
             }
 
-            nextButton.Enabled = true;
-            nextButton.Visible = true;
+            nextButton.Enabled = (WizardButtons.Next == (WizardButtons.Next & _currentWizardStep.VisibleButtons));
+            nextButton.Visible = nextButton.Enabled;
             backButton.Enabled = true;
             finishButton.Enabled = true;
             skipButton.Enabled = true;
@@ -294,7 +294,7 @@ namespace BrariVan.Application.Framework.WinForms
             }
             else
             {
-                throw new ApplicationErrorException(WinFormErrorCode.NextStepError, _currentWizardStep.Name);
+                throw new ApplicationErrorException(WinFormErrorCode.NextStepError, currentWizardPage.Name);
             }
 
         }
@@ -339,7 +339,7 @@ namespace BrariVan.Application.Framework.WinForms
 
             WizardPage wizardPage = _wizardPages[_runWizardPagesSequence[_runWizardPagesSequence.Count - 1]];
             this.LoadWizardPage(wizardPage);
-            _runWizardPagesSequence.Remove(wizardPage.Name); // Once moved back remove the wizard page from the chain
+            _runWizardPagesSequence.RemoveAt(_runWizardPagesSequence.Count - 1); // Once moved back remove the wizard page from the chain
         }
 
         private void startButton_Click(object sender, EventArgs e)
