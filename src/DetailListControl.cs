@@ -1276,7 +1276,7 @@ namespace BrariVan.Application.Framework.WinForms
                 return;
             }
 
-            e.Graphics.FillRectangle(new SolidBrush(e.Appearance.BackColor), e.Bounds);
+            using (SolidBrush backBrush = new SolidBrush(e.Appearance.BackColor)) e.Graphics.FillRectangle(backBrush, e.Bounds);
             
             if (this._isDirty)
                 RecalcState(e);
@@ -1292,7 +1292,7 @@ namespace BrariVan.Application.Framework.WinForms
             SolidBrush hyperlinkBrush = new SolidBrush(Color.Blue);
             SolidBrush normalBrush = new SolidBrush(Color.Black);
 
-            g.FillRectangle(new SolidBrush(e.Appearance.BackColor), e.Bounds);
+            using (SolidBrush backBrush = new SolidBrush(e.Appearance.BackColor)) g.FillRectangle(backBrush, e.Bounds);
             if (_detailItems.ContainsKey(e.DisplayText))
             {
                 
