@@ -78,6 +78,8 @@ namespace BrariVan.Application.Framework.WinForms
 
             set
             {
+                if (ControlToValidate != null && ControlToValidate.DataBindings["Text"] != null)
+                    ControlToValidate.DataBindings["Text"].BindingComplete -= ControlBindingComplete;
                 // Basic check to see if we are databound.
                 base.ControlToValidate = value;
                 System.Windows.Forms.Binding binding = ControlToValidate == null ? null : ControlToValidate.DataBindings["Text"];
