@@ -92,14 +92,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 using (dbSession = dbSession.Connect())
                 {
-                    try
-                    {
-                        result = GetInfoObject(dbSession, Id);
-                    }
-                    catch (Exception)
-                    {
-                        throw;
-                    }
+                    result = GetInfoObject(dbSession, Id);
                 }
             }
             finally
@@ -120,14 +113,7 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 using (dbSession = dbSession.Connect())
                 {
-                    try
-                    {
-                        result = GetBOMObject(dbSession, tInfoObject);
-                    }
-                    catch (Exception)
-                    {
-                        throw;
-                    }
+                    result = GetBOMObject(dbSession, tInfoObject);
                 }
             }
             finally
