@@ -99,7 +99,7 @@ namespace BrariVan.Application.Framework.WinForms
                 string marker = BrariVanLabeledControl.LocalizedValidationLabel ?? string.Empty;
                 if (_isRequired && !Text.EndsWith(marker))
                 {
-                    Text = Text = Text + marker;
+                    Text = Text + marker;
                 }
                 else if (!_isRequired && wasRequired && marker.Length > 0 && Text.EndsWith(marker))
                 {
