@@ -92,7 +92,7 @@ namespace BrariVan.Application.Framework.WinForms
             return true;
         }
 
-        private void maxLengthTextBox_Leave(object sender, EventArgs e)
+        private void maxLengthTextBox_Validated(object sender, EventArgs e)
         {
             UpdateMaxLengthOnDefaultField();
         }
@@ -202,7 +202,7 @@ namespace BrariVan.Application.Framework.WinForms
             this.maxLengthTextBox.Name = "maxLengthTextBox";
             this.maxLengthTextBox.Size = new System.Drawing.Size(384, 35);
             this.maxLengthTextBox.TabIndex = 3;
-            this.maxLengthTextBox.Validated += new System.EventHandler(this.maxLengthTextBox_Leave);
+            this.maxLengthTextBox.Validated += new System.EventHandler(this.maxLengthTextBox_Validated);
             // 
             // tableLayoutPanel1
             // 
