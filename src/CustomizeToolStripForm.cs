@@ -95,7 +95,7 @@ namespace BrariVan.Application.Framework.WinForms
                 new DrawItemEventHandler(availableItemsListBox_DrawItem));
             SetListBoxProps(currentItemsListBox.ListBox,
                 new DrawItemEventHandler(currentItemsListBox_DrawItem));
-            //Reset flat comboBox height to avoid cropping (issue #723)
+            //Reset flat comboBox height to avoid cropping
             toolbarMenuComboBox.ComboBox.ItemHeight = (int)this.Font.GetHeight() + 4;
             // SelectionChangeCommitted is raised only for user changes. Setting SelectedIndex in
             // code (initial selection, or the rollback in HandleUnsavedChanges) therefore never
