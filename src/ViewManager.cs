@@ -676,9 +676,7 @@ namespace BrariVan.Application.Framework.WinForms
 
         private string GetCachePath()
         {
-            string s1 = Path.Combine(TDE.ClientDataCacheRootPath, cacheRoot);
-            string s2 = Path.Combine(s1, _viewKey);
-            return s2;
+            return Path.Combine(Path.Combine(TDE.ClientDataCacheRootPath, cacheRoot), _viewKey);
         }
 
         /// <summary>Clears all of the previously cached view layouts.</summary>
