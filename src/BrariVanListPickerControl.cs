@@ -24,8 +24,8 @@ namespace BrariVan.Application.Framework.WinForms
         public IList _sourceList;
         public IList _pickedList;
         private string _filterSourceList;
-        private List<String> _fieldNamesToHide;
-        private List<String> _fieldNamesToAlwaysShow;
+        private List<String> _fieldNamesToHide = new List<String>();
+        private List<String> _fieldNamesToAlwaysShow = new List<String>();
         #endregion
 
         #region constructor

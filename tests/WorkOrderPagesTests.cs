@@ -201,6 +201,14 @@ namespace BrariVan.Tests
                 Assert.Equal(new[] { "C", "A" }, source.Select(t => t.FullName));
                 Assert.Equal(3, changes);
             }
+
+            // without fields to hide or always show, the grids load all the same
+            var plain = new BrariVanListPickerControl { SourceList = source, PickedList = picked };
+            using (Host(plain))
+            {
+                plain.LoadGrids();
+                Assert.Equal(2, ((BrariVanGrid)plain.Controls.Find("sourceListGrid", true).Single()).ActiveView.DataRowCount);
+            }
         }
     }
 }
