@@ -1503,8 +1503,8 @@ namespace BrariVan.Application.Framework.WinForms
             IntPtr tempFont = SelectFont(hdc, hfont);
 
             bool success = GetTextExtentExPoint(hdc, line, line.Length, availableSize, out charFit, lpDx, out size);
-            DeleteObject(hfont);
             SelectFont(hdc, tempFont);
+            DeleteObject(hfont);
             g.ReleaseHdc(hdc);
             if (!success)
                 throw new Exception("GetTextExtentExPoint failed!");
@@ -2130,7 +2130,7 @@ namespace BrariVan.Application.Framework.WinForms
         {
             if (UpdateActionButton != null)
             {
-                if (e.Column.Caption == DetailListControl.ActionColumnName)
+                if (e.Column.FieldName == DetailListControl.ActionColumnName)
                 {
                     object item = ((ColumnView)sender).GetRow(e.RowHandle);
                     RepositoryItemButtonEdit oldRepo = e.RepositoryItem as RepositoryItemButtonEdit;
