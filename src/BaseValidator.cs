@@ -155,7 +155,7 @@ namespace BrariVan.Application.Framework.WinForms
                     StringBuilder builder = new StringBuilder();
                     for (Control control = _controlToValidate; control != null; control = control.Parent)
                     {
-                        string tabIndex = control.TabIndex.ToString();
+                        string tabIndex = control.TabIndex.ToString("D3", CultureInfo.InvariantCulture);
                         builder.Insert(0, tabIndex);
                     }
                     // pad with 0. so that cheap dumb string comparisons are accurate
