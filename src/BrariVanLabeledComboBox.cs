@@ -230,6 +230,12 @@ namespace BrariVan.Application.Framework.WinForms
 
                 LayoutControls();
             }
+            else if (_isAddOnTheFlyEnabled)
+            {
+                _isAddOnTheFlyEnabled = false;
+                this.addOnTheFlyButton.Visible = false;
+                LayoutControls();
+            }
         }
 		
 		protected override void OnLoad(EventArgs e)

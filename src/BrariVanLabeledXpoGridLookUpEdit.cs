@@ -303,6 +303,10 @@ namespace BrariVan.Application.Framework.WinForms {
         this._isAddOnTheFlyEnabled = !this.CreateEntityCommand.Enabled ? false : visible;
         this.addOnTheFlyButton.Visible = _isAddOnTheFlyEnabled;
         LayoutControls();
+      } else if (_isAddOnTheFlyEnabled) {
+        this._isAddOnTheFlyEnabled = false;
+        this.addOnTheFlyButton.Visible = false;
+        LayoutControls();
       }
     }
 

@@ -29,6 +29,14 @@ namespace BrariVan.Tests
                 Assert.Equal("Monitors", added.Name);
                 Assert.True(added.Id > 0);
                 Assert.Contains(added, page.CategoryCombo.Items.Cast<object>());
+
+                // add-on-the-fly taken away again: its button goes, and a click on it creates nothing
+                page.CategoryLookUp.CreateEntityCommand = null;
+                var lookUpButton = (Button)page.CategoryLookUp.Controls.Find("addOnTheFlyButton", true).Single();
+                Assert.False(lookUpButton.Visible);
+                lookUpButton.PerformClick();
+                page.CategoryCombo.CreateEntityCommand = null;
+                Assert.False(page.CategoryCombo.Controls.Find("addOnTheFlyButton", true).Single().Visible);
             }
         }
 
