@@ -275,7 +275,11 @@ namespace BrariVan.Application.Framework.WinForms
             {
                 // copy the format conditions into our own collection (so we can undo changes)
                 foreach (StyleFormatCondition condition in _view.FormatConditions)
-                    _rules.Add(condition);
+                {
+                    StyleFormatCondition copy = new BrariVanStyleFormatCondition();
+                    copy.Assign(condition);
+                    _rules.Add(copy);
+                }
             }
 
             formatGridControl.DataSource = _rules;

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Example.Grid;
 using DevExpress.XtraGrid;
@@ -49,6 +52,35 @@ namespace BrariVan.Tests
                     dialog.CurrentView = view;
                     Assert.Equal(150, dialog.AutoRefreshInterval);
                 }
+
+                // the rule renamed in its editor (a double click on its row), then the Customize Grid dialog cancelled
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        Form top = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                        if (top is FormatRuleDialog)
+                        {
+                            top.Controls.Find("ruleNameTextBox", true).Single().Text = "Renamed";
+                            ((DialogButtonBar)top.Controls.Find("formatRuleButtonBar", true).Single()).AcceptButton.PerformClick();
+                        }
+                        else if (top is CustomizeGridDialog && top.Tag == null)
+                        {
+                            top.Tag = "edited";
+                            Control rules = top.Controls.Find("formatGridControl", true).Single().Controls.OfType<DataGridView>().Single();
+                            top.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(rules, new object[] { EventArgs.Empty })));
+                        }
+                        else if (top is CustomizeGridDialog)
+                        {
+                            timer.Stop();
+                            ((DialogButtonBar)top.Controls.Find("customizeGridButtonBar", true).Single()).CancelButton.PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    view.ColumnsCustomization(Point.Empty);
+                }
+                Assert.Equal("Open orders", ((StyleFormatCondition)Assert.Single(view.FormatConditions)).Tag);
             }
         }
     }

@@ -37,6 +37,18 @@ namespace DevExpress.XtraGrid
         [Browsable(false)]
         public FormatConditionCollectionBase Collection { get; internal set; }
 
+        /// <summary>Takes over the condition, values, column and appearance of <paramref name="source"/>.</summary>
+        public virtual void Assign(StyleFormatCondition source)
+        {
+            _appearance.Assign(source.Appearance);
+            Condition = source.Condition;
+            Column = source.Column;
+            Value1 = source.Value1;
+            Value2 = source.Value2;
+            ApplyToRow = source.ApplyToRow;
+            Tag = source.Tag;
+        }
+
         public virtual bool IsValid
         {
             get { return Condition != FormatConditionEnum.None && (Value1 != null || Condition == FormatConditionEnum.Equal || Condition == FormatConditionEnum.NotEqual); }
