@@ -1196,7 +1196,7 @@ namespace BrariVan.Application.Framework.WinForms
         private void DoShelveViewWork(object sender, DoWorkEventArgs e)
         {
             IManagedView view = e.Argument as IManagedView;
-            DoShelveView(view);
+            ((Control)_managedControl).Invoke(new Action<IManagedView>(DoShelveView), view);
         }
 
         private void DoShelveView(IManagedView view)
